@@ -1,0 +1,17 @@
+using System;
+using System.Linq.Expressions;
+using This.Data;
+
+namespace Lorvenex.Windows.DataForms
+{
+    /// <summary>
+    /// Form field for a Guid property; editing is handled by the generic base.
+    /// </summary>
+    public class DataFormPropertyGuid : DataFormProperty<Guid>
+    {
+        public DataFormPropertyGuid(DataFormSource dataFormSource, IOriginPropertyDescriptorSource descriptorSource, object dataSource, IObjectExtension dataSourceExtension, string label)
+            : base(dataFormSource, descriptorSource, dataSource, dataSourceExtension, label)
+        {
+        }
+    }
+}

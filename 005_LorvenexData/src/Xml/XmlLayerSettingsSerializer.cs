@@ -1,0 +1,52 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Xml.Linq;
+
+namespace Lorvenex.Data.Xml
+{
+    /// <summary>
+    /// Serializes a LayerSettings collection under the element name "LayerSettings" and adds no
+    /// attributes of its own.
+    /// </summary>
+    [Serializer]
+    public class XmlLayerSettingsSerializer: XmlDataValueCollectionSerializer
+    {
+        public XmlLayerSettingsSerializer(): base("LayerSettings", typeof(LayerSettings))
+        {
+
+        }
+
+        /// <summary>
+        /// 작성
+        /// </summary>
+        public override IEnumerable WriteElement(XElement xmlElement, object element, XmlOption xmlOption, FormatOption formatOption)
+        {
+            var velocityScaleSettings = (LayerSettings)element;
+            // With full documentation the Description on the collection itself is replaced, so the
+            // change outlives this call.
+            if (formatOption == FormatOption.FullDocumented)
+                velocityScaleSettings.Description = "Layer Settings";
+
+            return base.WriteElement(xmlElement, element, xmlOption, formatOption);
+        }
+
+        /// <summary>
+        /// 생성
+        /// </summary>
+        public override object CreateData()
+        {
+            return new LayerSettings();
+        }
+
+        /// <summary>
+        /// Nothing is read beyond what the base parse handles, so all stored values come from the
+        /// base collection.
+        /// </summary>
+        public override void ParseElement(object parent, XElement element, object item)
+        {
+            var velocityScaleSettings = (LayerSettings)item;
+            base.ParseElement(parent, element, item);
+
+        }
+    }
+}

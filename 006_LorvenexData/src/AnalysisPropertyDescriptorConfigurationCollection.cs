@@ -1,0 +1,15 @@
+using Lorvenex.Data.Services.Analysis;
+
+namespace Lorvenex.Data
+{
+    /// <summary>
+    /// Only the base behaviour; no extra state or rules.
+    /// </summary>
+    public class AnalysisPropertyDescriptorConfigurationCollection : DataValueCollection
+    {
+        public AnalysisPropertyDescriptorConfigurationCollection()
+        {
+           
+        }
+    }
+}

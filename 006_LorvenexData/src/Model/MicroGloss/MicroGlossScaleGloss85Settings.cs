@@ -1,0 +1,25 @@
+namespace Lorvenex.Data.Model.MicroGloss
+{
+    /// <summary>
+    /// Provides measure settings for microgloss (reflectivity, thickness, gloss).
+    /// </summary>
+    public class MicroGlossScaleGloss85Settings : MicroGlossScaleSettings
+    {
+        /// <summary>
+        /// Upper limit is 100 reflectivity scaled by the factor returned for the Reflectivity85
+        /// scale, so a gloss value never exceeds what full reflectivity converts to.
+        /// </summary>
+        public MicroGlossScaleGloss85Settings(MicroGlossSettings parent) : base(parent, NumberRange.Id_MicroGlossGloss85,
+                                                                                Common.PhysicalDeviceDictionary.MicroGlossGloss85, minValueAllowed: 0, maxValueAllowed: Math.BYKmacMath.Instance.GetMicroGlossUnitConversionFactor(NumberRange.Id_MicroGlossReflectivity85.Id).Item2 * 100, isSignedPercent: true)
+        {
+        }
+
+        /// <summary>
+        /// Shown only when the gloss unit is Gu; the thickness unit is ignored.
+        /// </summary>
+        public override bool IsRelevantFor(UserTypeValue glossUnit, UserTypeValue thicknessUnit)
+        {
+            return glossUnit == GlossUnitEnum.Gu;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using Lorvenex.Data;
+using Lorvenex.Data.Common;
+
+namespace Lorvenex.Data.Model.Spectro2Profiler
+{
+    /// <summary>
+    /// The tolerance limits of this scale are bounded to 0 through 10000.
+    /// </summary>
+    public class Spectro2ProfilerAppearanceMeanCellAmplitudeSettings : Spectro2ProfilerAppearanceScaleSettings
+    {
+        public Spectro2ProfilerAppearanceMeanCellAmplitudeSettings(Spectro2ProfilerSettings parent)
+            : base(parent, NumberRange.Id_AppearanceMeanCellAmplitude, Spectro2ProfilerAppearanceScaleType.MeanCellAmplitude, 0, 10000)
+        {            
+        }
+    }
+}

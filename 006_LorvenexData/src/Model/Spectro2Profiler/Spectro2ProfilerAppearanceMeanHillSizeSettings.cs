@@ -1,0 +1,17 @@
+using Lorvenex.Data;
+using Lorvenex.Data.Common;
+
+namespace Lorvenex.Data.Model.Spectro2Profiler
+{
+    /// <summary>
+    /// The tolerance limits of this scale are bounded to 0 through 255.
+    /// </summary>
+    public class Spectro2ProfilerAppearanceMeanHillSizeSettings : Spectro2ProfilerAppearanceScaleSettings
+    {
+        public Spectro2ProfilerAppearanceMeanHillSizeSettings(Spectro2ProfilerSettings parent)
+            : base(parent, NumberRange.Id_AppearanceMeanHillSize, Spectro2ProfilerAppearanceScaleType.MeanHillSize, 0, 255)
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using Lorvenex.Data;
+using Lorvenex.Data.Common;
+
+namespace Lorvenex.Data.Model.Spectro2Profiler
+{
+    /// <summary>
+    /// The tolerance limits of this scale are bounded to 0 through 255.
+    /// </summary>
+    public class Spectro2ProfilerAppearanceSmallestCellSizeSettings : Spectro2ProfilerAppearanceScaleSettings
+    {
+        public Spectro2ProfilerAppearanceSmallestCellSizeSettings(Spectro2ProfilerSettings parent)
+            : base(parent, NumberRange.Id_AppearanceSmallestCellSize, Spectro2ProfilerAppearanceScaleType.SmallestCellSize, 0, 255)
+        {           
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace Lorvenex.Data.Common
+{
+    /// <summary>
+    /// Several members share a display name, so Display text cannot be mapped back to a unique
+    /// member.
+    /// </summary>
+    public enum ScaleAngle
+    {
+        Unkown,
+        [Display(Name = "-15°")]
+        AngleMin15,
+        [Display(Name = "15°")]
+        Angle15,
+        [Display(Name = "25°")]
+        Angle25,
+        [Display(Name = "45°")]
+        Angle45,
+        [Display(Name = "60°")]
+        Angle60,
+        [Display(Name = "75°")]
+        Angle75,
+        [Display(Name = "110°")]
+        Angle110,
+        [Display(Name = "15°")]
+        E15,
+        [Display(Name = "45°")]
+        E45,
+        [Display(Name = "75°")]
+        E75,
+        /// <summary>
+        /// All and the Zero and Fl members have no Display name, so display code must handle a
+        /// missing attribute.
+        /// </summary>
+        All,
+        [Display(Name = "d:8° spin")]
+        D8Spin,
+        [Display(Name = "d:8° spex")]
+        D8Spex,
+        [Display(Name = "45°c:0°")]
+        Dir45To0,
+        [Display(Name = "105°")]
+        Angle105,
+        D8SpinZero,
+        D8SpexZero,
+        Dir45To0Zero,
+        D8SpinFl,
+        D8SpexFl,
+        Dir45To0Fl,
+    }
+
+}

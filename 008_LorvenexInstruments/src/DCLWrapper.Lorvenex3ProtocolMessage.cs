@@ -1,0 +1,7 @@
+namespace Lorvenex.Instruments
+{
+    internal readonly record struct Lorvenex3ProtocolMessage(Lorvenex3ProtocolHeader Header, ReadOnlyMemory<byte> Data)
+    {
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace Lorvenex.Instruments;
+
+public enum DclApiVersion
+{
+    Legacy,
+    V3,
+}

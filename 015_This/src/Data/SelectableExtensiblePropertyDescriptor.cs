@@ -1,0 +1,70 @@
+using System;
+
+namespace This.Data
+{
+    /// <summary>
+    /// Внутренний декларатор поля над типом коллекции, с возможностью хранения состояний.
+    /// </summary>
+    internal class SelectableExtensiblePropertyDescriptor<T> : 
+        GetSetExtensiblePropertyDescriptor<T, bool>,
+        ISelectableExtensiblePropertyDescriptor
+    {
+        public SelectableExtensiblePropertyDescriptor(string name, bool defaultValue) :
+            base(name, defaultValue)
+        {
+        }
+
+        public SelectableExtensiblePropertyDescriptor(string name, Func<T, bool> defaultValueGetter) :
+            base(name, defaultValueGetter)
+        {
+        }
+
+        /// <summary>
+        /// Stores the flag first, then mirrors it into the selection operator, so the operator's
+        /// set and the per-item flag agree; when no operator is attached only the flag changes.
+        /// </summary>
+        protected override void SetValue(ObjectExtension<T> extension, bool value)
+        {
+            base.SetValue(extension, value);
+            var optetator = extension.GetSelectorOperator();
+            if (optetator != null)
+                optetator.SetState(extension, value);
+        }
+
+        bool ISelectableExtensiblePropertyDescriptor.IsSelected(object extension)
+        {
+            return (bool)GetValue(extension);
+        }
+        
+        void ISelectableExtensiblePropertyDescriptor.SetSelected(object extension, bool value)
+        {
+            SetValue(extension, (object)value);
+        }
+
+        /// <summary>
+        /// Called when an item joins the collection: an item already flagged true is registered
+        /// with the operator, and otherwise it is auto-selected only while nothing else is
+        /// selected.
+        /// </summary>
+        void ISelectableExtensiblePropertyDescriptor.InitSelected(object extension)
+        {
+            var extension_target = (ObjectExtension<T>)extension;
+            var operatorss = extension_target.GetSelectorOperator();
+            if (operatorss == null)
+                return;
+            bool boolValue = (bool)GetValue((object)extension_target);
+            if (boolValue)
+            {
+                operatorss.SetState(extension_target, boolValue);
+                return;
+            }
+
+            if (!boolValue && operatorss.AutoSelectFirstItem && !operatorss.HasSelectedItems)
+            {
+                // Goes through SetValue, so the operator is updated too and the next item sees
+                // HasSelectedItems as true.
+                SetValue(extension_target, true);
+            }
+        }
+    }
+}
