@@ -24,4 +24,11 @@ namespace Lorvenex.Logging
         bool IsFatalEnabled { get; }
 
     }
+
+    /// <summary>
+    /// ILogger for the category T
+    /// </summary>
+    public interface ILorvenexLogger<out T> : ILorvenexLogger, ILogger<T>
+    {
+    }
 }

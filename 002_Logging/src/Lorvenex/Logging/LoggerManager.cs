@@ -64,6 +64,14 @@ namespace Lorvenex.Logging
         }
 
         /// <summary>
+        /// The registered factory, or null while none is registered.
+        /// </summary>
+        public static Microsoft.Extensions.Logging.ILoggerFactory GetBackingFactory()
+        {
+            return loggerFactory;
+        }
+
+        /// <summary>
         /// Returns the bare logger without the ILorvenexLogger wrapper.
         /// </summary>
         internal static ILogger CreateILogger(Type type)
