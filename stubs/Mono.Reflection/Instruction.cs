@@ -1,0 +1,39 @@
+// Stand-in for Mono.Reflection's Instruction (the package is not served here): one decoded IL instruction.
+using System.Reflection.Emit;
+
+namespace Mono.Reflection
+{
+    /// <summary>
+    /// One IL instruction of a method body. The operand is the resolved member, type, field or
+    /// string for token operands, the target <see cref="Instruction"/> for branches (an array of
+    /// them for switch), the number for constants and the index for local and argument operands.
+    /// </summary>
+    public sealed class Instruction
+    {
+        internal Instruction(int offset, OpCode opCode)
+        {
+            Offset = offset;
+            OpCode = opCode;
+        }
+
+        /// <summary>Byte offset of the instruction in the method body.</summary>
+        public int Offset { get; }
+
+        public OpCode OpCode { get; }
+
+        public object Operand { get; internal set; }
+
+        public override string ToString()
+        {
+            string operand;
+            switch (Operand)
+            {
+                case null: return $"IL_{Offset:x4}: {OpCode.Name}";
+                case Instruction target: operand = $"IL_{target.Offset:x4}"; break;
+                case Instruction[] targets: operand = string.Join(", ", System.Array.ConvertAll(targets, t => $"IL_{t.Offset:x4}")); break;
+                default: operand = Operand.ToString(); break;
+            }
+            return $"IL_{Offset:x4}: {OpCode.Name} {operand}";
+        }
+    }
+}
