@@ -117,7 +117,7 @@ namespace This
 			Take(start, count).ForEach(i => action(i));
 		}
 
-		public static IEnumerable<T> CollectResult<T>(int count, Func<int, T> action)
+		public static IEnumerable<T> CollectResult<T>(this int count, Func<int, T> action)
 		{
 			if (action == null)
 				yield break;

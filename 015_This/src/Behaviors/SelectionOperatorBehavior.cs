@@ -28,6 +28,13 @@ namespace This.Behaviors
             if (sender is SelectionOperatorBehavior me)
                 me.OnSourceChanged(e.NewValue, e.OldValue);
         }
+
+        // The bound source is the collection whose selection operator the control follows, or the
+        // flat tree list of such a collection.
+        private void OnSourceChanged(object newValue, object oldValue)
+        {
+            Collection = newValue as ObjectExtensionCollection ?? (newValue as TreeNodeCollection)?.Collection;
+        }
         #endregion
 
         public SelectionOperatorBehavior() { }

@@ -826,7 +826,7 @@ namespace This.Data
             return error;
         }
 
-        internal void SetValidationError(PropertyDescriptor propertyDescriptor, string propertyName, ValidationResult error, bool withReject)
+        internal void SetValidationError(PropertyDescriptor propertyDescriptor, string propertyName, ValidationResult error, bool withReject = false)
         {
             // With no error and no map there is nothing to clear. The validator results are still
             // recomputed below.

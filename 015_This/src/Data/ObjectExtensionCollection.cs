@@ -81,7 +81,7 @@ namespace This.Data
             {
                 // Replacing the filter always refreshes, even when the new value equals the old
                 // one.
-                this.SetProperty(value, out this.filterOperator, () => this.FilterOperator);
+                this.SetProperty(value, ref this.filterOperator, () => this.FilterOperator);
                 this.Refresh();
             }
         }
@@ -91,7 +91,7 @@ namespace This.Data
             get { return this.sortOperator; }
             set
             {
-                this.SetProperty(value, out this.sortOperator, () => this.SortOperator);
+                this.SetProperty(value, ref this.sortOperator, () => this.SortOperator);
                 this.Refresh();
             }
         }

@@ -68,6 +68,14 @@ namespace This.Data
             return collection.SelectionChanged<T>(null);
         }
 
+        /// <summary>
+        /// Selection over items of any type.
+        /// </summary>
+        public static IDefineNotifySelectionChanged<object> SelectionChanged(this ObjectExtensionCollection collection, Action<SelectionArgs<object>> notify)
+        {
+            return collection.SelectionChanged<object>(notify);
+        }
+
         public static IDefineNotifyExpandedChanged<T> ExpandedChanged<T>(this ObjectExtensionCollection collection, IList<T> list, Action<ExpandableArgs<T>> notify)
         {
             Internal.Guard.ThrowArgumentNullException(collection);
@@ -97,6 +105,14 @@ namespace This.Data
         }
 
         /// <summary>
+        /// Expansion over items of any type.
+        /// </summary>
+        public static IDefineNotifyExpandedChanged<object> ExpandedChanged(this ObjectExtensionCollection collection)
+        {
+            return collection.ExpandedChanged<object>();
+        }
+
+        /// <summary>
         /// Sets a filter that accepts improper IObjectExtension objects.
         /// </summary>
         /// <typeparam name="T">Type</typeparam>
@@ -107,6 +123,16 @@ namespace This.Data
             // Every Filter overload replaces the root filter and refreshes at once; filters do not
             // combine.
             collection.FilterOperator = new FilterOperator<T>(filter);
+        }
+
+        /// <summary>
+        /// Sets a filter that accepts improper IObjectExtension objects of any type.
+        /// </summary>
+        /// <param name="collection">ObjectExtensionCollection</param>
+        /// <param name="filter">Filter</param>
+        public static void Filter(this ObjectExtensionCollection collection, Func<IObjectExtension, object, bool> filter)
+        {
+            collection.Filter<object>(filter);
         }
 
         /// <summary>

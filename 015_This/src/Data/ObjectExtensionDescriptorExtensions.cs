@@ -175,6 +175,15 @@ namespace This.Data
         }
 
         /// <summary>
+        /// Children given as a plain sequence of objects, so a getter that returns null needs no
+        /// type arguments.
+        /// </summary>
+        public static IDefineCollectionExtensionProperty<T> ExtendsWithChildren<T>(this ObjectExtensionDescriptor<T> extensionDescriptor, string name, Func<T, IEnumerable<object>> action)
+        {
+            return extensionDescriptor.ExtendsWithChildren<T, IEnumerable<object>>(name, action);
+        }
+
+        /// <summary>
         /// Extiende el comportamiento de una propiedad como un hijo.
         /// </summary>
         /// <typeparam name="T">Tipo de datos extendido.</typeparam>

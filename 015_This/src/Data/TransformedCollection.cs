@@ -52,7 +52,7 @@ namespace This.Data
 				if (itemsSource is INotifyCollectionChanged)
 					((INotifyCollectionChanged)ItemsSource).CollectionChanged -= OnSourceCollectionChanged;
 
-				this.SetProperty(value, out this.itemsSource, () => this.ItemsSource);
+				this.SetProperty(value, ref this.itemsSource, () => this.ItemsSource);
 				RefreshSource();
 			}
 		}

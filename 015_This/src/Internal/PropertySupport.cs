@@ -51,7 +51,7 @@ namespace This.Internal {
         /// <summary>
         /// Two nulls count as unequal; equality is otherwise decided by key1.Equals.
         /// </summary>
-        public static bool IsKeyEqual(object key1, object key2) {
+        public static bool IsKeyEqual(this object key1, object key2) {
             if (key1 == null || key2 == null) {
                 return false;
             } else {

@@ -70,7 +70,7 @@ namespace This.Modularity
             get { return isActive; }
             private set
             {
-                SetProperty(value, out isActive, () => IsActive);
+                SetProperty(value, ref isActive, () => IsActive);
             }
         }
 

@@ -162,7 +162,7 @@ namespace This.Regions {
 
         /// <summary>
         /// Only attributes whose UseCaseKey matches a use case in forUseCases produce a RegionView,
-        /// and that view is given the matching UseCase.
+        /// and that view is given the matching use case's key.
         /// </summary>
         public void RegisterTypes(IEnumerable<UseCase> forUseCases, IEnumerable<Assembly> assemblies) {
             Guard.ThrowArgumentNullException(forUseCases);
@@ -183,7 +183,7 @@ namespace This.Regions {
                         })) {
                 // Attributes without a RegionKey are skipped.
                 if (p.Attribute.UseCaseKey != null && p.Attribute.RegionKey != null) {
-                    this.Add(new RegionView(p.Attribute.RegionKey, p.Type, p.UseCase, p.Attribute.UseCasePartKey));
+                    this.Add(new RegionView(p.Attribute.RegionKey, p.Type, p.UseCase.Key, p.Attribute.UseCasePartKey));
                 }
             }
         }

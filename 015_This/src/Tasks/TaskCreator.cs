@@ -12,7 +12,7 @@ public static class TaskCreator
    {
     // These overloads here are using the ThreadPool approach with actual handler. 
 
-    public static void RunAsync(TaskState state, Action<TaskProgress<double> , TaskProgress<string> , CancellationToken> handler, object cancelTokenKey)
+    public static void RunAsync(this TaskState state, Action<TaskProgress<double> , TaskProgress<string> , CancellationToken> handler, object cancelTokenKey)
        {
         // Cancels the job still running under the same key before this one gets its fresh token.
         CancellationToken token = state.CancellationTokens.CancelAndCreateToken(cancelTokenKey) ;
@@ -39,7 +39,7 @@ public static class TaskCreator
         task.ContinueWith(t => HandleTaskFinished(t , endBusy)) ;
     }
 
-    public static void RunAsync<TParameter>(TaskState state, Action<TaskProgress<double> , TaskProgress<string> , CancellationToken , TParameter> handler, object cancelTokenKey, TParameter parameter, bool dontCancelPrevious = false)
+    public static void RunAsync<TParameter>(this TaskState state, Action<TaskProgress<double> , TaskProgress<string> , CancellationToken , TParameter> handler, object cancelTokenKey, TParameter parameter, bool dontCancelPrevious = false)
        {
         // With dontCancelPrevious the job joins the token of the earlier job under this key
         // instead of cancelling it.
@@ -64,7 +64,7 @@ public static class TaskCreator
     /// <summary>
     /// This overload takes no token, so the job cannot be cancelled through the store.
     /// </summary>
-    public static void RunAsync(TaskState state, Action<TaskProgress<double> , TaskProgress<string>> handler)
+    public static void RunAsync(this TaskState state, Action<TaskProgress<double> , TaskProgress<string>> handler)
        {
         TaskContext<Action<TaskProgress<double> , TaskProgress<string>> , object?> context = new ()
            {
@@ -85,7 +85,7 @@ public static class TaskCreator
         task.ContinueWith(t => HandleTaskFinished(t , endBusy)) ;
     }
 
-    public static void RunAsync<TParameter>(TaskState state, Action<TaskProgress<double> , TaskProgress<string> , TParameter> handler, TParameter parameter)
+    public static void RunAsync<TParameter>(this TaskState state, Action<TaskProgress<double> , TaskProgress<string> , TParameter> handler, TParameter parameter)
        {
         TaskContext<Action<TaskProgress<double> , TaskProgress<string> , TParameter> , TParameter> context = new ()
            {
@@ -104,7 +104,7 @@ public static class TaskCreator
         task.ContinueWith(t => HandleTaskFinished(t , endBusy)) ;
     }
 
-    public static void RunAsync(TaskState state, Action<TaskProgress<string> , CancellationToken> handler, object cancelTokenKey)
+    public static void RunAsync(this TaskState state, Action<TaskProgress<string> , CancellationToken> handler, object cancelTokenKey)
        {
         CancellationToken token = state.CancellationTokens.CancelAndCreateToken(cancelTokenKey) ;
 
@@ -126,7 +126,7 @@ public static class TaskCreator
         task.ContinueWith(t => HandleTaskFinished(t , endBusy)) ;
     }
 
-    public static void RunAsync<TParameter>(TaskState state, Action<TaskProgress<string> , CancellationToken , TParameter> handler, object cancelTokenKey, TParameter parameter, bool dontCancelPrevious = false)
+    public static void RunAsync<TParameter>(this TaskState state, Action<TaskProgress<string> , CancellationToken , TParameter> handler, object cancelTokenKey, TParameter parameter, bool dontCancelPrevious = false)
        {
         CancellationToken token = dontCancelPrevious ? state.CancellationTokens.GetOrCreateToken(cancelTokenKey) : state.CancellationTokens.CancelAndCreateToken(cancelTokenKey) ;
 
@@ -146,7 +146,7 @@ public static class TaskCreator
         task.ContinueWith(t => HandleTaskFinished(t , endBusy)) ;
     }
 
-    public static void RunAsync(TaskState state, Action<TaskProgress<string>> handler)
+    public static void RunAsync(this TaskState state, Action<TaskProgress<string>> handler)
        {
         TaskContext<Action<TaskProgress<string>> , object?> context = new ()
            {
@@ -165,7 +165,7 @@ public static class TaskCreator
         task.ContinueWith(t => HandleTaskFinished(t , endBusy)) ;
     }
 
-    public static void RunAsync<TParameter>(TaskState state, Action<TaskProgress<string> , TParameter> handler, TParameter parameter)
+    public static void RunAsync<TParameter>(this TaskState state, Action<TaskProgress<string> , TParameter> handler, TParameter parameter)
        {
         TaskContext<Action<TaskProgress<string> , TParameter> , TParameter> context = new ()
            {
@@ -184,7 +184,7 @@ public static class TaskCreator
         task.ContinueWith(t => HandleTaskFinished(t , endBusy)) ;
     }
 
-    public static void RunAsync<TParameter>(TaskState state, Action<TParameter> handler, TParameter parameter)
+    public static void RunAsync<TParameter>(this TaskState state, Action<TParameter> handler, TParameter parameter)
        {
         TaskContext<Action<TParameter> , TParameter> context = new ()
            {
@@ -308,7 +308,7 @@ public static class TaskCreator
     }
 
     // Overload with only a Func<Task>
-    public static async Task RunAsyncTask ( TaskState state, Func<Task> taskFunction )
+    public static async Task RunAsyncTask ( this TaskState state, Func<Task> taskFunction )
     {
         state.IsIndeterminate = true ;
         state.BeginBusyTask() ;
@@ -318,7 +318,7 @@ public static class TaskCreator
     }
 
 // Overload with Func<CancellationToken, Task>
-    public static async Task RunAsyncTask ( TaskState state, Func<CancellationToken, Task> taskFunction, CancellationToken cancellationToken = default )
+    public static async Task RunAsyncTask ( this TaskState state, Func<CancellationToken, Task> taskFunction, CancellationToken cancellationToken = default )
     {
         state.IsIndeterminate = true ;
         state.BeginBusyTask() ;
@@ -330,7 +330,7 @@ public static class TaskCreator
     }
 
 // Overload with Func<IProgress<double>, IProgress<string>, CancellationToken, Task>
-    public static async Task RunAsyncTask ( TaskState state, Func<IProgress<double>, IProgress<string>, CancellationToken, Task> taskFunction, CancellationToken cancellationToken = default )
+    public static async Task RunAsyncTask ( this TaskState state, Func<IProgress<double>, IProgress<string>, CancellationToken, Task> taskFunction, CancellationToken cancellationToken = default )
     {
         state.IsIndeterminate = false ;
         state.BeginBusyTask() ;
@@ -345,7 +345,7 @@ public static class TaskCreator
     }
 
 // Overload with Func<IProgress<string>, CancellationToken, Task>
-    public static async Task RunAsyncTask ( TaskState state, Func<IProgress<string>, CancellationToken, Task> taskFunction, CancellationToken cancellationToken = default )
+    public static async Task RunAsyncTask ( this TaskState state, Func<IProgress<string>, CancellationToken, Task> taskFunction, CancellationToken cancellationToken = default )
     {
         state.IsIndeterminate = true ;
         state.BeginBusyTask() ;
@@ -357,7 +357,7 @@ public static class TaskCreator
 
 
 // Overload with Func<CancellationToken, IProgress<double>, Task>
-    public static async Task RunAsyncTask ( TaskState state, Func<CancellationToken, IProgress<double>, Task> taskFunction, CancellationToken cancellationToken = default )
+    public static async Task RunAsyncTask ( this TaskState state, Func<CancellationToken, IProgress<double>, Task> taskFunction, CancellationToken cancellationToken = default )
     {
         state.IsIndeterminate = false ;
         state.BeginBusyTask() ;

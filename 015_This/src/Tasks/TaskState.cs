@@ -45,16 +45,16 @@ public class TaskState : NotificationObject
 
     public bool IsReady { get { return !this.IsBusy ; } }
 
-    public double Progress { get { return this.progress ; } set { this.SetProperty(value , out this.progress , nameof(Progress)) ; } }
+    public double Progress { get { return this.progress ; } set { this.SetProperty(value , ref this.progress , nameof(Progress)) ; } }
 
-    public string BusyMessage { get { return this.busyMessage ; } set { this.SetProperty(value , out this.busyMessage , nameof(this.BusyMessage)) ; } }
+    public string BusyMessage { get { return this.busyMessage ; } set { this.SetProperty(value , ref this.busyMessage , nameof(this.BusyMessage)) ; } }
 
-    public bool IsIndeterminate { get { return this.isIndeterminate ; } set { this.SetProperty(value , out this.isIndeterminate , nameof(this.IsIndeterminate)) ; } }
+    public bool IsIndeterminate { get { return this.isIndeterminate ; } set { this.SetProperty(value , ref this.isIndeterminate , nameof(this.IsIndeterminate)) ; } }
 
     public bool ReportsAsApplicationMessage
        {
         get { return this.reportsAsApplicationMessage ; }
-        set { this.SetProperty(value , out this.reportsAsApplicationMessage , nameof(this.ReportsAsApplicationMessage)) ; }
+        set { this.SetProperty(value , ref this.reportsAsApplicationMessage , nameof(this.ReportsAsApplicationMessage)) ; }
     }
 
     public int RunningTasks

@@ -14,13 +14,13 @@ namespace This.ViewModels
 		/// Always assigns and raises, even when the value is unchanged, so listeners can see
 		/// repeated notifications.
 		/// </summary>
-		protected void SetProperty<T>(T value, out T property, string propertyName)
+		protected void SetProperty<T>(T value, ref T property, [CallerMemberName] string propertyName = null)
 		{
 			property = value;
 			RaisePropertyChanged(propertyName);
 		}
 
-		protected void SetProperty<T>(T value, out T property, Expression<Func<T>> propertyExpression)
+		protected void SetProperty<T>(T value, ref T property, Expression<Func<T>> propertyExpression)
 		{
 			property = value;
 			this.RaisePropertyChanged(propertyExpression);

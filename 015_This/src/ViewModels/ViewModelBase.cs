@@ -31,7 +31,7 @@ namespace This.ViewModels
 		public Modularity.UseCaseManager Manager
 		{
 			get => manager;
-			set => this.SetProperty(value, out manager, () => Manager);
+			set => this.SetProperty(value, ref manager, () => Manager);
 		}
 
 		public Modularity.UseCasePart CurrentPart
@@ -39,7 +39,7 @@ namespace This.ViewModels
 			get => currentPart;
 			private set
 			{
-				this.SetProperty(value, out currentPart, () => CurrentPart);
+				this.SetProperty(value, ref currentPart, () => CurrentPart);
 				// Setting CurrentPart also updates Manager from the part's use case; a null part
 				// or use case clears it.
 				Manager = value != null && value.UseCase != null ? value.UseCase.Manager : null;

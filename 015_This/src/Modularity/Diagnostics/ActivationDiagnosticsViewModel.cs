@@ -320,7 +320,7 @@ namespace This.Modularity.Diagnostics
 		public ActivationAwareDiagnostics ActivationAware
 		{
 			get { return this.activationAware; }
-			set { this.SetProperty(value, out this.activationAware, nameof(ActivationAware)); }
+			set { this.SetProperty(value, ref this.activationAware, nameof(ActivationAware)); }
 		}
 		#endregion
 
@@ -340,7 +340,7 @@ namespace This.Modularity.Diagnostics
 			get { return this.filterText; }
 			set
 			{
-				this.SetProperty(value, out this.filterText, nameof(filterText));
+				this.SetProperty(value, ref this.filterText, nameof(filterText));
 				this.UICollection?.Refresh();
 			}
 		}
