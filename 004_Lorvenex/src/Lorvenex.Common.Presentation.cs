@@ -17,7 +17,6 @@ using Lorvenex.Logging;
 using Lorvenex.ServiceLocation;
 using Lorvenex.Windows;
 using Lorvenex.Windows.Controls;
-using This.Core.Exceptions;
 using This.Events;
 using This.Modularity;
 using This.Regions;

@@ -1,4 +1,3 @@
-using Lorvenex.Common;
 using System.Windows;
 using System;
 using This;

@@ -44,7 +44,7 @@ namespace This.Internal
         /// <summary>
         /// All descendants, depth first.
         /// </summary>
-        public static IEnumerable<DependencyObject> GetDescendants(DependencyObject element)
+        public static IEnumerable<DependencyObject> GetDescendants(this DependencyObject element)
         {
             if (element == null || !(element is Visual || element is Visual3D))
                 yield break;

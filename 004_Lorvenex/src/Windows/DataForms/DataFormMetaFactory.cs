@@ -1,4 +1,3 @@
-using Lorvenex.Windows.ComponentModel;
 using Lorvenex.Windows.Validation;
 using FluentValidation;
 using System;

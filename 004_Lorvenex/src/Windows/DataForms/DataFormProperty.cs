@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using This.ComponentModel;
 using This.Data;
 using This.ViewModels;
 using This.Internal;

@@ -10,7 +10,6 @@ using System.Runtime.Versioning;
 using System.Windows;
 using This;
 using This.ServiceLocation;
-using This.Windows;
 
 namespace Lorvenex.Windows.Modularity
 {
