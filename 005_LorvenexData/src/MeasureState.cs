@@ -13,5 +13,14 @@ namespace Lorvenex.Data
         Green,
         Yellow,
         Red,
+        Error,
+        Failed,
+        InVal,
+        NotDefined,
+        NotMeasured,
+        Pass,
+        SingleMeasValPLoFailure,
+        TestFailed,
+        Warning,
     }
 }

@@ -11,6 +11,11 @@ namespace Lorvenex.Data
     {
         MeasureValue,
         PanelMatch,
-        Group
+        Group,
+        None,
+        Normal,
+        Standard,
+        Sample,
+        CalculatedGroup,
     }
 }

@@ -43,6 +43,11 @@ namespace Lorvenex.Data
         public DateTimeOffset? CertificationDate { get; set; }
 
         /// <summary>
+        /// Version of the rescue firmware; null when the instrument reports none.
+        /// </summary>
+        public Version RescueVersion { get; protected internal set; }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="InstrumentProperties"/> class.
         /// </summary>
         public InstrumentProperties() {}
@@ -66,7 +71,7 @@ namespace Lorvenex.Data
         /// and the position within batch (max. 21 characters: e.g. "012017I33-16-0002").</param>
         /// <param name="certificationDate">An UTC date.</param>
         public InstrumentProperties(string unitIdentCode, string serialNumber, int? catalogNumber, Version bootloaderVersion, Version firmwareVersion,
-            string mechOpticVersion, int? instrumentNumber, FamilyType familyType, SubfamilyType subfamilyType, string boardSerialNumber, DateTimeOffset? certificationDate)
+            string mechOpticVersion, int? instrumentNumber, FamilyType familyType, SubfamilyType subfamilyType, string boardSerialNumber, DateTimeOffset? certificationDate, Version rescueVersion = null)
         {
             // Values are stored without checks. The length and range limits in the parameter docs
             // are not enforced here.
@@ -81,6 +86,7 @@ namespace Lorvenex.Data
             SubfamilyType = subfamilyType;
             BoardSerialNumber = boardSerialNumber;
             CertificationDate = certificationDate;
+            RescueVersion = rescueVersion;
         }
 
         /// <inheritdoc/>

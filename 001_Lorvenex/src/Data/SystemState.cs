@@ -18,6 +18,10 @@ namespace Lorvenex.Data
         [EnumUserTypeValue("Service")]
         Service = 1,
         [EnumUserTypeValue("Developer")]
-        Developer = 2
+        Developer = 2,
+        [EnumUserTypeValue("Idle")]
+        Idle = 3,
+        [EnumUserTypeValue("Sterilize")]
+        Sterilize = 4
     }
 }

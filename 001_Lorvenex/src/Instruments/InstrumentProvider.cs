@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using Lorvenex.Data;
 using Lorvenex.Data.Communication;
 using Lorvenex.Instruments.COM;
@@ -42,9 +43,21 @@ namespace Lorvenex.Instruments
 
         protected abstract bool OnIsConnected(InstrumentEntry entry);
 
-        protected abstract string OnSendReceive(InstrumentEntry entry, string data);
+        /// <summary>
+        /// The text forms read the command back into a DataCommand for providers that override the
+        /// DataCommand forms instead; a provider overrides one pair or the other.
+        /// </summary>
+        protected virtual string OnSendReceive(InstrumentEntry entry, string data) => OnSendReceive(entry, XmlDocumentOperations.Load<DataCommand>(data));
 
-        protected abstract void OnSend(InstrumentEntry entry, string data);
+        protected virtual void OnSend(InstrumentEntry entry, string data) => OnSend(entry, XmlDocumentOperations.Load<DataCommand>(data));
+
+        protected virtual string OnSendReceive(InstrumentEntry entry, DataCommand command) => throw new NotSupportedException();
+
+        protected virtual void OnSend(InstrumentEntry entry, DataCommand command) => throw new NotSupportedException();
+
+        protected virtual Task<string> OnSendReceiveAsync(InstrumentEntry entry, DataCommand command) => Task.Run(() => OnSendReceive(entry, command));
+
+        protected virtual Task<byte[]> OnSendReceiveAsync(InstrumentEntry entry, uint commandId, byte[] input, uint destinationId) => Task.Run(() => OnSendReceive(entry, commandId, input, destinationId));
 
         protected abstract string OnReceive(InstrumentEntry entry);
 
@@ -588,6 +601,9 @@ namespace Lorvenex.Instruments
                 // The entry is tagged with the provider id as a string, so entries can be traced
                 // back to their provider.
                 var entry = new InstrumentEntry(info, this.ProviderId.ToString());
+                // The registry's names, which the trace page shows for the entry.
+                entry.FamilyName = Hardware.FamilyTypes.GetFamily(info)?.Name;
+                entry.SubfamilyName = Hardware.FamilyTypes.GetSubfamily(info)?.Name;
 
                 OnInstrumentAdded(entry);
             }

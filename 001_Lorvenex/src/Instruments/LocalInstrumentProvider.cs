@@ -341,7 +341,7 @@ namespace Lorvenex.Instruments
             OnInstrumentAdded(e.InstrumentInfo);
         }
 
-        private void OnInstrumentEvent(object sender, InstrumentEventParameterEventArgs e)
+        private void OnInstrumentEvent(object sender, Core.Wrapper.InstrumentEventParameterEventArgs e)
         {
             OnInstrumentEvent(e.InstrumentInfo, e.Parameter);
         }

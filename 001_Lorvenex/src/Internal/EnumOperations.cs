@@ -36,9 +36,10 @@ namespace Lorvenex.Internal
 
         /// <summary>
         /// Builds a UserType from an enum. The enum type needs EnumUserTypeAttribute, and each
-        /// value's device name is used for both name fields.
+        /// value's device name is used for both name fields. Without withEnumValue the values carry
+        /// no EnumValue.
         /// </summary>
-        public static UserType GetUserType<T>()
+        public static UserType GetUserType<T>(bool withEnumValue = true)
         {
             var type = typeof(T);
             if (!type.IsEnum)
@@ -57,7 +58,9 @@ namespace Lorvenex.Internal
             {
                 // The value is cast to Int32, so an enum with a different underlying type throws
                 // here.
-                userType.AddValue(new UserTypeValue(userType, (Int32)(Object)value, EnumOperations.GetAttributeName((Enum)(Object)value), EnumOperations.GetAttributeName((Enum)(Object)value), (Int32)(Object)value));
+                userType.AddValue(withEnumValue
+                    ? new UserTypeValue(userType, (Int32)(Object)value, EnumOperations.GetAttributeName((Enum)(Object)value), EnumOperations.GetAttributeName((Enum)(Object)value), (Int32)(Object)value)
+                    : new UserTypeValue(userType, (Int32)(Object)value, EnumOperations.GetAttributeName((Enum)(Object)value), EnumOperations.GetAttributeName((Enum)(Object)value)));
             }
 
             return userType;
@@ -132,7 +135,7 @@ namespace Lorvenex.Internal
         /// <summary>
         /// Uses the item's own TypeName as the user type name.
         /// </summary>
-        public static ParameterEnum GetParameter(UserTypeCollection collection, String parmeterName, CustomEnumBase item)
+        public static ParameterEnum GetParameter(this UserTypeCollection collection, String parmeterName, CustomEnumBase item)
         {
             Guard.ThrowArgumentNullException(collection);
             Guard.ThrowArgumentNullException(item);
@@ -191,7 +194,7 @@ namespace Lorvenex.Internal
         /// Lenient parse: a null value or an empty value or type text gives default(T), which is
         /// the enum's zero value even when no member has it.
         /// </summary>
-        public static T GetEnum<T>(DataValueEnum value)
+        public static T GetEnum<T>(this DataValueEnum value)
         {
             var type = typeof(T);
             if (!type.IsEnum)

@@ -1,4 +1,5 @@
 using Lorvenex.Data.Communication;
+using Lorvenex.Instruments;
 using Lorvenex.Instruments.InstrumentCommands;
 using System;
 using System.Collections.Generic;

@@ -2,11 +2,13 @@ using System;
 using System.Linq;
 using System.Xml.Linq;
 using Microsoft.Extensions.Logging;
+using Lorvenex.Data;
 using Lorvenex.Data.Communication;
 using Lorvenex.Data.Xml;
 using Lorvenex.Internal;
 using Lorvenex.Logging;
 using Lorvenex.Instruments;
+using Hardware = Lorvenex.Instruments.Hardware;
 
 #pragma warning disable 1591
 
@@ -77,17 +79,17 @@ namespace Lorvenex.Internal
         /// When instrumentFormat is set on a DataCommand, the description and the first
         /// UserTypeCollection are left out of the output and restored afterwards.
         /// </summary>
-        public static string ToXml(object item, Instrument instrument, bool instrumentFormat = false)
+        public static string ToXml(object item, Instrument instrument = null, bool instrumentFormat = false)
         {
 	        Guard.ThrowArgumentNullException(item);
 
 	        var option = XmlOption.None;
 
 	        // Any null link in the instrument chain keeps the default option, so a null instrument
-	        // is accepted.
+	        // is accepted. Automatchic Vision and haze-gard i get numbers without exponent.
 	        var familyType = instrument?.InstrumentEntry?.InstrumentInfo?.FamilyType;
 	        if (familyType != null && (familyType == Hardware.FamilyTypes.AutomatchicVision.Id || familyType == Hardware.FamilyTypes.HazeGard_I.Id))
-		        option = XmlOption.ISensScience;
+		        option = XmlOption.DisableScientificFormat;
 
 	        string description = null;
 	        UserTypeCollection userTypes = null;
@@ -110,7 +112,7 @@ namespace Lorvenex.Internal
 	        try
 	        {
 		        var writer = (SerializerRegistry == null) ? new XmlElementWriter() : new XmlElementWriter(SerializerRegistry);
-		        xml = writer.ToXml(item, option, FormatOption.WhiteSpace, false);
+		        xml = writer.ToXml(item, option, FormatOption.Full, false);
 	        }
 	        finally
 	        {

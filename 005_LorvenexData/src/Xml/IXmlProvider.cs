@@ -12,6 +12,10 @@ namespace Lorvenex.Data.Xml
 		None = 0,
 		NoAttributeEscape = 0x1,
 		DisableScientificFormat = 0x2,
+		ISensScience = 0x4,
+		ByMeasureValueSetting = 0x8,
+		Invalid = 0x10,
+		All = NoAttributeEscape | DisableScientificFormat | ISensScience | ByMeasureValueSetting,
 	}
 
 	/// <summary>
@@ -21,7 +25,13 @@ namespace Lorvenex.Data.Xml
 	{
 		Default = 0,
 		Full = 1,
-		FullDocumented = 2
+		FullDocumented = 2,
+		None = Default,
+		UseLocalIds = 3,
+		KeepFormatting = 4,
+		ProposedInformations = 5,
+		NoFormat = 6,
+		WhiteSpace = 7,
 	}
 
 }

@@ -12,7 +12,7 @@ namespace Lorvenex.Data.Xml
     /// <summary>
     /// Xml serializer for the <see cref="InstrumentInfo"/> type.
     /// </summary>
-    [Communication.Serializer]
+    [Serializer]
     public class XmlInstrumentInfoSerializer : XmlElementSerializer
     {
         /// <summary>
@@ -119,7 +119,7 @@ namespace Lorvenex.Data.Xml
     /// <summary>
     /// Xml serializer for the <see cref="Int32Collection"/> type.
     /// </summary>
-    [Communication.Serializer]
+    [Serializer]
     public class XmlInt32CollectionSerializer : XmlDataValueCollectionBaseSerializer<DataValueInt32>
     {
         /// <summary>
@@ -143,7 +143,7 @@ namespace Lorvenex.Data.Xml
     /// <summary>
     /// Xml serializer for the <see cref="MeasureSeriesGroup"/> type.
     /// </summary>
-    [Communication.Serializer]
+    [Serializer]
     public class XmlMeasureSeriesGroupSerializer : XmlDataValueCollectionSerializer
     {
         /// <summary>
@@ -167,7 +167,7 @@ namespace Lorvenex.Data.Xml
     /// <summary>
     /// Xml serializer for the <see cref="MeasureSeries"/> type.
     /// </summary>
-    [Communication.Serializer]
+    [Serializer]
     [SerializerVersion(1)]
     public class XmlMeasureSeriesSerializer : XmlDataValueCollectionSerializer
     {
@@ -305,7 +305,7 @@ namespace Lorvenex.Data.Xml
     /// <summary>
     /// Xml serializer for the <see cref="MeasureValue"/> type.
     /// </summary>
-    [Communication.Serializer]
+    [Serializer]
     public class XmlMeasureValueSerializer : XmlDataValueCollectionSerializer
     {
         /// <summary>
@@ -531,7 +531,7 @@ namespace Lorvenex.Data.Xml
     /// Xml serializer for the <see cref="OrganizerParameter"/> type.
     /// </summary>
   
-    [Communication.Serializer]
+    [Serializer]
     public class XmlOrganizerParameterSerializer : XmlDataValueCollectionSerializer
     {
         /// <summary>
@@ -556,7 +556,7 @@ namespace Lorvenex.Data.Xml
     /// <summary>
     /// Xml serializer for the <see cref="Organizer"/> type.
     /// </summary>
-    [Communication.Serializer]
+    [Serializer]
     [SerializerVersion(1)]
     public class XmlOrganizerSerializer : XmlDataValueCollectionSerializer
     {
@@ -683,7 +683,7 @@ namespace Lorvenex.Data.Xml
     /// <summary>
     /// Xml serializer for the <see cref="Lorvenex.Data.Communication.ParameterBool"/> type.
     /// </summary>
-    [Communication.Serializer]
+    [Serializer]
     public class XmlParameterBoolSerializer : XmlDataValueBoolSerializer
     {
         /// <summary>
@@ -707,7 +707,7 @@ namespace Lorvenex.Data.Xml
     /// <summary>
     /// Xml serializer for the <see cref="Lorvenex.Data.Communication.ParameterCollection"/> type.
     /// </summary>
-    [Communication.Serializer]
+    [Serializer]
     public class XmlParameterCollectionSerializer : XmlDataValueCollectionSerializer
     {
         /// <summary>
@@ -731,7 +731,7 @@ namespace Lorvenex.Data.Xml
     /// <summary>
     /// Xml serializer for the <see cref="Lorvenex.Data.Communication.ParameterDateTime"/> type.
     /// </summary>
-    [Communication.Serializer]
+    [Serializer]
     public class XmlParameterDateTimeSerializer : XmlDataValueDateTimeSerializer
     {
         /// <summary>
@@ -755,7 +755,7 @@ namespace Lorvenex.Data.Xml
     /// <summary>
     /// Xml serializer for the <see cref="Lorvenex.Data.Communication.ParameterEnum"/> type.
     /// </summary>
-    [Communication.Serializer]
+    [Serializer]
     public class XmlParameterEnumSerializer : XmlDataValueEnumSerializer
     {
         /// <summary>
@@ -779,7 +779,7 @@ namespace Lorvenex.Data.Xml
     /// <summary>
     /// Xml serializer for the <see cref="Lorvenex.Data.Communication.ParameterFloat"/> type.
     /// </summary>
-    [Communication.Serializer]
+    [Serializer]
     public class XmlParameterFloatSerializer : XmlDataValueFloatSerializer
     {
 
@@ -852,7 +852,7 @@ namespace Lorvenex.Data.Xml
     /// <summary>
     /// Xml serializer for the <see cref="Lorvenex.Data.Communication.ParameterGuid"/> type.
     /// </summary>
-    [Communication.Serializer]
+    [Serializer]
     public class XmlParameterGuidSerializer : XmlDataValueGuidSerializer
     {
         /// <summary>
@@ -876,7 +876,7 @@ namespace Lorvenex.Data.Xml
     /// <summary>
     /// Xml serializer for the <see cref="Lorvenex.Data.Communication.ParameterInt32"/> type.
     /// </summary>
-    [Communication.Serializer]
+    [Serializer]
     public class XmlParameterInt32Serializer : XmlDataValueInt32Serializer
     {
 
@@ -946,7 +946,7 @@ namespace Lorvenex.Data.Xml
     /// <summary>
     /// Xml serializer for the <see cref="Lorvenex.Data.Communication.ParameterString"/> type.
     /// </summary>
-    [Communication.Serializer]
+    [Serializer]
     public class XmlParameterStringSerializer : XmlDataValueStringSerializer
     {
         /// <summary>
@@ -1021,7 +1021,7 @@ namespace Lorvenex.Data.Xml
     /// <summary>
     /// Xml serializer for the <see cref="Project"/> type.
     /// </summary>
-    [Communication.Serializer]
+    [Serializer]
     [SerializerVersion(1)]
     public class XmlProjectSerializer : XmlDataValueCollectionSerializer
     {
@@ -1100,7 +1100,7 @@ namespace Lorvenex.Data.Xml
     /// <summary>
     /// Xml serializer for the <see cref="ScaleSettings"/> type.
     /// </summary>
-    [Communication.Serializer]
+    [Serializer]
     public class XmlScaleSettingsSerializer : XmlDataValueCollectionSerializer
     {
         /// <summary>
@@ -1171,7 +1171,7 @@ namespace Lorvenex.Data.Xml
     /// <summary>
     /// Xml serializer for the <see cref="ScaleToleranceGroup"/> type.
     /// </summary>
-    [Communication.Serializer]
+    [Serializer]
     public class XmlScaleToleranceGroupSerializer : XmlDataValueCollectionSerializer
     {
         /// <summary>

@@ -100,16 +100,15 @@ namespace Lorvenex.Data.Xml
                 case ScaleValueState.NotOkWarning:
                     return "NotOkWarning";
                 default:
-                    return string.Empty;
+                    return state.ToString();
             }
         }
 
         /// <summary>
-        /// Reverse lookup built from every enum value. States without a case here, such as
-        /// NotRelevant, map to an empty string key, so they also need distinct text or the build
-        /// fails.
+        /// Reverse lookup built from every distinct enum value. States without a case here use
+        /// their enum name, so every text is unique.
         /// </summary>
-        private static Dictionary<string, ScaleValueState> stateDic = Enum.GetValues(typeof(ScaleValueState)).Cast<ScaleValueState>()
+        private static Dictionary<string, ScaleValueState> stateDic = Enum.GetValues(typeof(ScaleValueState)).Cast<ScaleValueState>().Distinct()
             .Select(s => new { Text = ConvertState(s), State = s })
             .ToDictionary(k => k.Text, v => v.State);
 

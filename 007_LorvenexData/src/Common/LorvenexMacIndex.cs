@@ -25,5 +25,6 @@ namespace Lorvenex.Data.Common
         MetamerismIndexF1110 = 31,
         MetamerismIndexF122 = 32,
         MetamerismIndexF1210 = 33,
+        VciMipa,
     }
 }

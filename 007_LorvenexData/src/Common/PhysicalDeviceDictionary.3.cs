@@ -241,6 +241,11 @@ namespace Lorvenex.Data.Common
             WaveScanTF = new DeviceScaleParameter(18) { ShortName = "F", LongName = "F", PropName = "F", Value = ScaleMeasureValue.WaveScan };
             WaveScanTmH = new DeviceScaleParameter(60) { ShortName = "mH", LongName = "mH", PropName = "mH", Value = ScaleMeasureValue.WaveScan };
             WaveScanTmT = new DeviceScaleParameter(61) { ShortName = "mT", LongName = "mT", PropName = "mT", Value = ScaleMeasureValue.WaveScan };
+            // AOP and D-OP are measured against a reference; they take the free ids after FGD.
+            WaveScanAOP = new DeviceScaleParameter(88) { ShortName = "AOP", LongName = "AOP", PropName = "AOP", Value = ScaleMeasureValue.WaveScan, NeedsReference = true };
+            WaveScanCOP = new DeviceScaleParameter(89) { ShortName = "COP", LongName = "COP", PropName = "COP", Value = ScaleMeasureValue.WaveScan };
+            WaveScandOP = new DeviceScaleParameter(90) { ShortName = "dOP", LongName = "D-OP", PropName = "dOP", Value = ScaleMeasureValue.WaveScan, NeedsReference = true };
+            WaveScanHada = new DeviceScaleParameter(91) { ShortName = "Hada", LongName = "Hada", PropName = "Hada", Value = ScaleMeasureValue.WaveScan };
         }
     }
 }

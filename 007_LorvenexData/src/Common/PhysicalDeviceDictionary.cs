@@ -1,9 +1,9 @@
-using Lorvenex.Data.Resource;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Reflection;
 
 namespace Lorvenex.Data.Common
 {
@@ -204,6 +204,10 @@ namespace Lorvenex.Data.Common
         public static readonly DeviceScaleParameter WaveScanTF;
         public static readonly DeviceScaleParameter WaveScanTmH;
         public static readonly DeviceScaleParameter WaveScanTmT;
+        public static readonly DeviceScaleParameter WaveScanAOP;
+        public static readonly DeviceScaleParameter WaveScanCOP;
+        public static readonly DeviceScaleParameter WaveScandOP;
+        public static readonly DeviceScaleParameter WaveScanHada;
 
         /// <summary>
         /// Each scale set is created once in the constructor and exposed through a get-only
@@ -226,6 +230,35 @@ namespace Lorvenex.Data.Common
             // Set only after both lists are built; if either step throws, the object never reaches
             // the loaded state.
             IsLoaded = true;
+        }
+
+        /// <summary>
+        /// Fills the scale list with the shared scales in declaration order (each wave-scan scale
+        /// that needs no reference with its delta scale), then the scale sets of the instruments,
+        /// and builds the lookups from it.
+        /// </summary>
+        private void CreateScaleList()
+        {
+            this.mScal = new List<DeviceScaleParameter>();
+            foreach (FieldInfo field in typeof(PhysicalDeviceDictionary).GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.FieldType == typeof(DeviceScaleParameter)))
+            {
+                DeviceScaleParameter scale = (DeviceScaleParameter)field.GetValue(null);
+                if (scale.Value == ScaleMeasureValue.WaveScan && !scale.NeedsReference)
+                    AddWaveScanScale(scale);
+                else
+                    this.mScal.Add(scale);
+            }
+
+            this.SpectroGuideDeviceScaleParameters.AddAllSpectroGuideScales(this.mScal);
+            this.Spectro2ProfilerDeviceScaleParameters.AddAllSpectro2ProfilerScales(this.mScal);
+            this.LorvenexMacIndexDeviceScaleParameters.AddAllLorvenexMacIndexScales(this.mScal);
+            this.FilmThicknessDeviceScaleParameters.AddAllFilmThicknessScales(this.mScal);
+            this.HazeGardDeviceScaleParameters.AddAllHazeGardScales(this.mScal);
+            this.DevelopmentDeviceScaleParameters.AddAllDevelopmentScales(this.mScal);
+
+            this.mScalLookup = this.mScal.ToDictionary(s => s.Id);
+            this.lorvenexSpeedLookup = this.mScal.ToLookup(s => Tuple.Create(s.Value, s.Angle, s.Method));
+            this.s2gSpeedLookup = this.mScal.ToLookup(s => Tuple.Create(s.Value, s.Angle, s.SolidColorMethod));
         }
 
         public ReadOnlyCollection<DeviceScaleParameter> CloudRunnerGroups

@@ -17,7 +17,12 @@ namespace Lorvenex.Instruments.Hardware
 
         public SubfamilyType[] SubFamilyTypes { get; private set; }
 
-        internal FamilyType(uint id, string name, params SubfamilyType[] subFamilies)
+        /// <summary>
+        /// Same rule as FamilyTypes.IsClassicInstrument: Ids below Automatchic Vision (22).
+        /// </summary>
+        public bool IsClassicInstrument => Id < FamilyTypes.AutomatchicVision.Id;
+
+        public FamilyType(uint id, string name, params SubfamilyType[] subFamilies)
         {
             Id = id;
             Name = name;

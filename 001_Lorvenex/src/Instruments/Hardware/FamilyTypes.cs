@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Lorvenex.Data.Communication;
@@ -151,11 +152,28 @@ namespace Lorvenex.Instruments.Hardware
             Spectro2Guide = new FamilyType(25, "Spectro2Guide");
             Spectro2Profiler = new FamilyType(26, "Spectro2Profiler");
             MicroTriColor = new FamilyType(27, "MicroTriColor");
-            // Id 28 is not assigned. Unknown uses 255, outside the range of real families.
+            // Id 28 (PELT) comes from a family type provider. Unknown uses 255, outside the range of real families.
             EconomyGeneric = new FamilyType(29, "Economy Generic");
             WaveScan3 = new FamilyType(30, "WaveScan3");
             EconomyIxriza = new FamilyType(31, "Economy Ixriza");
             Unknown = new FamilyType(255, "Unknown");
+            // A newly loaded assembly may hold a family type provider, so the cache is rebuilt.
+            AppDomain.CurrentDomain.AssemblyLoad += (s, e) => families = null;
+        }
+
+        /// <summary>
+        /// Families of every FamilyTypeProviderAttribute class in the loaded assemblies that
+        /// reference this one, such as family 28 (PELT) of the Pelt instruments.
+        /// </summary>
+        private static IEnumerable<FamilyType> GetProvidedFamilies()
+        {
+            var self = typeof(FamilyType).Assembly.GetName().Name;
+            return AppDomain.CurrentDomain.GetAssemblies()
+                .Where(a => !a.IsDynamic && a.GetReferencedAssemblies().Any(r => r.Name == self))
+                .SelectMany(a => a.GetTypes())
+                .Where(t => typeof(IFamilyTypeProvider).IsAssignableFrom(t) && t.IsDefined(typeof(FamilyTypeProviderAttribute), false))
+                .SelectMany(t => ((IFamilyTypeProvider)Activator.CreateInstance(t)).GetFamilyTypes())
+                .ToList();
         }
 
         /// <summary>
@@ -275,11 +293,13 @@ namespace Lorvenex.Instruments.Hardware
             get
             {
                 // Lazily cached without a lock, like the other registries.
-                if (families == null)
+                // Read once, because an assembly load on another thread may clear the field.
+                var result = families;
+                if (result == null)
                 {
-                    families = EnumOperations.GetEnumItems<FamilyTypes, FamilyType>().ToArray();
+                    families = result = EnumOperations.GetEnumItems<FamilyTypes, FamilyType>().Concat(GetProvidedFamilies()).ToArray();
                 }
-                return families;
+                return result;
             }
         }
 

@@ -2,7 +2,6 @@ namespace Lorvenex.Instruments.InstrumentCommands
 {
     using Lorvenex.Data;
     using Lorvenex.Data.Communication;
-    using Lorvenex.Data.Communication.Serializer;
 
     /// <summary>
     /// Asks the instrument to delete its log files; a result that is not OK raises an exception.

@@ -1,5 +1,4 @@
 using System;
-using Lorvenex.Common;
 using Lorvenex.Data;
 
 namespace Lorvenex.Instruments.InstrumentCommands

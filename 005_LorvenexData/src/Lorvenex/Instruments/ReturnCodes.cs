@@ -9,7 +9,7 @@ namespace Lorvenex.Instruments
     /// named property for direct comparison, and through the numeric map for lookup by the number
     /// an instrument reports.
     /// </summary>
-    public static class ReturnCodes
+    public static partial class ReturnCodes
     {
         /// <summary>
         /// Maps a numeric code to its entry. A dictionary holds one entry per key, so each number
@@ -27,6 +27,7 @@ namespace Lorvenex.Instruments
         /// </summary>
         public static ReturnCode RCI_GEN_ERROR { get; private set; }
         public static ReturnCode RCI_NO_ERROR { get; private set; }
+        public static ReturnCode RCI_NO_ERROR_ { get; private set; }
         public static ReturnCode RCI_NO_VAL { get; private set; }
         public static ReturnCode RCI_ERR_INIT { get; private set; }
         public static ReturnCode RCI_ERR_NOT_RDY { get; private set; }

@@ -18,12 +18,11 @@ namespace Lorvenex.Instruments.InstrumentCommands
         }
 
         /// <summary>
-        /// The status is checked on the raw result, which assumes its Data is a DataValueString;
-        /// any other type makes the cast throw.
+        /// The status is checked on the Result item of the raw result's DataValueCollection.
         /// </summary>
         protected override void HandleResult(DataCommandResult result)
         {
-            DataValueString v = (DataValueString)result.Data;
+            DataValueString v = ((DataValueCollection)result.Data).GetItem<DataValueString>("Result");
             ThrowResultNOK(v);
         }
 

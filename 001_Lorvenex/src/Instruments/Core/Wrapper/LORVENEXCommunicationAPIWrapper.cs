@@ -316,8 +316,8 @@ namespace Lorvenex.Instruments.Core.Wrapper
 
 			// The action and delegate are stored only after the driver accepts the callback. If
 			// the driver refuses, the previous registration is left as it was.
-			Lorvenex.Instruments.Core.Handler.StartWaitForEventAsyncHandler = action;
-			Lorvenex.Instruments.Core.Handler.StartWaitForEventAsyncDelegate = handler;
+			Handler.StartWaitForEventAsyncHandler = action;
+			Handler.StartWaitForEventAsyncDelegate = handler;
 		}
 
 		/// <summary>
@@ -326,7 +326,7 @@ namespace Lorvenex.Instruments.Core.Wrapper
 		/// </summary>
 		private static void StartWaitForEventAsyncHandler(uint receivedEvent, string identifier, uint parameter)
 		{
-			Lorvenex.Instruments.Core.Handler.StartWaitForEventAsyncHandler?.Invoke(receivedEvent, identifier, parameter);
+			Handler.StartWaitForEventAsyncHandler?.Invoke(receivedEvent, identifier, parameter);
 		}
 
 		/// <summary>
@@ -336,8 +336,8 @@ namespace Lorvenex.Instruments.Core.Wrapper
 		/// </summary>
 		public static void StopWaitForEventAsync()
 		{
-			Lorvenex.Instruments.Core.Handler.StartWaitForEventAsyncHandler = null;
-			Lorvenex.Instruments.Core.Handler.StartWaitForEventAsyncDelegate = null;
+			Handler.StartWaitForEventAsyncHandler = null;
+			Handler.StartWaitForEventAsyncDelegate = null;
 
 			var receiveData = Environment.Is64BitProcess
 				? Methods64.stopWaitForEventAsync()
@@ -684,7 +684,7 @@ namespace Lorvenex.Instruments.Core.Wrapper
 				[Out][MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.U1)]
 				byte[] pDataDestination,
 				[In][MarshalAs(UnmanagedType.U4)] uint vDataDestinationLength,
-				[Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
 
 			[DllImport(DllName, CallingConvention = CallingConvention.StdCall)]
 			public static extern int init(
@@ -730,7 +730,7 @@ namespace Lorvenex.Instruments.Core.Wrapper
 				[In][MarshalAs(UnmanagedType.LPStr)] string pInterface,
 				[Out][MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.U1)] byte[] pDataDestination,
 				[In][MarshalAs(UnmanagedType.U4)] uint vDataDestinationLength,
-				[Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
 
 			[DllImport(DllName, CallingConvention = CallingConvention.StdCall)]
 			public static extern int SendReceive(
@@ -741,7 +741,7 @@ namespace Lorvenex.Instruments.Core.Wrapper
 				[Out][MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.U1)]
 				byte[] pDataDestination,
 				[In][MarshalAs(UnmanagedType.U4)] uint vDataDestinationLength,
-				[Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
 
 			/// <summary>
 			/// The native defaults here (source 0) differ from the wrapper's defaults (source 1).
@@ -757,7 +757,7 @@ namespace Lorvenex.Instruments.Core.Wrapper
 				[Out][MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.U1)]
 				byte[] pDataDestination,
 				[In][MarshalAs(UnmanagedType.U4)] uint vDataDestinationLength,
-				[Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength,
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength,
 				[In][MarshalAs(UnmanagedType.U4)] uint vCommandId,
 				[In][MarshalAs(UnmanagedType.U4)] uint vSourceId = 0,
 				[In][MarshalAs(UnmanagedType.U4)] uint vDestinationId = 11);
@@ -775,7 +775,7 @@ namespace Lorvenex.Instruments.Core.Wrapper
 			[DllImport(DllName, CallingConvention = CallingConvention.StdCall)]
 			public static extern int ReceiveBufferSize(
 				[In][MarshalAs(UnmanagedType.LPStr)] string pInterface,
-				[Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
 
 			#endregion
 
@@ -784,7 +784,7 @@ namespace Lorvenex.Instruments.Core.Wrapper
 			[DllImport(DllName, CallingConvention = CallingConvention.StdCall)]
 			public static extern int waitForEvent(
 				[In][MarshalAs(UnmanagedType.U4)] uint waitEvent,
-				[Out][MarshalAs(UnmanagedType.U4)] ref uint receivedEvent);
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref uint receivedEvent);
 
 			[DllImport(DllName, CallingConvention = CallingConvention.StdCall)]
 			public static extern int cancelWaitForEvent();
@@ -792,10 +792,10 @@ namespace Lorvenex.Instruments.Core.Wrapper
 			[DllImport(DllName, CallingConvention = CallingConvention.StdCall)]
 			public static extern int waitForEventEx(
 				[In][MarshalAs(UnmanagedType.U4)] uint waitEvent, 
-				[Out][MarshalAs(UnmanagedType.U4)] ref uint receivedEvent,
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref uint receivedEvent,
 				[In][MarshalAs(UnmanagedType.LPStr)] string identifier, 
 				[In][MarshalAs(UnmanagedType.U4)] uint identifierLength, 
-				[Out][MarshalAs(UnmanagedType.U4)] ref uint param);
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref uint param);
 
 			/// <summary>
 			/// The identifier is passed in and out as a StringBuilder. Its Capacity is passed as
@@ -804,14 +804,14 @@ namespace Lorvenex.Instruments.Core.Wrapper
 			[DllImport(DllName, CallingConvention = CallingConvention.StdCall)]
 			public static extern int waitForEventDataEx(
 				[In][MarshalAs(UnmanagedType.U4)] uint waitEvent, 
-				[Out][MarshalAs(UnmanagedType.U4)] ref uint receivedEvent,
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref uint receivedEvent,
 				[In][Out][MarshalAs(UnmanagedType.LPStr)] StringBuilder identifier, 
 				[In][MarshalAs(UnmanagedType.U4)] uint identifierLength,
-				[Out][MarshalAs(UnmanagedType.U4)] ref uint param, 
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref uint param, 
 				[Out][MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.U1)]
 				byte[] pBufferData,
 				[In][MarshalAs(UnmanagedType.U4)] uint BufferDataLength, 
-				[Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
 
 			[DllImport(DllName, CallingConvention = CallingConvention.StdCall)]
 			public static extern int startWaitForEventAsync(IntPtr callback);
@@ -861,7 +861,7 @@ namespace Lorvenex.Instruments.Core.Wrapper
 				[In][MarshalAs(UnmanagedType.I4)] int CmdLen,
 				[Out][MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.U1)] byte[] pDataDestination,
 				[In][MarshalAs(UnmanagedType.U4)] uint vDataDestinationLength,
-				[Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
 
 			[DllImport(DllName, CallingConvention = CallingConvention.StdCall)]
 			public static extern int sicFmtCommand(
@@ -870,13 +870,13 @@ namespace Lorvenex.Instruments.Core.Wrapper
 				[In][MarshalAs(UnmanagedType.I4)] int CmdLen,
 				[Out][MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.U1)] byte[] pDataDestination,
 				[In][MarshalAs(UnmanagedType.U4)] uint vDataDestinationLength,
-				[Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
 
 			[DllImport(DllName, CallingConvention = CallingConvention.StdCall)]
 			public static extern int sicOpen(
 				[In][MarshalAs(UnmanagedType.I4)] int Com,
 				[In][MarshalAs(UnmanagedType.I4)] int InStrum,
-				[Out][MarshalAs(UnmanagedType.U4)] ref int SicHandle);
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref int SicHandle);
 
 			[DllImport(DllName, CallingConvention = CallingConvention.StdCall)]
 			public static extern int sicClose(
@@ -906,7 +906,7 @@ namespace Lorvenex.Instruments.Core.Wrapper
 				[Out][MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.U1)]
 				byte[] pDataDestination,
 				[In][MarshalAs(UnmanagedType.U4)] uint vDataDestinationLength,
-				[Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
 
 			[DllImport(DllName, CallingConvention = CallingConvention.StdCall)]
 			public static extern int init(
@@ -953,7 +953,7 @@ namespace Lorvenex.Instruments.Core.Wrapper
 				[In][MarshalAs(UnmanagedType.LPStr)] string pInterface,
 				[Out][MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.U1)] byte[] pDataDestination,
 				[In][MarshalAs(UnmanagedType.U4)] uint vDataDestinationLength,
-				[Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
 
 			[DllImport(DllName, CallingConvention = CallingConvention.StdCall)]
 			public static extern int SendReceive(
@@ -964,7 +964,7 @@ namespace Lorvenex.Instruments.Core.Wrapper
 				[Out][MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.U1)]
 				byte[] pDataDestination,
 				[In][MarshalAs(UnmanagedType.U4)] uint vDataDestinationLength,
-				[Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
 
 
 			[DllImport(DllName, CallingConvention = CallingConvention.StdCall)]
@@ -976,7 +976,7 @@ namespace Lorvenex.Instruments.Core.Wrapper
 				[Out][MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.U1)]
 				byte[] pDataDestination,
 				[In][MarshalAs(UnmanagedType.U4)] uint vDataDestinationLength,
-				[Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength,
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength,
 				[In][MarshalAs(UnmanagedType.U4)] uint vCommandId,
 				[In][MarshalAs(UnmanagedType.U4)] uint vSourceId = 0,
 				[In][MarshalAs(UnmanagedType.U4)] uint vDestinationId = 11);
@@ -994,7 +994,7 @@ namespace Lorvenex.Instruments.Core.Wrapper
 			[DllImport(DllName, CallingConvention = CallingConvention.StdCall)]
 			public static extern int ReceiveBufferSize(
 				[In][MarshalAs(UnmanagedType.LPStr)] string pInterface,
-				[Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
 
 			#endregion
 
@@ -1003,7 +1003,7 @@ namespace Lorvenex.Instruments.Core.Wrapper
 			[DllImport(DllName, CallingConvention = CallingConvention.StdCall)]
 			public static extern int waitForEvent(
 				[In][MarshalAs(UnmanagedType.U4)] uint waitEvent,
-				[Out][MarshalAs(UnmanagedType.U4)] ref uint receivedEvent);
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref uint receivedEvent);
 
 			[DllImport(DllName, CallingConvention = CallingConvention.StdCall)]
 			public static extern int cancelWaitForEvent();
@@ -1011,22 +1011,22 @@ namespace Lorvenex.Instruments.Core.Wrapper
 			[DllImport(DllName, CallingConvention = CallingConvention.StdCall)]
 			public static extern int waitForEventEx(
 				[In][MarshalAs(UnmanagedType.U4)] uint waitEvent, 
-				[Out][MarshalAs(UnmanagedType.U4)] ref uint receivedEvent,
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref uint receivedEvent,
 				[In][MarshalAs(UnmanagedType.LPStr)] string identifier, 
 				[In][MarshalAs(UnmanagedType.U4)] uint identifierLength, 
-				[Out][MarshalAs(UnmanagedType.U4)] ref uint param);
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref uint param);
 
 			[DllImport(DllName, CallingConvention = CallingConvention.StdCall)]
 			public static extern int waitForEventDataEx(
 				[In][MarshalAs(UnmanagedType.U4)] uint waitEvent, 
-				[Out][MarshalAs(UnmanagedType.U4)] ref uint receivedEvent,
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref uint receivedEvent,
 				[In][Out][MarshalAs(UnmanagedType.LPStr)] StringBuilder identifier, 
 				[In][MarshalAs(UnmanagedType.U4)] uint identifierLength,
-				[Out][MarshalAs(UnmanagedType.U4)] ref uint param, 
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref uint param, 
 				[Out][MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.U1)]
 				byte[] pBufferData,
 				[In][MarshalAs(UnmanagedType.U4)] uint BufferDataLength, 
-				[Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
 
 			[DllImport(DllName, CallingConvention = CallingConvention.StdCall)]
 			public static extern int startWaitForEventAsync(IntPtr callback);
@@ -1076,7 +1076,7 @@ namespace Lorvenex.Instruments.Core.Wrapper
 				[In][MarshalAs(UnmanagedType.I4)] int CmdLen,
 				[Out][MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.U1)] byte[] pDataDestination,
 				[In][MarshalAs(UnmanagedType.U4)] uint vDataDestinationLength,
-				[Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
 
 			[DllImport(DllName, CallingConvention = CallingConvention.StdCall)]
 			public static extern int sicFmtCommand(
@@ -1085,13 +1085,13 @@ namespace Lorvenex.Instruments.Core.Wrapper
 				[In][MarshalAs(UnmanagedType.I4)] int CmdLen,
 				[Out][MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.U1)] byte[] pDataDestination,
 				[In][MarshalAs(UnmanagedType.U4)] uint vDataDestinationLength,
-				[Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref int pReceivedDataLength);
 
 			[DllImport(DllName, CallingConvention = CallingConvention.StdCall)]
 			public static extern int sicOpen(
 				[In][MarshalAs(UnmanagedType.I4)] int Com,
 				[In][MarshalAs(UnmanagedType.I4)] int InStrum,
-				[Out][MarshalAs(UnmanagedType.U4)] ref int SicHandle);
+				[In, Out][MarshalAs(UnmanagedType.U4)] ref int SicHandle);
 
 			[DllImport(DllName, CallingConvention = CallingConvention.StdCall)]
 			public static extern int sicClose(

@@ -1,0 +1,101 @@
+using System.Runtime.InteropServices;
+using Lorvenex.Data;
+using Lorvenex.Instruments;
+using Lorvenex.Instruments.Core.Wrapper;
+using Lorvenex.Instruments.Hardware;
+using Xunit;
+
+namespace Lorvenex.Tests
+{
+    /// <summary>
+    /// Runs LocalInstrumentProvider and InstrumentManager as 003's Program joins them, against the
+    /// driver stand-in (stubs/LorvenexCommunication). The stand-in's state is process-wide, so every
+    /// test that uses it belongs to this one collection.
+    /// </summary>
+    [Collection("LorvenexCommunication")]
+    public class LocalInstrumentProviderTests
+    {
+        // Test-only exports of the stand-in: the licence check and what is connected.
+        [DllImport("LORVENEXCommunicationX64.dll")]
+        private static extern int StubAllowInit(int allow);
+
+        [DllImport("LORVENEXCommunicationX64.dll")]
+        private static extern int StubSetInstrument(string value);
+
+        private static void Run(string connected, Action<LocalInstrumentProvider, InstrumentManager> test)
+        {
+            StubAllowInit(1);
+            StubSetInstrument(connected);
+            var provider = new LocalInstrumentProvider();
+            var manager = new InstrumentManager();
+            try
+            {
+                manager.RegisterProvider(provider);
+                provider.Run("MiniEFXIxrizaInstruments", "<PROVIDER_KEY>");
+                test(provider, manager);
+            }
+            finally
+            {
+                provider.Dispose();
+                manager.Dispose();
+                StubAllowInit(0);
+                StubSetInstrument(null);
+            }
+        }
+
+        [Fact]
+        public void ConnectedEfxIsAnEntryOfFamily24AndASetSettingReadsBack()
+        {
+            Run("efx", (provider, manager) =>
+            {
+                Assert.True(manager.WaitForInstrument(TimeSpan.FromSeconds(5)));
+                var entry = manager.InstrumentEntries.First();
+                Assert.Equal((int)FamilyTypes.MiniEFX.Id, (int)entry.InstrumentInfo.FamilyType);
+
+                using var instrument = new Instrument(manager, entry);
+                instrument.SetCommonSettings(new CommonSettings { InstrumentName = "Line 3" });
+                Assert.Equal("Line 3", instrument.GetCommonSettings().InstrumentName);
+            });
+        }
+
+        [Fact]
+        public void WithNothingConnectedWaitForInstrumentAnswersFalse()
+        {
+            Run("none", (provider, manager) => Assert.False(manager.WaitForInstrument(TimeSpan.FromSeconds(1))));
+        }
+
+        [Fact]
+        public void AnUnpluggedInstrumentLeavesTheManager()
+        {
+            Run("efx", (provider, manager) =>
+            {
+                Assert.True(manager.WaitForInstrument(TimeSpan.FromSeconds(5)));
+                using var removed = new ManualResetEventSlim();
+                manager.InstrumentEntryRemoved += (s, e) => removed.Set();
+                StubSetInstrument("none");
+                Assert.True(removed.Wait(TimeSpan.FromSeconds(5)));
+                Assert.Empty(manager.InstrumentEntries);
+            });
+        }
+
+        [Fact]
+        public void ACommandTheInstrumentRejectsThrows()
+        {
+            Run("efx", (provider, manager) =>
+            {
+                Assert.True(manager.WaitForInstrument(TimeSpan.FromSeconds(5)));
+                using var instrument = new Instrument(manager, manager.InstrumentEntries.First());
+                Assert.Throws<InstrumentCommandException>(() => instrument.GetSystemState());
+            });
+        }
+
+        [Fact]
+        public void InitWithoutTheTestExportFailsTheLicenceCheck()
+        {
+            StubAllowInit(0);
+            using var provider = new LocalInstrumentProvider();
+            var e = Assert.Throws<LORVENEXCommunicationException>(() => provider.Run("MiniEFXIxrizaInstruments", "<PROVIDER_KEY>"));
+            Assert.Equal(ReturnCodes.RCI_ERR_INIT.Code, e.ErrorCode);
+        }
+    }
+}
