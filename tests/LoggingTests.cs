@@ -25,7 +25,9 @@ namespace Lorvenex.Tests
                 spy.Log += (_, e) => seen = e.Message;
                 spy.Warning("value {Number}", 7);
 
-                Assert.Equal(new[] { typeof(LoggingTests).FullName + ":typed", "spied:value 7" }, entries);
+                // other tests may log at the same time: only this test's categories count
+                Assert.Equal(new[] { typeof(LoggingTests).FullName + ":typed", "spied:value 7" },
+                    entries.Where(e => e.StartsWith("spied:") || e.StartsWith(typeof(LoggingTests).FullName)));
                 Assert.Equal("value 7", seen);
                 Assert.False(early.IsEnabled(LogLevel.Critical));
             }
@@ -51,7 +53,9 @@ namespace Lorvenex.Tests
             public IDisposable BeginScope<TState>(TState state) => null;
             public bool IsEnabled(LogLevel logLevel) => true;
             public void Log<TState>(LogLevel logLevel, EventId eventId, TState state, Exception exception, Func<TState, Exception, string> formatter)
-                => entries.Add(category + ":" + formatter(state, exception));
+            {
+                lock (entries) entries.Add(category + ":" + formatter(state, exception));
+            }
         }
     }
 }
