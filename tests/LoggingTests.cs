@@ -27,7 +27,7 @@ namespace Lorvenex.Tests
 
                 // other tests may log at the same time: only this test's categories count
                 Assert.Equal(new[] { typeof(LoggingTests).FullName + ":typed", "spied:value 7" },
-                    entries.Where(e => e.StartsWith("spied:") || e.StartsWith(typeof(LoggingTests).FullName)));
+                    Own(entries));
                 Assert.Equal("value 7", seen);
                 Assert.False(early.IsEnabled(LogLevel.Critical));
             }
@@ -35,6 +35,11 @@ namespace Lorvenex.Tests
             {
                 LoggerManager.RegisterFactory(null);
             }
+        }
+
+        private static string[] Own(List<string> entries)
+        {
+            lock (entries) return entries.Where(e => e.StartsWith("spied:") || e.StartsWith(typeof(LoggingTests).FullName)).ToArray();
         }
 
         private sealed class ListProvider : ILoggerProvider
