@@ -17,6 +17,7 @@ namespace Lorvenex.Data
         TCPIP,
         SPI,
         HTTP,
-        WebSocket
+        WebSocket,
+        DCL
     }
 }

@@ -9,7 +9,12 @@ public enum InstrumentDiscoveryResultType
     NotFound,
     Timeout,
     AccessDenied,
-    UserCanceled
+    UserCanceled,
+    Successful = Success,
+    DeviceNotFound = NotFound,
+    RejectedOnFirstRequest = AccessDenied,
+    NotPermanentlyRejected = UserCanceled,
+    Canceled = UserCanceled
 }
 
 public record InstrumentDiscoveryResult

@@ -20,12 +20,23 @@ namespace Lorvenex.Instruments
 
 		public bool EnableUSB { get; set; } = true;
 
+		public bool EnableCloudConnections { get; set; }
+
+		public List<string> CloudDeviceList { get; private set; }
+
+		public string CertificateName { get; set; }
+
+		public string DclTestServerAddress { get; set; }
+
+		public string LogName { get; set; }
+
 		#endregion
 		#region CONSTRUCTORS
 
 		public InitSettings()
 		{
 			IPAddressRanges = new List<IPAddress>();
+			CloudDeviceList = new List<string>();
 		}
 
 		#endregion

@@ -400,6 +400,15 @@ namespace Lorvenex.Instruments
         }
 
         /// <summary>
+        /// Splits a comma-separated list of cloud device ids or discovery codes; blanks are dropped.
+        /// </summary>
+        public static IEnumerable<string> GetCloudDeviceList(string devices)
+        {
+            if (string.IsNullOrWhiteSpace(devices)) return Enumerable.Empty<string>();
+            return devices.Split(',').Select(d => d.Trim()).Where(d => d.Length != 0).ToList();
+        }
+
+        /// <summary>
         /// The dictionary is not itself locked, so concurrent first use of different serial numbers
         /// relies on callers not racing here.
         /// </summary>

@@ -75,11 +75,13 @@ namespace Lorvenex.Internal
             return result;
         }
 
+        public static string ToXml(object item, Instrument instrument = null, bool instrumentFormat = false) => ToXmlWithEntry(item, instrument?.InstrumentEntry, instrumentFormat);
+
         /// <summary>
         /// When instrumentFormat is set on a DataCommand, the description and the first
         /// UserTypeCollection are left out of the output and restored afterwards.
         /// </summary>
-        public static string ToXml(object item, Instrument instrument = null, bool instrumentFormat = false)
+        public static string ToXmlWithEntry(object item, InstrumentEntry entry, bool instrumentFormat = false)
         {
 	        Guard.ThrowArgumentNullException(item);
 
@@ -87,7 +89,7 @@ namespace Lorvenex.Internal
 
 	        // Any null link in the instrument chain keeps the default option, so a null instrument
 	        // is accepted. Automatchic Vision and haze-gard i get numbers without exponent.
-	        var familyType = instrument?.InstrumentEntry?.InstrumentInfo?.FamilyType;
+	        var familyType = entry?.InstrumentInfo?.FamilyType;
 	        if (familyType != null && (familyType == Hardware.FamilyTypes.AutomatchicVision.Id || familyType == Hardware.FamilyTypes.HazeGard_I.Id))
 		        option = XmlOption.DisableScientificFormat;
 

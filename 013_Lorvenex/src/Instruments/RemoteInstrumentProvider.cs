@@ -3,6 +3,7 @@ namespace Lorvenex.Instruments
     using System;
     using Lorvenex.Data.Communication;
     using Lorvenex.Instruments.Core.Remote;
+    using Lorvenex.Internal;
     public class InvalidServerVersionException : Exception
     {
         public InvalidServerVersionException(string message) : base(message)
@@ -24,6 +25,65 @@ namespace Lorvenex.Instruments
         {
             get { return address; }
             private set { SetProperty(value, out address); }
+        }
+        /// <summary>
+        /// Handlers are attached before the start so that no instrument of the first refresh is
+        /// missed; a server of another version is stopped again and the start fails.
+        /// </summary>
+        public void Run(string host)
+        {
+            connection = new InstrumentRemoteConnection();
+            connection.InstrumentAdded += OnInstrumentAdded;
+            connection.InstrumentRemoved += OnInstrumentRemoved;
+            connection.InstrumentEvent += OnInstrumentEvent;
+            try
+            {
+                connection.Start(host);
+                connection.CheckVersion();
+            }
+            catch (Exception)
+            {
+                connection.Dispose();
+                connection = null;
+                throw;
+            }
+            Address = connection.Address;
+            OnRun();
+        }
+        protected override void OnConnect(InstrumentEntry entry)
+        {
+            ThrowNoRunning();
+            connection.SendReceive("data/instruments", RemoteEnvelopOperations.ToRemoteEnvelopeForInitConnection(entry));
+        }
+        protected override void OnDisconnect(InstrumentEntry entry)
+        {
+            ThrowNoRunning();
+            connection.SendReceive("data/instruments", RemoteEnvelopOperations.ToRemoteEnvelopeForDeInitConnection(entry));
+        }
+        protected override bool OnIsConnected(InstrumentEntry entry)
+        {
+            ThrowNoRunning();
+            return connection.SendReceive("data/instruments", RemoteEnvelopOperations.ToRemoteEnvelopeForIsConnected(entry)).BoolReturn == true;
+        }
+        protected override string OnSendReceive(InstrumentEntry entry, string data)
+        {
+            ThrowNoRunning();
+            return connection.SendReceive("data/instruments", entry, data, RemoteEnvelopOperations.ToRemoteEnvelope(entry, data, true));
+        }
+        protected override void OnSend(InstrumentEntry entry, string data)
+        {
+            ThrowNoRunning();
+            connection.Send("data/instruments", entry, data);
+        }
+        protected override string OnReceive(InstrumentEntry entry)
+        {
+            ThrowNoRunning();
+            return connection.Receive("data/instruments", entry);
+        }
+        protected override byte[] OnSendReceive(InstrumentEntry entry, uint commandId, byte[] input, uint destinationId)
+        {
+            ThrowNoRunning();
+            return connection.SendReceive("data/instruments", entry, commandId, input, destinationId);
         }
         /// <summary>
         /// Handlers are detached before the connection is stopped and disposed so that no event

@@ -31,7 +31,7 @@ namespace Lorvenex.Instruments.Core.Wrapper
     /// </summary>
     /// <param name="result"> Received result</param>
     /// <param name="commandId">Command id to compare</param>
-    internal static void ThrowError(byte[] result, uint commandId)
+    public static void ThrowError(byte[] result, uint commandId)
     {
       // Only an 8-byte reply can be an error reply: a 32-bit error code followed by a 32-bit
       // command id, read in machine byte order. Replies of any other length, or null, pass without

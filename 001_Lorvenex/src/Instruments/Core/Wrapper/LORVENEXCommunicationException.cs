@@ -16,7 +16,24 @@ namespace Lorvenex.Instruments.Core.Wrapper
             ErrorCode = errorCode;
         }
 
-        private static string GetMessage(int errorCode)
+        public LORVENEXCommunicationException(int errorCode, string message)
+            : base(message ?? GetMessage(errorCode))
+        {
+            ErrorCode = errorCode;
+        }
+
+        public LORVENEXCommunicationException(int errorCode, Exception inner, string message = null)
+            : base(message ?? GetMessage(errorCode), inner)
+        {
+            ErrorCode = errorCode;
+        }
+
+        /// <summary>
+        /// Set where the failure lies with the user or the device's state rather than the software.
+        /// </summary>
+        public bool IsUserError { get; set; }
+
+        protected static string GetMessage(int errorCode)
         {
             var message = GetMessageText(errorCode);
 

@@ -1,0 +1,45 @@
+using Lorvenex.Instruments;
+using Xunit;
+
+namespace Lorvenex.Tests
+{
+    /// <summary>
+    /// The Lorvenex3 framing that 008's DCL websocket sends and reads: a 32-byte header, the data
+    /// and a CRC16 (XModem) over both.
+    /// </summary>
+    public class Lorvenex3FramingTests
+    {
+        private static Lorvenex3ProtocolPartialMessage Read(byte[] frame)
+        {
+            var message = new Lorvenex3ProtocolPartialMessage();
+            message.Process(frame.AsMemory(0, 32));
+            message.Process(frame.AsMemory(32, frame.Length - 34));
+            message.Process(frame.AsMemory(frame.Length - 2));
+            return message;
+        }
+
+        [Fact]
+        public void BinaryFrameIsParsedBack()
+        {
+            var frame = DCLWrapperProtocolData.CreateLorvenex3Message(new byte[] { 1, 2, 3, 4, 5 }, 0x55u, 17u, false);
+
+            var message = Read(frame);
+
+            Assert.Equal(Lorvenex3ProtocolPartialMessage.State.Finished, message.CurrentState);
+            var read = message.GetLorvenex3Message();
+            Assert.Equal((true, false, false, 0x55u, 17u, 5u), (read.Header.IsValidHeader, read.Header.IsXml, read.Header.IsEvent, read.Header.CommandId, read.Header.DestinationId, read.Header.DataLength));
+            Assert.Equal(new byte[] { 1, 2, 3, 4, 5 }, read.Data.ToArray());
+        }
+
+        [Fact]
+        public void AChangedByteFailsTheCrc()
+        {
+            var frame = DCLWrapperProtocolData.CreateLorvenex3Message(new byte[] { 1, 2, 3, 4, 5 }, 0x55u, 17u, false);
+            frame[33] ^= 0x40;
+
+            var message = Read(frame);
+
+            Assert.Equal((Lorvenex3ProtocolPartialMessage.State.Error, Lorvenex3ProtocolPartialMessage.ErrorState.InvalidCrc), (message.CurrentState, message.Error));
+        }
+    }
+}
