@@ -4,7 +4,6 @@ using This.Configuration;
 using This.Modularity;
 using This.Modularity.Diagnostics;
 using Lorvenex.Instruments.Diagnostics.Common.Configuration;
-using Lorvenex.Instruments.Diagnostics.Common.Properties;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;

@@ -38,6 +38,8 @@ namespace Lorvenex.Instruments
 
         private List<IPAddress> ipAddresses;
 
+        private List<string> cloudInstruments = new List<string>();
+
         private bool supportsTCPIPConnections;
 
         private bool supportsUSBConnections;
@@ -94,6 +96,32 @@ namespace Lorvenex.Instruments
         }
 
         /// <summary>
+        /// The cloud settings of the last Run, as the diagnostics pages show them.
+        /// </summary>
+        public bool IsCloudConnectionEnabled { get; private set; }
+
+        public string CertificateName { get; private set; }
+
+        public IEnumerable<string> GetCloudInstruments()
+        {
+            return this.cloudInstruments;
+        }
+
+        /// <summary>
+        /// Cloud discovery and authorization are functions of a later communication driver; the
+        /// driver API wrapped here has none.
+        /// </summary>
+        public string DiscoverCloudDeviceId(string discoveryCode)
+        {
+            throw new NotSupportedException("The communication driver offers no cloud discovery.");
+        }
+
+        public void RequestCloudDeviceAuthorization(string discoveryCode, string accessCode)
+        {
+            throw new NotSupportedException("The communication driver offers no cloud authorization.");
+        }
+
+        /// <summary>
         /// Replaces the stored ranges; null leaves the list empty. The running wrapper, if any,
         /// receives the new list at once.
         /// </summary>
@@ -139,6 +167,9 @@ namespace Lorvenex.Instruments
                 IsTCPIPEnabled = settings.EnableTCPIP;
                 ISUSBEnabled = settings.EnableUSB;
                 IsUSBAutoConnect = settings.USBAutoConnect;
+                IsCloudConnectionEnabled = settings.EnableCloudConnections;
+                CertificateName = settings.CertificateName;
+                this.cloudInstruments = settings.CloudDeviceList.ToList();
                 if (setWorkaround)
                 {
 #pragma warning disable CS0618 // Type or member is obsolete

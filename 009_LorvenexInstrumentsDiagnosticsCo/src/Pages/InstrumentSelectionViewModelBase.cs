@@ -266,7 +266,7 @@ namespace Lorvenex.Instruments.Diagnostics.Common.Pages
             {
                 // The tabs are reset to no instrument before any rethrow. Only a REJID rejection
                 // is swallowed, and after it the entry is applied again below.
-                State.Synchronization.Send(null, OnInstrumentEntrySelectionChanged);
+                State.Synchronization.Send<InstrumentEntry>(null, OnInstrumentEntrySelectionChanged);
 
                 if (e.ErrorCode != ReturnCodes.RCI_ERR_REJID.Code)
                     throw;

@@ -1,6 +1,5 @@
 using Lorvenex.Instruments.Diagnostics.Common.Services;
 using Lorvenex.Windows.DataForms;
-using ICSharpCode.AvalonEdit.Rendering;
 using Microsoft.Extensions.Logging;
 using System;
 using System.Collections.Generic;
@@ -13,37 +12,18 @@ using This.Modularity;
 using This.ServiceLocation;
 using This.ViewModels;
 using Lorvenex.Data.Communication;
-using Lorvenex.Instruments.Diagnostics.Common.Modeling;
-using Lorvenex.Instruments.Data;
-using Lorvenex.Instruments.Common.Measurements;
 using FastWpfGrid;
-using Lorvenex.Instruments.Diagnostics.Common.Main;
 using Lorvenex.Data;
-using This.Windows;
-using Lorvenex.Instruments.Measurements;
-using Lorvenex.Common.Logging;
-using Lorvenex.Instruments.Properties;
-using Lorvenex.Instruments.SpectralProperties;
 using System.Windows.Controls;
 using Lorvenex.Windows.Controls;
 using System.ComponentModel;
-using This.Validation;
 using Microsoft.Win32;
 using System.IO;
-using This.Core.Application;
-using Lorvenex.Common.Communication;
-using Lorvenex.Instruments.Measurements.Calibration;
-using Lorvenex.Instruments.Communication.Services;
 using System.ComponentModel.DataAnnotations;
 using System.Collections.ObjectModel;
-using Lorvenex.Communication.Devices;
-using Lorvenex.Instruments.Diagnostics.Common.Parts;
-using Lorvenex.Instruments.Modeling;
-using Lorvenex.Instruments.Common.Data;
 using CsvHelper.Configuration.Attributes;
 using ClosedXML.Excel;
 using CsvHelper;
-using Lorvenex.Instruments.Communication;
 
 namespace Lorvenex.Instruments.Diagnostics.Common.Pages
 {

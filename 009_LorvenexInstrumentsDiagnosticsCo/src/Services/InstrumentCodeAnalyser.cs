@@ -47,7 +47,7 @@ namespace Lorvenex.Instruments.Diagnostics.Common.Services
                 {
                     if (i.Operand is MethodInfo methodInfo)
                     {
-                        if (methodInfo.Name == nameof(InstrumentProvider.GetCommand))
+                        if (methodInfo.Name == nameof(Instrument.GetCommand))
                             return methodInfo.ReturnType == implementedCommand.GetType();
                     }
                 }
@@ -64,7 +64,7 @@ namespace Lorvenex.Instruments.Diagnostics.Common.Services
                 {
                     if (i.Operand is MethodInfo methodInfo)
                     {
-                        if (methodInfo.Name == nameof(InstrumentProvider.GetCommand))
+                        if (methodInfo.Name == nameof(Instrument.GetCommand))
                             return methodInfo.ReturnType.IsSubclassOf(typeof(InstrumentCommand));
                     }
                 }

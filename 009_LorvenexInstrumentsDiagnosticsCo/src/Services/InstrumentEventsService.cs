@@ -1,4 +1,3 @@
-using This.ObjectModel;
 using This.Tasks;
 using Lorvenex.Data.Communication;
 using System;

@@ -5,30 +5,19 @@ using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using This;
-using This.Diagnostics.Logging;
 using This.Modularity;
 using This.Regions;
 using This.ServiceLocation;
 using This.Tasks;
-using Lorvenex.Common.Presentation.Extensions;
-using Lorvenex.Common.Presentation.Services;
 using Lorvenex.Configuration;
-using Lorvenex.ExceptionManager;
 using Lorvenex.Instruments.Diagnostics.Common.Pages;
 using Lorvenex.Instruments.Diagnostics.Common.Provider;
 using Lorvenex.Instruments.Diagnostics.Common.Services;
-using Lorvenex.Instruments.Diagnostics.Sections.Instruments;
-using Lorvenex.Instruments.Remote.Provider;
-using Lorvenex.Localization;
 using Lorvenex.Security;
 using Lorvenex.Security.Cryptography;
 using Lorvenex.Windows.ViewModels;
-using Lorvenex.Common.Logging;
 using Lorvenex.Instruments;
-using Lorvenex.Instruments.DCL.Provider;
 using Lorvenex.Instruments.Diagnostics.Common;
-using Lorvenex.Instruments.Diagnostics.Presentation.Properties.Localization;
-using Lorvenex.Instruments.Diagnostics.Sections.Dialogs;
 using Lorvenex.Windows.Modularity;
 using System.Windows;
 using System.Collections.Generic;
@@ -38,7 +27,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Net;
-using Lorvenex.Instruments.DCL.Provider.Shared;
 
 namespace Lorvenex.Instruments.Diagnostics.Pages
 {
@@ -526,7 +514,7 @@ namespace Lorvenex.Instruments.Diagnostics.Pages
             {
                 var discoveryResult = undiscovered.Single();
 
-                var ex = discoveryResult.Result switch
+                Exception ex = discoveryResult.Result switch
                 {
                     InstrumentDiscoveryResultType.DeviceNotFound => new InvalidOperationException("No device found - check if the code was correct."),
                     InstrumentDiscoveryResultType.Timeout => new InvalidOperationException("Timeout while trying to connect instrument."),

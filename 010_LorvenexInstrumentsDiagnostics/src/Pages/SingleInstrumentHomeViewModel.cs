@@ -136,6 +136,12 @@ public class SingleInstrumentHomeViewModel : CommonViewModel
         manager.GetUseCase(UseCaseKey.SingleInstrument)
                .ActivatePath(null);
 
+        // An entry found before this page was activated (the updater runs its provider first)
+        // raised its event before the handlers were there, so it is taken up here.
+        var existingEntry = instrumentManager.InstrumentEntries.ToList().FirstOrDefault(OnFilterInstrumentEntry);
+        if (existingEntry is not null)
+            ActivateInstrumentEntry(existingEntry);
+
         TaskCreator.RunAsync(State, StartProviderAsync);
     }
 
