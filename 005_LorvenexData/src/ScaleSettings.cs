@@ -5,19 +5,19 @@ namespace Lorvenex.Data
     /// </summary>
     public class ScaleSettings : DataValueCollection
     {
-        private bool isEnabled;
+        private bool? isEnabled;
         private int? position;
 
         public ScaleSettings()
         {
         }
 
-        public ScaleSettings(bool isEnabled)
+        public ScaleSettings(bool? isEnabled)
         {
             this.isEnabled = isEnabled;
         }
 
-        public bool IsEnabled
+        public bool? IsEnabled
         {
             get { return isEnabled; }
             set { SetProperty(value, out isEnabled, nameof(IsEnabled)); }

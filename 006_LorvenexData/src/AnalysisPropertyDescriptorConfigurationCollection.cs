@@ -1,4 +1,3 @@
-using Lorvenex.Data.Services.Analysis;
 
 namespace Lorvenex.Data
 {

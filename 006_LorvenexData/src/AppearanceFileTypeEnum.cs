@@ -19,8 +19,8 @@ namespace Lorvenex.Data
             // Topography is created first with value 0 and Reflectivity with 1. GetAppearanceFile
             // compares against these numbers via a cast of AppearanceFileType, so they must match
             // that enum.
-            Topography = new UserTypeValue(Instance, 0, Resources.CaptionAppeareanceFileTypeTopography, "Topography", 0);
-            Reflectivity = new UserTypeValue(Instance, 1, Resources.CaptionAppeareanceFileTypeReflectivity, "Reflectivity", 1);
+            Topography = new UserTypeValue(Instance, 0, Lorvenex.Properties.Resources.CaptionAppeareanceFileTypeTopography, "Topography", 0);
+            Reflectivity = new UserTypeValue(Instance, 1, Lorvenex.Properties.Resources.CaptionAppeareanceFileTypeReflectivity, "Reflectivity", 1);
 
             Instance.Values.Add(Topography);
             Instance.Values.Add(Reflectivity);

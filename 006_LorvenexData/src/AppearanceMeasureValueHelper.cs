@@ -6,7 +6,7 @@ namespace Lorvenex.Data
 {
     /// <summary>
     /// Extension methods that keep appearance files in a child collection with Id
-    /// NumberRange.Id_AppearanceFile.Id inside a MeasureValue.
+    /// NumberRange.Id_MeasureValueAppearanceFile.Id inside a MeasureValue.
     /// </summary>
     public static class AppearanceMeasureValueHelper
     {
@@ -52,7 +52,7 @@ namespace Lorvenex.Data
         /// </summary>
         public static IEnumerable<AppearanceFileInformation> GetAppearanceFileInformations(this MeasureValue measureValue)
         {
-            var dataValueCollection = measureValue.GetItem<DataValueCollection>(NumberRange.Id_AppearanceFile.Id);
+            var dataValueCollection = measureValue.GetItem<DataValueCollection>(NumberRange.Id_MeasureValueAppearanceFile.Id);
             if (dataValueCollection == null)
             {
                 yield break;
@@ -92,10 +92,10 @@ namespace Lorvenex.Data
 
         private static DataValueCollection GetOrCreateFilesCollection(this MeasureValue measureValue)
         {
-            var dataValueCollection = measureValue.GetItem<DataValueCollection>(NumberRange.Id_AppearanceFile.Id);
+            var dataValueCollection = measureValue.GetItem<DataValueCollection>(NumberRange.Id_MeasureValueAppearanceFile.Id);
             if (dataValueCollection==null)
             {
-                dataValueCollection = new DataValueCollection(NumberRange.Id_AppearanceFile.Id);
+                dataValueCollection = new DataValueCollection(NumberRange.Id_MeasureValueAppearanceFile.Id);
                 measureValue.Items.Add(dataValueCollection);
             }
             return dataValueCollection;

@@ -25,11 +25,11 @@ namespace Lorvenex.Data
             // The counter gives values 0 to 4 in declaration order, matching the last argument of
             // each value; reordering these lines changes the stored numbers.
             var ctr = 0;
-            DefaultAppearance = new UserTypeValue(Instance, ctr++, Resources.CaptionAppeareanceTypeEnumDefault, "Default", 0);
-            LeatherLike = new UserTypeValue(Instance, ctr++, Resources.CaptionAppeareanceTypeEnumLeatherLike, "LeatherLike", 1);
-            Fine = new UserTypeValue(Instance, ctr++, Resources.CaptionAppeareanceTypeEnumFine, "Fine", 2);
-            CoarsePaint = new UserTypeValue(Instance, ctr++, Resources.CaptionAppeareanceTypeEnumCoarsePaint, "CoarsePaint", 3);
-            Indicatrix = new UserTypeValue(Instance, ctr++, Resources.CaptionAppeareanceTypeEnumIndicatrix, "Indicatrix", 4);
+            DefaultAppearance = new UserTypeValue(Instance, ctr++, Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumDefault, "Default", 0);
+            LeatherLike = new UserTypeValue(Instance, ctr++, Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumLeatherLike, "LeatherLike", 1);
+            Fine = new UserTypeValue(Instance, ctr++, Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumFine, "Fine", 2);
+            CoarsePaint = new UserTypeValue(Instance, ctr++, Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumCoarsePaint, "CoarsePaint", 3);
+            Indicatrix = new UserTypeValue(Instance, ctr++, Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumIndicatrix, "Indicatrix", 4);
 
             Instance.Values.Add(DefaultAppearance);
             Instance.Values.Add(LeatherLike);

@@ -60,7 +60,7 @@ namespace Lorvenex.Data
 
             if (IntEmission.HasValue)
             {
-                result.Add(new ScaleValue(NumberRange.Id_IntPh.Id, IntEmission.Value));
+                result.Add(new ScaleValue(NumberRange.Id_LorvenexMacIntEmission.Id, IntEmission.Value));
             }
 
             return result;

@@ -22,11 +22,11 @@ namespace Lorvenex.Data
         {
             var ctr = 0;
             // Reordering these lines changes the numeric value of each curvature level.
-            Off = new UserTypeValue(instance, ctr++, Resources.CaptionCurvatureEnumOff, "off");
-            Flat = new UserTypeValue(instance, ctr++, Resources.CaptionCurvatureEnumFlat, "flat");
-            Low = new UserTypeValue(instance, ctr++, Resources.CaptionCurvatureEnumLow, "low");
-            Medium = new UserTypeValue(instance, ctr++, Resources.CaptionCurvatureEnumMedium, "medium");
-            High = new UserTypeValue(instance, ctr++, Resources.CaptionCurvatureEnumHigh, "high");
+            Off = new UserTypeValue(instance, ctr++, Lorvenex.Properties.Resources.CaptionCurvatureEnumOff, "off");
+            Flat = new UserTypeValue(instance, ctr++, Lorvenex.Properties.Resources.CaptionCurvatureEnumFlat, "flat");
+            Low = new UserTypeValue(instance, ctr++, Lorvenex.Properties.Resources.CaptionCurvatureEnumLow, "low");
+            Medium = new UserTypeValue(instance, ctr++, Lorvenex.Properties.Resources.CaptionCurvatureEnumMedium, "medium");
+            High = new UserTypeValue(instance, ctr++, Lorvenex.Properties.Resources.CaptionCurvatureEnumHigh, "high");
 
             instance.Values.Add(Off);
             instance.Values.Add(Flat);

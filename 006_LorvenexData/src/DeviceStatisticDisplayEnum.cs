@@ -18,11 +18,11 @@ namespace Lorvenex.Data
             // StandardAndSampleAbsoluteAndDelta is 5; inserting a new value in the middle would
             // shift every id after it.
             var id = 1;
-            Delta = new UserTypeValue(instance, id++, Resources.CaptionDeviceStatisticDelta, "delta*");
-            SampleAbsoluteAndDelta = new UserTypeValue(instance, id++, Resources.CaptionDeviceStatisticAbsoluteAndDelta, "sampleAbs/delta");
-            StandardAndDelta = new UserTypeValue(instance, id++, Resources.CaptionDeviceStatisticStandardAndDelta, "standard/delta");
-            StandardAndSampleAbsolute = new UserTypeValue(instance, id++, Resources.CaptionDeviceStatisticStandardAndSampleAbsolute, "standard/sampleAbs");
-            StandardAndSampleAbsoluteAndDelta = new UserTypeValue(instance, id++, Resources.CaptionDeviceStatisticStandardAndSampleAbsoluteAndDelta, "standard/sampleAbs/delta");
+            Delta = new UserTypeValue(instance, id++, Lorvenex.Properties.Resources.CaptionDeviceStatisticDelta, "delta*");
+            SampleAbsoluteAndDelta = new UserTypeValue(instance, id++, Lorvenex.Properties.Resources.CaptionDeviceStatisticAbsoluteAndDelta, "sampleAbs/delta");
+            StandardAndDelta = new UserTypeValue(instance, id++, Lorvenex.Properties.Resources.CaptionDeviceStatisticStandardAndDelta, "standard/delta");
+            StandardAndSampleAbsolute = new UserTypeValue(instance, id++, Lorvenex.Properties.Resources.CaptionDeviceStatisticStandardAndSampleAbsolute, "standard/sampleAbs");
+            StandardAndSampleAbsoluteAndDelta = new UserTypeValue(instance, id++, Lorvenex.Properties.Resources.CaptionDeviceStatisticStandardAndSampleAbsoluteAndDelta, "standard/sampleAbs/delta");
 
             instance.Values.Add(Delta);
             instance.Values.Add(SampleAbsoluteAndDelta);
@@ -34,7 +34,7 @@ namespace Lorvenex.Data
         /// <summary>
         /// Registered under user-type id 4833.
         /// </summary>
-        private DeviceStatisticDisplayEnum() : base(4833, Resources.CaptionDeviceStatisticDisplayEnum, "Statistic Display Device")
+        private DeviceStatisticDisplayEnum() : base(4833, Lorvenex.Properties.Resources.CaptionDeviceStatisticDisplayEnum, "Statistic Display Device")
         {
         }
 
@@ -50,7 +50,7 @@ namespace Lorvenex.Data
         }
 
 
-        public override UserTypeValue Default
+        public UserTypeValue Default
         {
             // Delta, with id 1, is the default display mode.
             get { return Delta; }

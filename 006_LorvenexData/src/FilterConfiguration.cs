@@ -70,7 +70,7 @@ namespace Lorvenex.Data
             {
                 // A new item replaces any existing one on every set, including when the value is
                 // null.
-                Replace(new DataValueString(NumberRange.Id_AnalysisFilterSearchString.Id) { Name = NumberRange.Id_AnalysisFilterSearchString.Name, Value = value });
+                Replace(NumberRange.Id_AnalysisFilterSearchString.Id, new DataValueString(NumberRange.Id_AnalysisFilterSearchString.Id) { Name = NumberRange.Id_AnalysisFilterSearchString.Name, Value = value });
                 RaisePropertyChanged(() => SearchString);
             }
 

@@ -19,8 +19,8 @@ namespace Lorvenex.Data
         {
             m_instance = new GlossUnitEnum();
             var id = 0;
-            Gu = new UserTypeValue(m_instance, id++, Resources.CaptionGlossReflectionEnumGu, "GU");
-            R = new UserTypeValue(m_instance, id++, Resources.CaptionGlossReflectionEnumR, "R");
+            Gu = new UserTypeValue(m_instance, id++, Lorvenex.Properties.Resources.CaptionGlossReflectionEnumGu, "GU");
+            R = new UserTypeValue(m_instance, id++, Lorvenex.Properties.Resources.CaptionGlossReflectionEnumR, "R");
 
 
             m_instance.Values.Add(Gu);

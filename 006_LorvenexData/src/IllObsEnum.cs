@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Lorvenex.Data
 {
@@ -51,6 +52,12 @@ namespace Lorvenex.Data
 
 		public List<UserTypeValue> LorvenexMacValues {get;}
 		public List<UserTypeValue> SolidColorValues {get;}
+
+		/// <summary>
+		/// The 10° solid colour values, without Off and the user defined ones.
+		/// </summary>
+		public IEnumerable<UserTypeValue> SolidColorValues10DegreesOnlyWithoutOffAndUserDefined =>
+			SolidColorValues.Where(v => new[] { A_10, C_10, D50_10, D55_10, D65_10, D75_10, F2_10, F6_10, F7_10, F8_10, F10_10, F11_10, U30_10 }.Contains(v));
 
 		/// <summary>
 		/// Private so the static constructor builds the only instance; callers reach it through
@@ -227,7 +234,7 @@ namespace Lorvenex.Data
 		/// <summary>
 		/// D65/10 is the default. It is in Values and LorvenexMacValues, but not at position 0.
 		/// </summary>
-		public override UserTypeValue Default => D65_10;
+		public UserTypeValue Default => D65_10;
 
 		private static IllObsEnum m_instance;
 	}

@@ -17,7 +17,7 @@ namespace Lorvenex.Data
 		/// Mode" stays fixed.
 		/// </summary>
 		private MeasureModeEnum()
-			: base(1, Resources.CaptionMeasureModeEnumCaption, "Measure Mode")
+			: base(1, Lorvenex.Properties.Resources.CaptionMeasureModeEnumCaption, "Measure Mode")
 		{
 		}
 
@@ -28,9 +28,9 @@ namespace Lorvenex.Data
 			// Absolute gets 1, Difference 2 and PassFail 3. Display texts come from resources,
 			// while the fixed second strings stay the same.
 			int index = 1;
-			AbsoluteMode = new UserTypeValue(m_instance, index++, Resources.CaptionMeasureModeEnumAbsoluteMode, "Absolute");
-			DifferenceMode = new UserTypeValue(m_instance, index++, Resources.CaptionMeasureModeEnumDifferenceMode, "Difference");
-			PassFailMode = new UserTypeValue(m_instance, index++, Resources.CaptionMeasureModeEnumPassFailMode, "PassFail");
+			AbsoluteMode = new UserTypeValue(m_instance, index++, Lorvenex.Properties.Resources.CaptionMeasureModeEnumAbsoluteMode, "Absolute");
+			DifferenceMode = new UserTypeValue(m_instance, index++, Lorvenex.Properties.Resources.CaptionMeasureModeEnumDifferenceMode, "Difference");
+			PassFailMode = new UserTypeValue(m_instance, index++, Lorvenex.Properties.Resources.CaptionMeasureModeEnumPassFailMode, "PassFail");
 
 			m_instance.Values.Add(AbsoluteMode);
 			m_instance.Values.Add(DifferenceMode);

@@ -338,7 +338,7 @@ namespace Lorvenex.Data {
 		/// </summary>
 		/// <param name="i">Paramter index.</param>
 		/// <returns>DataValueCollection item index.</returns>
-		internal static int TranslateParameterIndex(int i) {
+		internal static int TranslateParameterIndex(this int i) {
 			// Maps parameter numbers 1..5 to their item ids, for example 3 to
 			// Id_MeasureParameter3.Id. Any other number throws, 0 included.
 			switch (i) {

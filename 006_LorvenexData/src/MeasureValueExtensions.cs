@@ -1,6 +1,4 @@
 using Lorvenex;
-using Lorvenex.Data.Catalog;
-using Lorvenex.Data.EntityTypeExtensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -47,6 +45,15 @@ namespace Lorvenex.Data
             // True only when all six angles have a spectrum under angle + 3000, for example -15
             // maps to 2985 and 110 to 3110. A single missing angle makes it false.
             return new[] { -15, 15, 25, 45, 75, 110 }.All(angle => value.GetSpectrum(angle + 3000) != null);
+        }
+
+        /// <summary>
+        /// The user defined scale values: those stored by name, without an id.
+        /// </summary>
+        public static IEnumerable<ScaleValue> GetUserDefinedScaleValues(this MeasureValue value)
+        {
+            CheckThis(value);
+            return value.GetScaleValues().Where(s => s.Id == null);
         }
 
         public static void SetTargetDeviceGroupId(this MeasureValue value, Guid? guid)

@@ -1,4 +1,3 @@
-using Lorvenex.Data.Flags.Values;
 using Lorvenex.Data.Math;
 using Lorvenex.Data.Math.SpectroGuide;
 using Lorvenex.Data.Math.SpectroProfiler;
@@ -113,7 +112,7 @@ namespace Lorvenex.Data
             }
 
             XDocument document = XDocument.Parse(content);
-            XmlElementParsers parser = XmlElementParsers.Default;
+            XmlElementParser parser = XmlElementParsers.Default;
             return (MeasureValue)parser.Load(document);
         }
 
@@ -226,7 +225,7 @@ namespace Lorvenex.Data
             ScaleValue scaleValue1 = spectrum.GetScaleValue(id);
             ScaleValue scaleValue2 = standardSpectrum.GetScaleValue(trafoId);
             // Missing or float-null values on either side leave the scale value unchanged.
-            if (scaleValue1 == null || scaleValue2 == null || scaleValue1.Value.IsFloatNull() || scaleValue2.Value.IsFloatNull())
+            if (scaleValue1 == null || scaleValue2 == null || NumberRange.IsFloatNull(scaleValue1.Value) || NumberRange.IsFloatNull(scaleValue2.Value))
             {
                 return;
             }
@@ -254,7 +253,7 @@ namespace Lorvenex.Data
             int[] values = new int[] { -15, 15, 25, 45, 75, 110 };
             int[] modNumbers = withCorrSpec ? new int[] { 0, 1000, 2000 } : new int[] { 0 };
 
-            if (deviceSpectrum.GetDeviceInfo().IsBYKmac())
+            if (DeviceGroup.IsBYKmac(deviceSpectrum.GetDeviceInfo()))
             {
                 // Correction spectra and scale 1765 are stripped from the result when the device
                 // is of the BYKmac family; outside the lab version the result then contains no
@@ -409,7 +408,7 @@ namespace Lorvenex.Data
                     result.AddMeasurementToSample(copy);
                 }
 
-                SolidColorMath.CalculateSolidColorValuesWithSamples(standard, result, target, false, deviceFamily, isFoggingChecked: false, isSolidBlackChecked: false, isReadStandardTileChecked: false, fromMeasurement: true, result.GetMeasurementsFromSample().ToList());
+                SolidColorMath.CalculateSolidColorValuesWithSamples(standard, result, target, false, deviceFamily, false, false, false, false, result.GetMeasurementsFromSample().ToList());
 
                 foreach (ScaleValue value in AppearanceMath.Instance.GetDifferenceValues(standard, target, result))
                 {
@@ -418,7 +417,7 @@ namespace Lorvenex.Data
             }
             else
             {
-                SolidColorMath.CalculateSolidColorValues(standard, result, target, false, deviceFamily, isFoggingChecked: false, isSolidBlackChecked: false, isReadStandardTileChecked: false, fromMeasurement: true);
+                SolidColorMath.CalculateSolidColorValues(standard, result, target, false, deviceFamily, false, false, false, false);
             }
 
             return result;
@@ -463,7 +462,7 @@ namespace Lorvenex.Data
                 return Copy(distinctMeasureValues.First());
 
             MeasureValue ret = new MeasureValue(Guid.NewGuid());
-            ret.Name = Resources.CaptionStatisticEnumAverage;
+            ret.Name = Lorvenex.Properties.Resources.CaptionStatisticEnumAverage;
 
             foreach (int angleId in distinctMeasureValues.SelectMany(d => d.GetSpectrums()).Where(d => d.Id.HasValue).Select(d => d.Id.Value).Distinct().ToList())
             {

@@ -253,6 +253,22 @@ namespace Lorvenex.Data
         }
 
         /// <summary>
+        /// The regular (not pre-shifted) spectrum under the ids GetSolidColorPreShiftedSpectrum
+        /// offsets; illObs is ignored for zero angles.
+        /// </summary>
+        public static Spectrum GetDefaultSolidColorSpectrum(this MeasureValue value, ScaleAngle angle, UserTypeValue illObs)
+        {
+            if (value == null)
+            {
+                throw new ArgumentNullException(nameof(value));
+            }
+
+            return ScaleAngleHelper.IsZeroAngle(angle)
+                ? value.GetSpectrum(NumberRange.GetZeroSpectroGuideSpectrumId(angle).Id)
+                : value.GetSpectrum(NumberRange.GetSpectroGuideSpectrumId(illObs, angle).Id);
+        }
+
+        /// <summary>
         /// Reconstructs the not shifted spectrums.
         /// </summary>
         /// <param name="measureValue">The measure value.</param>

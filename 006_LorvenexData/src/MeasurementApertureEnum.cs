@@ -1,4 +1,3 @@
-using Lorvenex.Common;
 
 namespace Lorvenex.Data
 {

@@ -1,4 +1,3 @@
-using Lorvenex.Common;
 
 namespace Lorvenex.Data
 {
@@ -76,6 +75,19 @@ namespace Lorvenex.Data
         /// </summary>
         /// <value>The instance.</value>
         public static MeasurementTraceabilityEnum Instance { get; }
+    }
+
+    /// <summary>
+    /// The traceability codes, numbered as the MeasurementTraceabilityEnum values.
+    /// </summary>
+    public enum MeasurementTraceability
+    {
+        None = 0,
+        Nrc = 1,
+        Nist = 2,
+        Bam = 3,
+        Npl = 4,
+        Customer = 5,
     }
 
     /// <summary>

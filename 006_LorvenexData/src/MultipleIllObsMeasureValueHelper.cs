@@ -31,5 +31,26 @@ namespace Lorvenex.Data
                     throw new ArgumentOutOfRangeException(nameof(illuminationId));
             }
         }
+
+        /// <summary>
+        /// Stores value as the measure value for illumination 1, 2 or 3 (child 6661 to 6663),
+        /// replacing one stored there before.
+        /// </summary>
+        public static void AddMeasureValue(this MeasureValue measurement, MeasureValue value, int illuminationId)
+        {
+            if (illuminationId < 1 || illuminationId > 3)
+                throw new ArgumentOutOfRangeException(nameof(illuminationId));
+            measurement.Replace(6660 + illuminationId, value);
+        }
+
+        /// <summary>
+        /// Removes the measure value for illumination 1, 2 or 3.
+        /// </summary>
+        public static void RemoveMeasureValue(this MeasureValue measurement, int illuminationId)
+        {
+            if (illuminationId < 1 || illuminationId > 3)
+                throw new ArgumentOutOfRangeException(nameof(illuminationId));
+            measurement.Replace<MeasureValue>(6660 + illuminationId, null);
+        }
     }
 }

@@ -398,35 +398,35 @@ namespace Lorvenex.Data
     //NumberRange.Id_dSE
     //NumberRange.Id_dStotal 
     //NumberRange.Id_dEPassFail 
-    public static NumberRangeId Id_dEmean = new NumberRangeId(959, "dE mean", Resources.CaptiondEMean);
+    public static NumberRangeId Id_dEmean = new NumberRangeId(959, "dE mean", Lorvenex.Properties.Resources.CaptiondEMean);
 
     /// <summary>
     /// 959 to 962 are consecutive ids for the dE and dS aggregate values.
     /// </summary>
-    public static NumberRangeId Id_dEtotal = new NumberRangeId(960, "dE total", Resources.CaptiondEtotal);
+    public static NumberRangeId Id_dEtotal = new NumberRangeId(960, "dE total", Lorvenex.Properties.Resources.CaptiondEtotal);
 
-    public static NumberRangeId Id_dSE = new NumberRangeId(961, "dSE", Resources.CaptiondSE);
+    public static NumberRangeId Id_dSE = new NumberRangeId(961, "dSE", Lorvenex.Properties.Resources.CaptiondSE);
 
-    public static NumberRangeId Id_dStotal = new NumberRangeId(962, "dStotal", Resources.CaptiondsTotal);
+    public static NumberRangeId Id_dStotal = new NumberRangeId(962, "dStotal", Lorvenex.Properties.Resources.CaptiondsTotal);
     
 
     /// <summary>
     /// Ids 18 to 20 are reused elsewhere, for example by Id_ColorParameterSet_dZ and the XYZSigma
     /// and DirectWarningMode sets, so their meaning depends on the table they are stored in.
     /// </summary>
-    public static NumberRangeId Id_dEPassFail = new NumberRangeId(18, "Pass/Fail/dE", Resources.CaptionPassFaildE);  
+    public static NumberRangeId Id_dEPassFail = new NumberRangeId(18, "Pass/Fail/dE", Lorvenex.Properties.Resources.CaptionPassFaildE);  
 
     //Used in the source code
     //NumberRange.Id_LabChPassFail
-    public static NumberRangeId Id_LabChPassFail = new NumberRangeId(19, "Pass/Fail/LabCh", Resources.CaptionPassFailLabCh);  
+    public static NumberRangeId Id_LabChPassFail = new NumberRangeId(19, "Pass/Fail/LabCh", Lorvenex.Properties.Resources.CaptionPassFailLabCh);  
 
     //Used in the source code
     //NumberRange.Id_xyXYZPassFail 
-    public static NumberRangeId Id_xyXYZPassFail = new NumberRangeId(20, "Pass/Fail/xyXYZ", Resources.CaptionPassFailxyXYZ);
+    public static NumberRangeId Id_xyXYZPassFail = new NumberRangeId(20, "Pass/Fail/xyXYZ", Lorvenex.Properties.Resources.CaptionPassFailxyXYZ);
 
     //Used in the source code
     //NumberRange.Id_LabExEyPassFail
-    public static NumberRangeId Id_LabExEyPassFail = new NumberRangeId(20, "Pass/Fail/LabExEy", Resources.CaptionPassFailLabExEy);
+    public static NumberRangeId Id_LabExEyPassFail = new NumberRangeId(20, "Pass/Fail/LabExEy", Lorvenex.Properties.Resources.CaptionPassFailLabExEy);
     
     //Used in the source code
     //NumberRange.Id_ColorParameterSetsN15 
@@ -453,15 +453,15 @@ namespace Lorvenex.Data
 
     //Used in the source code
     //NumberRange.Id_ColorParameterSetsD8Spin 
-    public static NumberRangeId Id_ColorParameterSetsD8Spin = new NumberRangeId(108, "d/8Spin", Resources.CaptionSpectroGuideGroupScaleGroupD8Spin);
+    public static NumberRangeId Id_ColorParameterSetsD8Spin = new NumberRangeId(108, "d/8Spin", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupScaleGroupD8Spin);
 
     //Used in the source code
     //NumberRange.Id_ColorParameterSetsD8Spex 
-    public static NumberRangeId Id_ColorParameterSetsD8Spex = new NumberRangeId(NumberRange.ScaleIdBYKmacTempC, "d/8Spex", Resources.CaptionSpectroGuideGroupScaleGroupD8Spex);
+    public static NumberRangeId Id_ColorParameterSetsD8Spex = new NumberRangeId(NumberRange.ScaleIdBYKmacTempC, "d/8Spex", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupScaleGroupD8Spex);
 
     //Used in the source code
     //NumberRange.Id_ColorParameterSets45To0 
-    public static NumberRangeId Id_ColorParameterSets45To0 = new NumberRangeId(4500, "45/0", Resources.CaptionSpectroGuideGroupScaleGroupDir45To0);
+    public static NumberRangeId Id_ColorParameterSets45To0 = new NumberRangeId(4500, "45/0", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupScaleGroupDir45To0);
 
     //Used in the source code
     //NumberRange.Id_SpectroGuideSpectrumSpinZero
@@ -916,7 +916,7 @@ namespace Lorvenex.Data
     };
 
     // Caption = "Pass/Fail" and "Limit" are equal with different Number Ids over 1000
-    public static NumberRangeId Id_ScalePassFail = new NumberRangeId(1, "Pass/Fail", Resources.CaptionPassFail);
+    public static NumberRangeId Id_ScalePassFail = new NumberRangeId(1, "Pass/Fail", Lorvenex.Properties.Resources.CaptionPassFail);
 
     /// <summary>
     /// It shares id 2 with the two Limit ids below, but it has no caption, so its Caption is null.
@@ -927,85 +927,85 @@ namespace Lorvenex.Data
     /// Ids 2 to 4 repeat the Pass/Fail and Limit numbering under sparkle. They are told apart by
     /// context, not by number.
     /// </summary>
-    public static NumberRangeId Id_EffectSparkleLimit = new NumberRangeId(2, "Limit", Resources.CaptionLimit);
+    public static NumberRangeId Id_EffectSparkleLimit = new NumberRangeId(2, "Limit", Lorvenex.Properties.Resources.CaptionLimit);
 
     /// <summary>
     /// Id 3 also appears as WeightedBy for graininess and as Adjust for tinting strength.
     /// </summary>
-    public static NumberRangeId Id_EffectSparkleGrade = new NumberRangeId(3, "Tol Grade", Resources.CaptionTolGrade);
+    public static NumberRangeId Id_EffectSparkleGrade = new NumberRangeId(3, "Tol Grade", Lorvenex.Properties.Resources.CaptionTolGrade);
 
     /// <summary>
     /// Id 4 is shared with the gloss tolerance group and the da color parameter.
     /// </summary>
-    public static NumberRangeId Id_EffectSparkleGF = new NumberRangeId(4, "Tol GF", Resources.CaptionTolGF);
+    public static NumberRangeId Id_EffectSparkleGF = new NumberRangeId(4, "Tol GF", Lorvenex.Properties.Resources.CaptionTolGF);
     // For sparkle, the items color not specified into Result set.
-    public static NumberRangeId Id_EffectSparkle15 = new NumberRangeId(815, "Sparkle 15", Resources.CaptionSparkle15);
+    public static NumberRangeId Id_EffectSparkle15 = new NumberRangeId(815, "Sparkle 15", Lorvenex.Properties.Resources.CaptionSparkle15);
 
     /// <summary>
     /// The sparkle ids are 800 plus the viewing angle: 815, 845, 875.
     /// </summary>
-    public static NumberRangeId Id_EffectSparkle45 = new NumberRangeId(845, "Sparkle 45", Resources.CaptionSparkle45);
+    public static NumberRangeId Id_EffectSparkle45 = new NumberRangeId(845, "Sparkle 45", Lorvenex.Properties.Resources.CaptionSparkle45);
 
     /// <summary>
     /// It follows the same 800 + angle rule as Sparkle 15 and 45.
     /// </summary>
-    public static NumberRangeId Id_EffectSparkle75 = new NumberRangeId(875, "Sparkle 75", Resources.CaptionSparkle75);
+    public static NumberRangeId Id_EffectSparkle75 = new NumberRangeId(875, "Sparkle 75", Lorvenex.Properties.Resources.CaptionSparkle75);
     // Graininess
-    public static NumberRangeId Id_EffectGraininess = new NumberRangeId(800, "Graininess", Resources.CaptionGraininess);
+    public static NumberRangeId Id_EffectGraininess = new NumberRangeId(800, "Graininess", Lorvenex.Properties.Resources.CaptionGraininess);
     /// <summary>
     /// The same id 2 as the sparkle limit, with its own instance for the graininess group.
     /// </summary>
-    public static NumberRangeId Id_EffectGraininessLimit = new NumberRangeId(2, "Limit", Resources.CaptionLimit);
+    public static NumberRangeId Id_EffectGraininessLimit = new NumberRangeId(2, "Limit", Lorvenex.Properties.Resources.CaptionLimit);
     /// <summary>
     /// Id 3 with a scaling-factor caption. Only the name separates it from Tol Grade.
     /// </summary>
-    public static NumberRangeId Id_EffectGraininessWeightedBy = new NumberRangeId(3, "WeightedBy", Resources.CaptionScalingFactor);
+    public static NumberRangeId Id_EffectGraininessWeightedBy = new NumberRangeId(3, "WeightedBy", Lorvenex.Properties.Resources.CaptionScalingFactor);
 
     /// <summary>
     /// ShowAbsolutScalleValue color parameter scale number int the C3F file.
     /// </summary>
-    public static NumberRangeId Id_ScaleShowAbsolute = new NumberRangeId(901, "ShowAbsolut", Resources.CaptionShowAbsolute);
+    public static NumberRangeId Id_ScaleShowAbsolute = new NumberRangeId(901, "ShowAbsolut", Lorvenex.Properties.Resources.CaptionShowAbsolute);
     /// <summary>
     /// ShowDeltaScallValue color parameter scale number int the C3F file.
     /// </summary>
-    public static NumberRangeId Id_ScaleShowDelta = new NumberRangeId(902, "ShowDelta", Resources.CaptionShowDelta);
+    public static NumberRangeId Id_ScaleShowDelta = new NumberRangeId(902, "ShowDelta", Lorvenex.Properties.Resources.CaptionShowDelta);
 
     //Used in the source code
     //NumberRange.Id_CloudRunnerMottling
-    public static NumberRangeId Id_CloudRunnerMottling = new NumberRangeId(1217, "Mottling", "M", Resources.CaptionCloudRunnerMottleScaleGroup, Resources.CaptionCloudRunnerMottling);
+    public static NumberRangeId Id_CloudRunnerMottling = new NumberRangeId(1217, "Mottling", "M", Lorvenex.Properties.Resources.CaptionCloudRunnerMottleScaleGroup, Lorvenex.Properties.Resources.CaptionCloudRunnerMottling);
 
     //Used in the source code
     //NumberRange.Id_CloudRunnerTexture 
-    public static NumberRangeId Id_CloudRunnerTexture = new NumberRangeId(1216, "Texture", "T", Resources.CaptionCloudRunnerMottleScaleGroup, Resources.CaptionCloudRunnerTexture);
+    public static NumberRangeId Id_CloudRunnerTexture = new NumberRangeId(1216, "Texture", "T", Lorvenex.Properties.Resources.CaptionCloudRunnerMottleScaleGroup, Lorvenex.Properties.Resources.CaptionCloudRunnerTexture);
 
     //Used in the source code
     //NumberRange.Id_CloudRunnerStriping 
-    public static NumberRangeId Id_CloudRunnerStriping = new NumberRangeId(1218, "Striping", "S", Resources.CaptionCloudRunnerMottleScaleGroup, Resources.CaptionCloudRunnerStriping);
+    public static NumberRangeId Id_CloudRunnerStriping = new NumberRangeId(1218, "Striping", "S", Lorvenex.Properties.Resources.CaptionCloudRunnerMottleScaleGroup, Lorvenex.Properties.Resources.CaptionCloudRunnerStriping);
 
     //Used in the source code
     //NumberRange.Id_CloudRunnerMe 
-    public static NumberRangeId Id_CloudRunnerMe = new NumberRangeId(1211, "Me 11-24mm", "Me", Resources.CaptionCloudRunnerMottleSpectrumGroup, Resources.CaptionCloudRunnerMe);
+    public static NumberRangeId Id_CloudRunnerMe = new NumberRangeId(1211, "Me 11-24mm", "Me", Lorvenex.Properties.Resources.CaptionCloudRunnerMottleSpectrumGroup, Lorvenex.Properties.Resources.CaptionCloudRunnerMe);
 
     //Used in the source code
     //NumberRange.Id_CloudRunnerMi 
-    public static NumberRangeId Id_CloudRunnerMi = new NumberRangeId(1215, "Mi 100-200mm", "Mi", Resources.CaptionCloudRunnerMottleSpectrumGroup, Resources.CaptionCloudRunnerMi);
+    public static NumberRangeId Id_CloudRunnerMi = new NumberRangeId(1215, "Mi 100-200mm", "Mi", Lorvenex.Properties.Resources.CaptionCloudRunnerMottleSpectrumGroup, Lorvenex.Properties.Resources.CaptionCloudRunnerMi);
 
     //Used in the source code
     //NumberRange.Id_CloudRunnerMd 
-    public static NumberRangeId Id_CloudRunnerMd = new NumberRangeId(ScaleIdSparkleInt15, "Md 6-13mm", "Md", Resources.CaptionCloudRunnerMottleSpectrumGroup, Resources.CaptionCloudRunnerMd);
+    public static NumberRangeId Id_CloudRunnerMd = new NumberRangeId(ScaleIdSparkleInt15, "Md 6-13mm", "Md", Lorvenex.Properties.Resources.CaptionCloudRunnerMottleSpectrumGroup, Lorvenex.Properties.Resources.CaptionCloudRunnerMd);
 
 
     //Used in the source code
     //NumberRange.Id_CloudRunnerMf
-    public static NumberRangeId Id_CloudRunnerMf = new NumberRangeId(ScaleIdSparkleInt45, "Mf 19-42mm", "Mf", Resources.CaptionCloudRunnerMottleSpectrumGroup, Resources.CaptionCloudRunnerMf);
+    public static NumberRangeId Id_CloudRunnerMf = new NumberRangeId(ScaleIdSparkleInt45, "Mf 19-42mm", "Mf", Lorvenex.Properties.Resources.CaptionCloudRunnerMottleSpectrumGroup, Lorvenex.Properties.Resources.CaptionCloudRunnerMf);
 
     //Used in the source code
     //NumberRange.Id_CloudRunnerMg
-    public static NumberRangeId Id_CloudRunnerMg = new NumberRangeId(1213, "Mg 33-72mm", "Mg", Resources.CaptionCloudRunnerMottleSpectrumGroup, Resources.CaptionCloudRunnerMg);
+    public static NumberRangeId Id_CloudRunnerMg = new NumberRangeId(1213, "Mg 33-72mm", "Mg", Lorvenex.Properties.Resources.CaptionCloudRunnerMottleSpectrumGroup, Lorvenex.Properties.Resources.CaptionCloudRunnerMg);
 
     //Used in the source code
     //NumberRange.Id_CloudRunnerMh
-    public static NumberRangeId Id_CloudRunnerMh = new NumberRangeId(ScaleIdSparkleInt75, "Mh 57-126mm", "Mh", Resources.CaptionCloudRunnerMottleSpectrumGroup, Resources.CaptionCloudRunnerMh);
+    public static NumberRangeId Id_CloudRunnerMh = new NumberRangeId(ScaleIdSparkleInt75, "Mh 57-126mm", "Mh", Lorvenex.Properties.Resources.CaptionCloudRunnerMottleSpectrumGroup, Lorvenex.Properties.Resources.CaptionCloudRunnerMh);
 
     //Used in the source code
     //NumberRange.Id_CloudRunnerScaleGroupAngle15 
@@ -1037,7 +1037,7 @@ namespace Lorvenex.Data
 
     //Used in the source code
     //NumberRange.Id_WaveScanScaleGroupStdError 
-    public static NumberRangeId Id_WaveScanScaleGroupStdError = new NumberRangeId(2, "StdError", Resources.CaptionColorParameterSetStdError);
+    public static NumberRangeId Id_WaveScanScaleGroupStdError = new NumberRangeId(2, "StdError", Lorvenex.Properties.Resources.CaptionColorParameterSetStdError);
 
     //Used in the source code
     //NumberRange.CloudRunnerWaveScanScaleIdOffset 
@@ -1045,232 +1045,242 @@ namespace Lorvenex.Data
 
     //Used in the source code
     //NumberRange.Id_WaveScanLongwave 
-    public static NumberRangeId Id_WaveScanLongwave = new NumberRangeId(1001, "Longwave", "LW", Resources.CaptionWaveScanGroupGeneral, Resources.CaptionWaveScanLongwave);
+    public static NumberRangeId Id_WaveScanLongwave = new NumberRangeId(1001, "Longwave", "LW", Lorvenex.Properties.Resources.CaptionWaveScanGroupGeneral, Lorvenex.Properties.Resources.CaptionWaveScanLongwave);
 
     //Used in the source code
     //NumberRange.Id_WaveScanShortwave 
-    public static NumberRangeId Id_WaveScanShortwave = new NumberRangeId(1002, "Shortwave", "SW", Resources.CaptionWaveScanGroupGeneral, Resources.CaptionWaveScanShortwave);
+    public static NumberRangeId Id_WaveScanShortwave = new NumberRangeId(1002, "Shortwave", "SW", Lorvenex.Properties.Resources.CaptionWaveScanGroupGeneral, Lorvenex.Properties.Resources.CaptionWaveScanShortwave);
 
     //Used in the source code
     //NumberRange.Id_WaveScanPT 
-    public static NumberRangeId Id_WaveScanPT = new NumberRangeId(1062, "PT", "PT-Value", Resources.CaptionWaveScanGroupGeneral, Resources.CaptionWaveScanPT);
+    public static NumberRangeId Id_WaveScanPT = new NumberRangeId(1062, "PT", "PT-Value", Lorvenex.Properties.Resources.CaptionWaveScanGroupGeneral, Lorvenex.Properties.Resources.CaptionWaveScanPT);
 
     //Used in the source code
     //NumberRange.Id_WaveScanPTW 
-    public static NumberRangeId Id_WaveScanPTW = new NumberRangeId(1063, "PTW", "PT-Wavelength", Resources.CaptionWaveScanGroupGeneral, Resources.CaptionWaveScanPTW);
+    public static NumberRangeId Id_WaveScanPTW = new NumberRangeId(1063, "PTW", "PT-Wavelength", Lorvenex.Properties.Resources.CaptionWaveScanGroupGeneral, Lorvenex.Properties.Resources.CaptionWaveScanPTW);
 
     //Used in the source code
     //NumberRange.Id_WaveScanBalance 
-    public static NumberRangeId Id_WaveScanBalance = new NumberRangeId(1064, "Balance", "B", Resources.CaptionWaveScanGroupGeneral, Resources.CaptionWaveScanBalance);
+    public static NumberRangeId Id_WaveScanBalance = new NumberRangeId(1064, "Balance", "B", Lorvenex.Properties.Resources.CaptionWaveScanGroupGeneral, Lorvenex.Properties.Resources.CaptionWaveScanBalance);
 
     //Used in the source code
     //NumberRange.Id_WaveScanMxW
-    public static NumberRangeId Id_WaveScanMxW = new NumberRangeId(1067, "mxW", "dominant Wavelength", Resources.CaptionWaveScanGroupFft, Resources.CaptionWaveScanMxW);
+    public static NumberRangeId Id_WaveScanMxW = new NumberRangeId(1067, "mxW", "dominant Wavelength", Lorvenex.Properties.Resources.CaptionWaveScanGroupFft, Lorvenex.Properties.Resources.CaptionWaveScanMxW);
 
     //Used in the source code
     //NumberRange.Id_WaveScanMxA 
-    public static NumberRangeId Id_WaveScanMxA = new NumberRangeId(1068, "mxA", "max Amplitude 88 keine", Resources.CaptionWaveScanGroupFft, Resources.CaptionWaveScanMxA);
+    public static NumberRangeId Id_WaveScanMxA = new NumberRangeId(1068, "mxA", "max Amplitude 88 keine", Lorvenex.Properties.Resources.CaptionWaveScanGroupFft, Lorvenex.Properties.Resources.CaptionWaveScanMxA);
 
     //Used in the source code
     //NumberRange.Id_WaveScanXW2 
-    public static NumberRangeId Id_WaveScanXW2 = new NumberRangeId(1069, "xW2", "2nd dominant Wavelength", Resources.CaptionWaveScanGroupFft, Resources.CaptionWaveScanXW2);
+    public static NumberRangeId Id_WaveScanXW2 = new NumberRangeId(1069, "xW2", "2nd dominant Wavelength", Lorvenex.Properties.Resources.CaptionWaveScanGroupFft, Lorvenex.Properties.Resources.CaptionWaveScanXW2);
 
     //Used in the source code
     //NumberRange.Id_WaveScanXA2 
-    public static NumberRangeId Id_WaveScanXA2 = new NumberRangeId(1071, "xA2", "2nd max Amplitude", Resources.CaptionWaveScanGroupFft, Resources.CaptionWaveScanXA2);
+    public static NumberRangeId Id_WaveScanXA2 = new NumberRangeId(1071, "xA2", "2nd max Amplitude", Lorvenex.Properties.Resources.CaptionWaveScanGroupFft, Lorvenex.Properties.Resources.CaptionWaveScanXA2);
 
     //Used in the source code
     //NumberRange.Id_WaveScanDorigon 
-    public static NumberRangeId Id_WaveScanDorigon = new NumberRangeId(1031, "DOI (Dorigon)", "DOI", Resources.CaptionWaveScanGroupGeneral, Resources.CaptionWaveScanDorigon);
+    public static NumberRangeId Id_WaveScanDorigon = new NumberRangeId(1031, "DOI (Dorigon)", "DOI", Lorvenex.Properties.Resources.CaptionWaveScanGroupGeneral, Lorvenex.Properties.Resources.CaptionWaveScanDorigon);
 
     //Used in the source code
     //NumberRange.Id_WaveScanDorigonLORVENEX
-    public static NumberRangeId Id_WaveScanDorigonLORVENEX = new NumberRangeId(SpectrumCABP25, "BOI DOI (LORVENEX)", "BOI", Resources.CaptionWaveScanGroupGeneral, Resources.CaptionWaveScanDorigonLORVENEX);
+    public static NumberRangeId Id_WaveScanDorigonLORVENEX = new NumberRangeId(SpectrumCABP25, "BOI DOI (LORVENEX)", "BOI", Lorvenex.Properties.Resources.CaptionWaveScanGroupGeneral, Lorvenex.Properties.Resources.CaptionWaveScanDorigonLORVENEX);
 
     //Used in the source code
     //NumberRange.Id_WaveScanDullness 
-    public static NumberRangeId Id_WaveScanDullness = new NumberRangeId(1024, "du dullness", "du", Resources.CaptionWaveScanGroupStructureSpectrum, Resources.CaptionWaveScanDullness);
+    public static NumberRangeId Id_WaveScanDullness = new NumberRangeId(1024, "du dullness", "du", Lorvenex.Properties.Resources.CaptionWaveScanGroupStructureSpectrum, Lorvenex.Properties.Resources.CaptionWaveScanDullness);
 
     //Used in the source code
     //NumberRange.Id_WaveScanWa 
-    public static NumberRangeId Id_WaveScanWa = new NumberRangeId(1023, "Wa 0,1-0,3mm", "Wa", Resources.CaptionWaveScanGroupStructureSpectrum, Resources.CaptionWaveScanWa);
+    public static NumberRangeId Id_WaveScanWa = new NumberRangeId(1023, "Wa 0,1-0,3mm", "Wa", Lorvenex.Properties.Resources.CaptionWaveScanGroupStructureSpectrum, Lorvenex.Properties.Resources.CaptionWaveScanWa);
 
     //Used in the source code
     //NumberRange.Id_WaveScanWb 
-    public static NumberRangeId Id_WaveScanWb = new NumberRangeId(1022, "Wb 0,3-1,0mm", "Wb", Resources.CaptionWaveScanGroupStructureSpectrum, Resources.CaptionWaveScanWb);
+    public static NumberRangeId Id_WaveScanWb = new NumberRangeId(1022, "Wb 0,3-1,0mm", "Wb", Lorvenex.Properties.Resources.CaptionWaveScanGroupStructureSpectrum, Lorvenex.Properties.Resources.CaptionWaveScanWb);
 
     //Used in the source code
     //NumberRange.Id_WaveScanWc 
-    public static NumberRangeId Id_WaveScanWc = new NumberRangeId(1021, "Wc 1-3mm", "Wc", Resources.CaptionWaveScanGroupStructureSpectrum, Resources.CaptionWaveScanWc);
+    public static NumberRangeId Id_WaveScanWc = new NumberRangeId(1021, "Wc 1-3mm", "Wc", Lorvenex.Properties.Resources.CaptionWaveScanGroupStructureSpectrum, Lorvenex.Properties.Resources.CaptionWaveScanWc);
 
     //Used in the source code
     //NumberRange.Id_WaveScanWd 
-    public static NumberRangeId Id_WaveScanWd = new NumberRangeId(1020, "Wd 3-10mm", "Wd", Resources.CaptionWaveScanGroupStructureSpectrum, Resources.CaptionWaveScanWd);
+    public static NumberRangeId Id_WaveScanWd = new NumberRangeId(1020, "Wd 3-10mm", "Wd", Lorvenex.Properties.Resources.CaptionWaveScanGroupStructureSpectrum, Lorvenex.Properties.Resources.CaptionWaveScanWd);
 
     //Used in the source code
     //NumberRange.Id_WaveScanWe 
-    public static NumberRangeId Id_WaveScanWe = new NumberRangeId(1019, "We 10-30mm", "We", Resources.CaptionWaveScanGroupStructureSpectrum, Resources.CaptionWaveScanWe);
+    public static NumberRangeId Id_WaveScanWe = new NumberRangeId(1019, "We 10-30mm", "We", Lorvenex.Properties.Resources.CaptionWaveScanGroupStructureSpectrum, Lorvenex.Properties.Resources.CaptionWaveScanWe);
 
     //Used in the source code
     //NumberRange.Id_WaveScanChryslerGlossDCA
-    public static NumberRangeId Id_WaveScanChryslerGlossDCA = new NumberRangeId(1038, "GL Gloss DCA", "Gl", Resources.CaptionWaveScanGroupChrysler, Resources.CaptionWaveScanChryslerGlossDCA);
+    public static NumberRangeId Id_WaveScanChryslerGlossDCA = new NumberRangeId(1038, "GL Gloss DCA", "Gl", Lorvenex.Properties.Resources.CaptionWaveScanGroupChrysler, Lorvenex.Properties.Resources.CaptionWaveScanChryslerGlossDCA);
 
     //Used in the source code
     //NumberRange.Id_WaveScanChryslerDoriDCA 
-    public static NumberRangeId Id_WaveScanChryslerDoriDCA = new NumberRangeId(1039, "DI Dori DCA", "DI", Resources.CaptionWaveScanGroupChrysler, Resources.CaptionWaveScanChryslerDoriDCA);
+    public static NumberRangeId Id_WaveScanChryslerDoriDCA = new NumberRangeId(1039, "DI Dori DCA", "DI", Lorvenex.Properties.Resources.CaptionWaveScanGroupChrysler, Lorvenex.Properties.Resources.CaptionWaveScanChryslerDoriDCA);
 
     //Used in the source code
     //NumberRange.Id_WaveScanChryslerOrangePeel 
-    public static NumberRangeId Id_WaveScanChryslerOrangePeel = new NumberRangeId(1040, "OP Orange Peel DCA", "OP", Resources.CaptionWaveScanGroupChrysler, Resources.CaptionWaveScanChryslerOrangePeel);
+    public static NumberRangeId Id_WaveScanChryslerOrangePeel = new NumberRangeId(1040, "OP Orange Peel DCA", "OP", Lorvenex.Properties.Resources.CaptionWaveScanGroupChrysler, Lorvenex.Properties.Resources.CaptionWaveScanChryslerOrangePeel);
 
     //Used in the source code
     //NumberRange.Id_WaveScanChryslerChryslerOverAll 
-    public static NumberRangeId Id_WaveScanChryslerChryslerOverAll = new NumberRangeId(1041, "OA Over All DCA", "OA", Resources.CaptionWaveScanGroupChrysler, Resources.CaptionWaveScanChryslerOverAll);
+    public static NumberRangeId Id_WaveScanChryslerChryslerOverAll = new NumberRangeId(1041, "OA Over All DCA", "OA", Lorvenex.Properties.Resources.CaptionWaveScanGroupChrysler, Lorvenex.Properties.Resources.CaptionWaveScanChryslerOverAll);
 
     //Used in the source code
     //NumberRange.Id_WaveScanFordLuster 
-    public static NumberRangeId Id_WaveScanFordLuster = new NumberRangeId(1026, "LU Luster", "LU", Resources.CaptionWaveScanGroupFord, Resources.CaptionWaveScanFordLuster);
+    public static NumberRangeId Id_WaveScanFordLuster = new NumberRangeId(1026, "LU Luster", "LU", Lorvenex.Properties.Resources.CaptionWaveScanGroupFord, Lorvenex.Properties.Resources.CaptionWaveScanFordLuster);
 
     //Used in the source code
     //NumberRange.Id_WaveScanFordSharpness 
-    public static NumberRangeId Id_WaveScanFordSharpness = new NumberRangeId(1027, "SH Sharpness", "SH", Resources.CaptionWaveScanGroupFord, Resources.CaptionWaveScanFordSharpness);
+    public static NumberRangeId Id_WaveScanFordSharpness = new NumberRangeId(1027, "SH Sharpness", "SH", Lorvenex.Properties.Resources.CaptionWaveScanGroupFord, Lorvenex.Properties.Resources.CaptionWaveScanFordSharpness);
 
     //Used in the source code
     //NumberRange.Id_WaveScanFordOrangePeel 
-    public static NumberRangeId Id_WaveScanFordOrangePeel = new NumberRangeId(1028, "OP Orange Peel", "Op", Resources.CaptionWaveScanGroupFord, Resources.CaptionWaveScanFordOrangePeel);
+    public static NumberRangeId Id_WaveScanFordOrangePeel = new NumberRangeId(1028, "OP Orange Peel", "Op", Lorvenex.Properties.Resources.CaptionWaveScanGroupFord, Lorvenex.Properties.Resources.CaptionWaveScanFordOrangePeel);
 
     //Used in the source code
     //NumberRange.Id_WaveScanFordComp
-    public static NumberRangeId Id_WaveScanFordComp = new NumberRangeId(1029, "CF Comb FORD", "CF", Resources.CaptionWaveScanGroupFord, Resources.CaptionWaveScanFordComp, Resources.CaptionWaveScanGroupHyundai);
+    public static NumberRangeId Id_WaveScanFordComp = new NumberRangeId(1029, "CF Comb FORD", "CF", Lorvenex.Properties.Resources.CaptionWaveScanGroupFord, Lorvenex.Properties.Resources.CaptionWaveScanFordComp, Lorvenex.Properties.Resources.CaptionWaveScanGroupHyundai);
 
     //Used in the source code
     //NumberRange.Id_WaveScanGMDOI 
-    public static NumberRangeId Id_WaveScanGMDOI = new NumberRangeId(1034, "DOI (GM)", "DOI", Resources.CaptionWaveScanGroupGM, Resources.CaptionWaveScanGMDOI);
+    public static NumberRangeId Id_WaveScanGMDOI = new NumberRangeId(1034, "DOI (GM)", "DOI", Lorvenex.Properties.Resources.CaptionWaveScanGroupGM, Lorvenex.Properties.Resources.CaptionWaveScanGMDOI);
 
     //Used in the source code
     //NumberRange.Id_WaveScanGMRating
-    public static NumberRangeId Id_WaveScanGMRating = new NumberRangeId(1004, "Rating", "R", Resources.CaptionWaveScanGroupGM, Resources.CaptionWaveScanGMRating, Resources.CaptionWaveScanGroupChrysler);
+    public static NumberRangeId Id_WaveScanGMRating = new NumberRangeId(1004, "Rating", "R", Lorvenex.Properties.Resources.CaptionWaveScanGroupGM, Lorvenex.Properties.Resources.CaptionWaveScanGMRating, Lorvenex.Properties.Resources.CaptionWaveScanGroupChrysler);
 
     //Used in the source code
     //NumberRange.Id_WaveScanIsuzuGD 
-    public static NumberRangeId Id_WaveScanIsuzuGD = new NumberRangeId(1056, "GD ISUZU value", "GD", Resources.CaptionWaveScanGroupISUZU, Resources.CaptionWaveScanIsuzuGD);
+    public static NumberRangeId Id_WaveScanIsuzuGD = new NumberRangeId(1056, "GD ISUZU value", "GD", Lorvenex.Properties.Resources.CaptionWaveScanGroupISUZU, Lorvenex.Properties.Resources.CaptionWaveScanIsuzuGD);
 
     //Used in the source code
     //NumberRange.Id_WaveScanNissanNID2 
-    public static NumberRangeId Id_WaveScanNissanNID2 = new NumberRangeId(1042, "NID Nissan NID2", "NID", Resources.CaptionWaveScanGroupNissan, Resources.CaptionWaveScanNissanNID2);
+    public static NumberRangeId Id_WaveScanNissanNID2 = new NumberRangeId(1042, "NID Nissan NID2", "NID", Lorvenex.Properties.Resources.CaptionWaveScanGroupNissan, Lorvenex.Properties.Resources.CaptionWaveScanNissanNID2);
 
     //Used in the source code
     //NumberRange.Id_WaveScanTension 
-    public static NumberRangeId Id_WaveScanTension = new NumberRangeId(1003, "Tension", "T", Resources.CaptionWaveScanGroupTension, Resources.CaptionWaveScanTension);
+    public static NumberRangeId Id_WaveScanTension = new NumberRangeId(1003, "Tension", "T", Lorvenex.Properties.Resources.CaptionWaveScanGroupTension, Lorvenex.Properties.Resources.CaptionWaveScanTension);
 
     //Used in the source code
     //NumberRange.Id_WaveScanTensionMB 
-    public static NumberRangeId Id_WaveScanTensionMB = new NumberRangeId(1007, "MB Tension", "M", Resources.CaptionWaveScanGroupTension, Resources.CaptionWaveScanTensionMB);
+    public static NumberRangeId Id_WaveScanTensionMB = new NumberRangeId(1007, "MB Tension", "M", Lorvenex.Properties.Resources.CaptionWaveScanGroupTension, Lorvenex.Properties.Resources.CaptionWaveScanTensionMB);
 
     //Used in the source code
     //NumberRange.Id_WaveScanTensionGM 
-    public static NumberRangeId Id_WaveScanTensionGM = new NumberRangeId(1008, "GM Tension", "G", Resources.CaptionWaveScanGroupTension, Resources.CaptionWaveScanTensionGM);
+    public static NumberRangeId Id_WaveScanTensionGM = new NumberRangeId(1008, "GM Tension", "G", Lorvenex.Properties.Resources.CaptionWaveScanGroupTension, Lorvenex.Properties.Resources.CaptionWaveScanTensionGM);
 
     //Used in the source code
     //NumberRange.Id_WaveScanTensionP 
-    public static NumberRangeId Id_WaveScanTensionP = new NumberRangeId(1009, "P Tension", "P", Resources.CaptionWaveScanGroupTension, Resources.CaptionWaveScanTensionP);
+    public static NumberRangeId Id_WaveScanTensionP = new NumberRangeId(1009, "P Tension", "P", Lorvenex.Properties.Resources.CaptionWaveScanGroupTension, Lorvenex.Properties.Resources.CaptionWaveScanTensionP);
 
     //Used in the source code
     //NumberRange.Id_WaveScanFiatAppearanceMatrix 
-    public static NumberRangeId Id_WaveScanFiatAppearanceMatrix = new NumberRangeId(1065, "Fiat Appearance Matrix", "FAM", Resources.CaptionWaveScanGroupFiat, Resources.CaptionWaveScanFiatAppearanceMatrix);
+    public static NumberRangeId Id_WaveScanFiatAppearanceMatrix = new NumberRangeId(1065, "Fiat Appearance Matrix", "FAM", Lorvenex.Properties.Resources.CaptionWaveScanGroupFiat, Lorvenex.Properties.Resources.CaptionWaveScanFiatAppearanceMatrix);
 
     //Used in the source code
     //NumberRange.Id_WaveScanFiatAccuracy 
-    public static NumberRangeId Id_WaveScanFiatAccuracy = new NumberRangeId(1066, "Accuracy", "ACY", Resources.CaptionWaveScanGroupFiat, Resources.CaptionWaveScanFiatAccuracy);
+    public static NumberRangeId Id_WaveScanFiatAccuracy = new NumberRangeId(1066, "Accuracy", "ACY", Lorvenex.Properties.Resources.CaptionWaveScanGroupFiat, Lorvenex.Properties.Resources.CaptionWaveScanFiatAccuracy);
 
     //Used in the source code
     //NumberRange.Id_WaveScanIXVIVANNote1m 
-    public static NumberRangeId Id_WaveScanIXVIVANNote1m = new NumberRangeId(1050, "Note 1m", "N1", Resources.CaptionWaveScanGroupIXVIVAN, Resources.CaptionWaveScanIXVIVANNote1m);
+    public static NumberRangeId Id_WaveScanIXVIVANNote1m = new NumberRangeId(1050, "Note 1m", "N1", Lorvenex.Properties.Resources.CaptionWaveScanGroupIXVIVAN, Lorvenex.Properties.Resources.CaptionWaveScanIXVIVANNote1m);
 
     //Used in the source code
     //NumberRange.Id_WaveScanIXVIVANNote3m 
-    public static NumberRangeId Id_WaveScanIXVIVANNote3m = new NumberRangeId(1051, "Note 3m", "N3", Resources.CaptionWaveScanGroupIXVIVAN, Resources.CaptionWaveScanIXVIVANNote3m);
+    public static NumberRangeId Id_WaveScanIXVIVANNote3m = new NumberRangeId(1051, "Note 3m", "N3", Lorvenex.Properties.Resources.CaptionWaveScanGroupIXVIVAN, Lorvenex.Properties.Resources.CaptionWaveScanIXVIVANNote3m);
 
     //Used in the source code
     //NumberRange.Id_WaveScanBRATAVIK 
-    public static NumberRangeId Id_WaveScanBRATAVIK = new NumberRangeId(1070, "BRATAVIK", "BRATAVIK OP", Resources.CaptionWaveScanGroupBRATAVIK, Resources.CaptionWaveScanBRATAVIK);
+    public static NumberRangeId Id_WaveScanBRATAVIK = new NumberRangeId(1070, "BRATAVIK", "BRATAVIK OP", Lorvenex.Properties.Resources.CaptionWaveScanGroupBRATAVIK, Lorvenex.Properties.Resources.CaptionWaveScanBRATAVIK);
 
     //Used in the source code
     //NumberRange.Id_WaveScanSBI 
-    public static NumberRangeId Id_WaveScanSBI = new NumberRangeId(1080, "SBI", "SBI", Resources.CaptionWaveScanGroupPiaggio, Resources.CaptionWaveScanSBI);
+    public static NumberRangeId Id_WaveScanSBI = new NumberRangeId(1080, "SBI", "SBI", Lorvenex.Properties.Resources.CaptionWaveScanGroupPiaggio, Lorvenex.Properties.Resources.CaptionWaveScanSBI);
 
     //Used in the source code
     //NumberRange.Id_WaveScanPAQ 
-    public static NumberRangeId Id_WaveScanPAQ = new NumberRangeId(1081, "PAQ", "PAQ", Resources.CaptionWaveScanGroupHyundai, Resources.CaptionWaveScanPAQ);
+    public static NumberRangeId Id_WaveScanPAQ = new NumberRangeId(1081, "PAQ", "PAQ", Lorvenex.Properties.Resources.CaptionWaveScanGroupHyundai, Lorvenex.Properties.Resources.CaptionWaveScanPAQ);
 
     //Used in the source code
     //NumberRange.Id_WaveScanWcd 
-    public static NumberRangeId Id_WaveScanWcd = new NumberRangeId(1082, "Wcd", "Wcd", Resources.CaptionWaveScanGroupPiaggio, Resources.CaptionWaveScanWcd);
+    public static NumberRangeId Id_WaveScanWcd = new NumberRangeId(1082, "Wcd", "Wcd", Lorvenex.Properties.Resources.CaptionWaveScanGroupPiaggio, Lorvenex.Properties.Resources.CaptionWaveScanWcd);
 
     //Used in the source code
     //NumberRange.Id_WaveScanDuR 
-    public static NumberRangeId Id_WaveScanDuR = new NumberRangeId(1083, "du Rescaled", "duR", Resources.CaptionWaveScanGroupApple, Resources.CaptionWaveScanDuR);
+    public static NumberRangeId Id_WaveScanDuR = new NumberRangeId(1083, "du Rescaled", "duR", Lorvenex.Properties.Resources.CaptionWaveScanGroupApple, Lorvenex.Properties.Resources.CaptionWaveScanDuR);
 
     //Used in the source code
     //NumberRange.Id_WaveScanWaR 
-    public static NumberRangeId Id_WaveScanWaR = new NumberRangeId(1084, "Wa Rescaled", "WaR", Resources.CaptionWaveScanGroupApple, Resources.CaptionWaveScanWaR);
+    public static NumberRangeId Id_WaveScanWaR = new NumberRangeId(1084, "Wa Rescaled", "WaR", Lorvenex.Properties.Resources.CaptionWaveScanGroupApple, Lorvenex.Properties.Resources.CaptionWaveScanWaR);
 
     //Used in the source code
     //NumberRange.Id_WaveScanWbR 
-    public static NumberRangeId Id_WaveScanWbR = new NumberRangeId(1085, "Wb Rescaled", "WbR", Resources.CaptionWaveScanGroupApple, Resources.CaptionWaveScanWbR);
+    public static NumberRangeId Id_WaveScanWbR = new NumberRangeId(1085, "Wb Rescaled", "WbR", Lorvenex.Properties.Resources.CaptionWaveScanGroupApple, Lorvenex.Properties.Resources.CaptionWaveScanWbR);
 
     //Used in the source code
     //NumberRange.Id_WaveScanAPI 
-    public static NumberRangeId Id_WaveScanAPI = new NumberRangeId(1086, "Apple Polish Index", "API", Resources.CaptionWaveScanGroupApple, Resources.CaptionWaveScanAPI);
+    public static NumberRangeId Id_WaveScanAPI = new NumberRangeId(1086, "Apple Polish Index", "API", Lorvenex.Properties.Resources.CaptionWaveScanGroupApple, Lorvenex.Properties.Resources.CaptionWaveScanAPI);
 
     //Used in the source code
     //NumberRange.Id_WaveScanFGD 
-    public static NumberRangeId Id_WaveScanFGD = new NumberRangeId(1087, "FGD", "FGD", Resources.CaptionWaveScanGroupSubaru, Resources.CaptionWaveScanFGD);
+    public static NumberRangeId Id_WaveScanFGD = new NumberRangeId(1087, "FGD", "FGD", Lorvenex.Properties.Resources.CaptionWaveScanGroupSubaru, Lorvenex.Properties.Resources.CaptionWaveScanFGD);
+
 
     //Used in the source code
     //NumberRange.Id_WaveScanTW1 
-    public static NumberRangeId Id_WaveScanTW1 = new NumberRangeId(1013, "W1", "W1", Resources.CaptionWaveScanGroupGeneral, Resources.CaptionWaveScanTW1);
+    public static NumberRangeId Id_WaveScanTW1 = new NumberRangeId(1013, "W1", "W1", Lorvenex.Properties.Resources.CaptionWaveScanGroupGeneral, Lorvenex.Properties.Resources.CaptionWaveScanTW1);
 
     //Used in the source code
     //NumberRange.Id_WaveScanTW2 
-    public static NumberRangeId Id_WaveScanTW2 = new NumberRangeId(1014, "W2", "W2", Resources.CaptionWaveScanGroupGeneral, Resources.CaptionWaveScanTW2);
+    public static NumberRangeId Id_WaveScanTW2 = new NumberRangeId(1014, "W2", "W2", Lorvenex.Properties.Resources.CaptionWaveScanGroupGeneral, Lorvenex.Properties.Resources.CaptionWaveScanTW2);
 
     //Used in the source code
     //NumberRange.Id_WaveScanTW3 
-    public static NumberRangeId Id_WaveScanTW3 = new NumberRangeId(SpectrumCABP15, "W3", "W3", Resources.CaptionWaveScanGroupGeneral, Resources.CaptionWaveScanTW3);
+    public static NumberRangeId Id_WaveScanTW3 = new NumberRangeId(SpectrumCABP15, "W3", "W3", Lorvenex.Properties.Resources.CaptionWaveScanGroupGeneral, Lorvenex.Properties.Resources.CaptionWaveScanTW3);
 
     //Used in the source code
     //NumberRange.Id_WaveScanTW4 
-    public static NumberRangeId Id_WaveScanTW4 = new NumberRangeId(1016, "W4", "W4", Resources.CaptionWaveScanGroupGeneral, Resources.CaptionWaveScanTW4);
+    public static NumberRangeId Id_WaveScanTW4 = new NumberRangeId(1016, "W4", "W4", Lorvenex.Properties.Resources.CaptionWaveScanGroupGeneral, Lorvenex.Properties.Resources.CaptionWaveScanTW4);
 
     //Used in the source code
     //NumberRange.Id_WaveScanTF 
-    public static NumberRangeId Id_WaveScanTF = new NumberRangeId(1017, "F", "F", Resources.CaptionWaveScanGroupT, Resources.CaptionWaveScanTF);
+    public static NumberRangeId Id_WaveScanTF = new NumberRangeId(1017, "F", "F", Lorvenex.Properties.Resources.CaptionWaveScanGroupT, Lorvenex.Properties.Resources.CaptionWaveScanTF);
 
     //Used in the source code
     //NumberRange.Id_WaveScanTG 
-    public static NumberRangeId Id_WaveScanTG = new NumberRangeId(1018, "G", "G", Resources.CaptionWaveScanGroupT, Resources.CaptionWaveScanTG);
+    public static NumberRangeId Id_WaveScanTG = new NumberRangeId(1018, "G", "G", Lorvenex.Properties.Resources.CaptionWaveScanGroupT, Lorvenex.Properties.Resources.CaptionWaveScanTG);
 
     //Used in the source code
     //NumberRange.Id_WaveScanTmH 
-    public static NumberRangeId Id_WaveScanTmH = new NumberRangeId(1060, "mH", "mH", Resources.CaptionWaveScanGroupMicroT, Resources.CaptionWaveScanTmH);
+    public static NumberRangeId Id_WaveScanTmH = new NumberRangeId(1060, "mH", "mH", Lorvenex.Properties.Resources.CaptionWaveScanGroupMicroT, Lorvenex.Properties.Resources.CaptionWaveScanTmH);
 
     //Used in the source code
     //NumberRange.Id_WaveScanTmT 
-    public static NumberRangeId Id_WaveScanTmT = new NumberRangeId(1061, "mT", "mT", Resources.CaptionWaveScanGroupMicroT, Resources.CaptionWaveScanTmT);
+    public static NumberRangeId Id_WaveScanTmT = new NumberRangeId(1061, "mT", "mT", Lorvenex.Properties.Resources.CaptionWaveScanGroupMicroT, Lorvenex.Properties.Resources.CaptionWaveScanTmT);
     #endregion
 
       // Node ID's from cloudrunner
     #region Spectro2Profiler
 
     //NumberRange.Id_LorvenexMacDFlop
-    public static NumberRangeId Id_LorvenexMacDFlop = new NumberRangeId(ScaleIdDFlop, "Flop", "Flop", "Color Indices", Resources.CaptionFlop);
+    public static NumberRangeId Id_LorvenexMacDFlop = new NumberRangeId(ScaleIdDFlop, "Flop", "Flop", "Color Indices", Lorvenex.Properties.Resources.CaptionFlop);
+    //NumberRange.Id_Fd
+    public static NumberRangeId Id_Fd = new NumberRangeId(ScaleIdFlop, "Flop", "Flop", "Color Indices", Lorvenex.Properties.Resources.CaptionFlop);
+    //NumberRange.Id_dLminus15 .. Id_dL110: the dL, da, db, dC, dH block that follows each angle's L, a, b, C, h block
+    public static NumberRangeId Id_dLminus15 = new NumberRangeId(1006, "dL-15");
+    public static NumberRangeId Id_dL15 = new NumberRangeId(1037, "dL15");
+    public static NumberRangeId Id_dL25 = new NumberRangeId(1068, "dL25");
+    public static NumberRangeId Id_dL45 = new NumberRangeId(1099, "dL45");
+    public static NumberRangeId Id_dL75 = new NumberRangeId(1130, "dL75");
+    public static NumberRangeId Id_dL110 = new NumberRangeId(1161, "dL110");
 
     //NumberRange.Id_LorvenexMacIntEmission
-    public static NumberRangeId Id_LorvenexMacIntEmission = new NumberRangeId(ScaleIdIntEmission, "IntEmi", "IntEmi", "Color Indices", Resources.CaptionIntEmission);
+    public static NumberRangeId Id_LorvenexMacIntEmission = new NumberRangeId(ScaleIdIntEmission, "IntEmi", "IntEmi", "Color Indices", Lorvenex.Properties.Resources.CaptionIntEmission);
 
     //NumberRange.Id_LorvenexMacVciMipa
-    public static NumberRangeId Id_LorvenexMacVciMipa = new NumberRangeId(17017, "VCIMIPA", "VCIMIPA", "Color Indices", Resources.CaptionVciMipa);
+    public static NumberRangeId Id_LorvenexMacVciMipa = new NumberRangeId(17017, "VCIMIPA", "VCIMIPA", "Color Indices", Lorvenex.Properties.Resources.CaptionVciMipa);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_LorvenexMacMetamerismIndexA2
@@ -1289,68 +1299,68 @@ namespace Lorvenex.Data
     //NumberRange.NumberRange.Id_LorvenexMacMetamerismIndexF1110
     //NumberRange.NumberRange.Id_LorvenexMacMetamerismIndexF122
     //NumberRange.NumberRange.Id_LorvenexMacMetamerismIndexF1210
-    public static NumberRangeId Id_LorvenexMacMetamerismIndexA2 = new NumberRangeId(17018, "MIA_2", "MIA_2", "Color Indices", Resources.CaptionMI + " A/2");
+    public static NumberRangeId Id_LorvenexMacMetamerismIndexA2 = new NumberRangeId(17018, "MIA_2", "MIA_2", "Color Indices", Lorvenex.Properties.Resources.CaptionMI + " A/2");
     /// <summary>
     /// Ids 17018 to 17033 run in pairs, one for the 2° observer and one for the 10° observer, per
     /// illuminant. The order is A, C, D50, D65, F2, F7, F11, F12.
     /// </summary>
-    public static NumberRangeId Id_LorvenexMacMetamerismIndexA10 = new NumberRangeId(17019, "MIA_10", "MIA_10", "Color Indices", Resources.CaptionMI + " A/10");
+    public static NumberRangeId Id_LorvenexMacMetamerismIndexA10 = new NumberRangeId(17019, "MIA_10", "MIA_10", "Color Indices", Lorvenex.Properties.Resources.CaptionMI + " A/10");
     /// <summary>
     /// This continues the pairs: C/2 is 17020 and C/10 is 17021.
     /// </summary>
-    public static NumberRangeId Id_LorvenexMacMetamerismIndexC2 = new NumberRangeId(17020, "MIC_2", "MIC_2", "Color Indices", Resources.CaptionMI + " C/2");
+    public static NumberRangeId Id_LorvenexMacMetamerismIndexC2 = new NumberRangeId(17020, "MIC_2", "MIC_2", "Color Indices", Lorvenex.Properties.Resources.CaptionMI + " C/2");
     /// <summary>
     /// It is the 10° partner of 17020.
     /// </summary>
-    public static NumberRangeId Id_LorvenexMacMetamerismIndexC10 = new NumberRangeId(17021, "MIC_10", "MIC_10", "Color Indices", Resources.CaptionMI + " C/10");
+    public static NumberRangeId Id_LorvenexMacMetamerismIndexC10 = new NumberRangeId(17021, "MIC_10", "MIC_10", "Color Indices", Lorvenex.Properties.Resources.CaptionMI + " C/10");
     /// <summary>
     /// The D50 pair starts at 17022.
     /// </summary>
-    public static NumberRangeId Id_LorvenexMacMetamerismIndexD502 = new NumberRangeId(17022, "MID50_2", "MID50_2", "Color Indices", Resources.CaptionMI + " D50/2");
+    public static NumberRangeId Id_LorvenexMacMetamerismIndexD502 = new NumberRangeId(17022, "MID50_2", "MID50_2", "Color Indices", Lorvenex.Properties.Resources.CaptionMI + " D50/2");
     /// <summary>
     /// This is the 10° partner of 17022.
     /// </summary>
-    public static NumberRangeId Id_LorvenexMacMetamerismIndexD5010 = new NumberRangeId(17023, "MID50_10", "MID50_10", "Color Indices", Resources.CaptionMI + " D50/10");
+    public static NumberRangeId Id_LorvenexMacMetamerismIndexD5010 = new NumberRangeId(17023, "MID50_10", "MID50_10", "Color Indices", Lorvenex.Properties.Resources.CaptionMI + " D50/10");
     /// <summary>
     /// There is no D55 or D75 pair. D65 follows D50 directly at 17024.
     /// </summary>
-    public static NumberRangeId Id_LorvenexMacMetamerismIndexD652 = new NumberRangeId(17024, "MID65_2", "MID65_2", "Color Indices", Resources.CaptionMI + " D65/2");
+    public static NumberRangeId Id_LorvenexMacMetamerismIndexD652 = new NumberRangeId(17024, "MID65_2", "MID65_2", "Color Indices", Lorvenex.Properties.Resources.CaptionMI + " D65/2");
     /// <summary>
     /// This is the 10° partner of 17024.
     /// </summary>
-    public static NumberRangeId Id_LorvenexMacMetamerismIndexD6510 = new NumberRangeId(17025, "MID65_10", "MID65_10", "Color Indices", Resources.CaptionMI + " D65/10");
+    public static NumberRangeId Id_LorvenexMacMetamerismIndexD6510 = new NumberRangeId(17025, "MID65_10", "MID65_10", "Color Indices", Lorvenex.Properties.Resources.CaptionMI + " D65/10");
     /// <summary>
     /// The F2 pair starts at 17026. F6 and F8 do not occur in this series.
     /// </summary>
-    public static NumberRangeId Id_LorvenexMacMetamerismIndexF22 = new NumberRangeId(17026, "MIF2_2", "MIF2_2", "Color Indices", Resources.CaptionMI + " F2/2");
+    public static NumberRangeId Id_LorvenexMacMetamerismIndexF22 = new NumberRangeId(17026, "MIF2_2", "MIF2_2", "Color Indices", Lorvenex.Properties.Resources.CaptionMI + " F2/2");
     /// <summary>
     /// This is the 10° partner of 17026.
     /// </summary>
-    public static NumberRangeId Id_LorvenexMacMetamerismIndexF210 = new NumberRangeId(17027, "MIF2_10", "MIF2_10", "Color Indices", Resources.CaptionMI + " F2/10");
+    public static NumberRangeId Id_LorvenexMacMetamerismIndexF210 = new NumberRangeId(17027, "MIF2_10", "MIF2_10", "Color Indices", Lorvenex.Properties.Resources.CaptionMI + " F2/10");
     /// <summary>
     /// The F7 pair is at 17028/17029.
     /// </summary>
-    public static NumberRangeId Id_LorvenexMacMetamerismIndexF72 = new NumberRangeId(17028, "MIF7_2", "MIF7_2", "Color Indices", Resources.CaptionMI + " F7/2");
+    public static NumberRangeId Id_LorvenexMacMetamerismIndexF72 = new NumberRangeId(17028, "MIF7_2", "MIF7_2", "Color Indices", Lorvenex.Properties.Resources.CaptionMI + " F7/2");
     /// <summary>
     /// This is the 10° partner of 17028.
     /// </summary>
-    public static NumberRangeId Id_LorvenexMacMetamerismIndexF710 = new NumberRangeId(17029, "MIF7_10", "MIF7_10", "Color Indices", Resources.CaptionMI + " F7/10");
+    public static NumberRangeId Id_LorvenexMacMetamerismIndexF710 = new NumberRangeId(17029, "MIF7_10", "MIF7_10", "Color Indices", Lorvenex.Properties.Resources.CaptionMI + " F7/10");
     /// <summary>
     /// The F11 pair is at 17030/17031.
     /// </summary>
-    public static NumberRangeId Id_LorvenexMacMetamerismIndexF112 = new NumberRangeId(17030, "MIF11_2", "MIF11_2", "Color Indices", Resources.CaptionMI + " F11/2");
+    public static NumberRangeId Id_LorvenexMacMetamerismIndexF112 = new NumberRangeId(17030, "MIF11_2", "MIF11_2", "Color Indices", Lorvenex.Properties.Resources.CaptionMI + " F11/2");
     /// <summary>
     /// This is the 10° partner of 17030.
     /// </summary>
-    public static NumberRangeId Id_LorvenexMacMetamerismIndexF1110 = new NumberRangeId(17031, "MIF11_10", "MIF11_10", "Color Indices", Resources.CaptionMI + " F11/10");
+    public static NumberRangeId Id_LorvenexMacMetamerismIndexF1110 = new NumberRangeId(17031, "MIF11_10", "MIF11_10", "Color Indices", Lorvenex.Properties.Resources.CaptionMI + " F11/10");
     /// <summary>
     /// F12 occurs only here, not in the SpectroGuide spectrum lists.
     /// </summary>
-    public static NumberRangeId Id_LorvenexMacMetamerismIndexF122 = new NumberRangeId(17032, "MIF12_2", "MIF12_2", "Color Indices", Resources.CaptionMI + " F12/2");
+    public static NumberRangeId Id_LorvenexMacMetamerismIndexF122 = new NumberRangeId(17032, "MIF12_2", "MIF12_2", "Color Indices", Lorvenex.Properties.Resources.CaptionMI + " F12/2");
     /// <summary>
     /// This is the last of the series. A new pair would start at 17034.
     /// </summary>
-    public static NumberRangeId Id_LorvenexMacMetamerismIndexF1210 = new NumberRangeId(17033, "MIF12_10", "MIF12_10", "Color Indices", Resources.CaptionMI + " F12/10");
+    public static NumberRangeId Id_LorvenexMacMetamerismIndexF1210 = new NumberRangeId(17033, "MIF12_10", "MIF12_10", "Color Indices", Lorvenex.Properties.Resources.CaptionMI + " F12/10");
 
     //Used in the source code
     //NumberRange.NumberRange.Id_LorvenexMacTintingStrengthSettings45
@@ -1374,27 +1384,27 @@ namespace Lorvenex.Data
 
     //Used in the source code
     //NumberRange.NumberRange.Id_LorvenexMacTintingStrengthApparent45
-    public static NumberRangeId Id_LorvenexMacTintingStrengthApparent45 = new NumberRangeId(9020, "AppTs45", "AppTs45", Resources.CaptionSpectroGuideGroupTS, Resources.CaptionSpectroGuideAPPTS + " 45°");
+    public static NumberRangeId Id_LorvenexMacTintingStrengthApparent45 = new NumberRangeId(9020, "AppTs45", "AppTs45", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupTS, Lorvenex.Properties.Resources.CaptionSpectroGuideAPPTS + " 45°");
 
     //Used in the source code
     //NumberRange.NumberRange.Id_LorvenexMacTintingStrengthMaxAbsorption45
-    public static NumberRangeId Id_LorvenexMacTintingStrengthMaxAbsorption45 = new NumberRangeId(9021, "TSmax45", "TSmax45", Resources.CaptionSpectroGuideGroupTS, Resources.CaptionSpectroGuideTSMax + " 45°");
+    public static NumberRangeId Id_LorvenexMacTintingStrengthMaxAbsorption45 = new NumberRangeId(9021, "TSmax45", "TSmax45", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupTS, Lorvenex.Properties.Resources.CaptionSpectroGuideTSMax + " 45°");
 
     //Used in the source code
     //NumberRange.NumberRange.Id_LorvenexMacTintingStrengthUserWavelength45
-    public static NumberRangeId Id_LorvenexMacTintingStrengthUserWavelength45 = new NumberRangeId(9022, "TS45", "TS45", Resources.CaptionSpectroGuideGroupTS, Resources.CaptionSpectroGuideTS + " 45°");
+    public static NumberRangeId Id_LorvenexMacTintingStrengthUserWavelength45 = new NumberRangeId(9022, "TS45", "TS45", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupTS, Lorvenex.Properties.Resources.CaptionSpectroGuideTS + " 45°");
 
     //Used in the source code
     //NumberRange.NumberRange.Id_LorvenexMacTintingStrengthApparent75
-    public static NumberRangeId Id_LorvenexMacTintingStrengthApparent75 = new NumberRangeId(9023, "AppTs75", "AppTs75", Resources.CaptionSpectroGuideGroupTS, Resources.CaptionSpectroGuideAPPTS + " 75°");
+    public static NumberRangeId Id_LorvenexMacTintingStrengthApparent75 = new NumberRangeId(9023, "AppTs75", "AppTs75", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupTS, Lorvenex.Properties.Resources.CaptionSpectroGuideAPPTS + " 75°");
 
     //Used in the source code
     //NumberRange.NumberRange.Id_LorvenexMacTintingStrengthMaxAbsorption75
-    public static NumberRangeId Id_LorvenexMacTintingStrengthMaxAbsorption75 = new NumberRangeId(9024, "TSmax75", "TSmax75", Resources.CaptionSpectroGuideGroupTS, Resources.CaptionSpectroGuideTSMax + " 75°");
+    public static NumberRangeId Id_LorvenexMacTintingStrengthMaxAbsorption75 = new NumberRangeId(9024, "TSmax75", "TSmax75", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupTS, Lorvenex.Properties.Resources.CaptionSpectroGuideTSMax + " 75°");
 
     //Used in the source code
     //NumberRange.NumberRange.Id_LorvenexMacTintingStrengthUserWavelength75
-    public static NumberRangeId Id_LorvenexMacTintingStrengthUserWavelength75 = new NumberRangeId(9025, "TS75", "TS75", Resources.CaptionSpectroGuideGroupTS, Resources.CaptionSpectroGuideTS + " 75°");
+    public static NumberRangeId Id_LorvenexMacTintingStrengthUserWavelength75 = new NumberRangeId(9025, "TS75", "TS75", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupTS, Lorvenex.Properties.Resources.CaptionSpectroGuideTS + " 75°");
 
     /// <summary>
     /// Ids 3 to 5 are sub-settings of a tinting strength settings entry. They overlap ids in other
@@ -1415,12 +1425,12 @@ namespace Lorvenex.Data
     /// <summary>
     /// The leading zeros have no effect. The literals are plain decimal 6 and 7, not octal.
     /// </summary>
-    public static NumberRangeId Id_FilmThicknessAllowFailures = new NumberRangeId(006, "AllowedFailures", Resources.CaptionFilmThicknessAllowedFailures);
+    public static NumberRangeId Id_FilmThicknessAllowFailures = new NumberRangeId(006, "AllowedFailures", Lorvenex.Properties.Resources.CaptionFilmThicknessAllowedFailures);
     /// <summary>
     /// Id 7 is next to AllowedFailures. It is not used by any other entry in the tinting strength
     /// region.
     /// </summary>
-    public static NumberRangeId Id_FilmThicknessAllowWarnings = new NumberRangeId(007, "AllowedWarnings", Resources.CaptionFilmThicknessAllowedWarnings);
+    public static NumberRangeId Id_FilmThicknessAllowWarnings = new NumberRangeId(007, "AllowedWarnings", Lorvenex.Properties.Resources.CaptionFilmThicknessAllowedWarnings);
     #endregion
 
     #region WaveScan
@@ -1449,155 +1459,158 @@ namespace Lorvenex.Data
 
     //Used in the source code
     //NumberRange.NumberRange.Id_MicroGlossGloss20 
-    public static NumberRangeId Id_MicroGlossGloss20 = new NumberRangeId(101, "20", "R20", Resources.CaptionMicroGlossGroupGloss, Resources.CaptionMicroGlossGloss20);
+    public static NumberRangeId Id_MicroGlossGloss20 = new NumberRangeId(101, "20", "R20", Lorvenex.Properties.Resources.CaptionMicroGlossGroupGloss, Lorvenex.Properties.Resources.CaptionMicroGlossGloss20);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_MicroGlossGloss60 
-    public static NumberRangeId Id_MicroGlossGloss60 = new NumberRangeId(102, "60", "R60", Resources.CaptionMicroGlossGroupGloss, Resources.CaptionMicroGlossGloss60);
+    public static NumberRangeId Id_MicroGlossGloss60 = new NumberRangeId(102, "60", "R60", Lorvenex.Properties.Resources.CaptionMicroGlossGroupGloss, Lorvenex.Properties.Resources.CaptionMicroGlossGloss60);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_MicroGlossGloss85 
-    public static NumberRangeId Id_MicroGlossGloss85 = new NumberRangeId(103, "85", "R85", Resources.CaptionMicroGlossGroupGloss, Resources.CaptionMicroGlossGloss85);
+    public static NumberRangeId Id_MicroGlossGloss85 = new NumberRangeId(103, "85", "R85", Lorvenex.Properties.Resources.CaptionMicroGlossGroupGloss, Lorvenex.Properties.Resources.CaptionMicroGlossGloss85);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_MicroGlossGloss45 
-    public static NumberRangeId Id_MicroGlossGloss45 = new NumberRangeId(104, "45", "R45", Resources.CaptionMicroGlossGroupGloss, Resources.CaptionMicroGlossGloss45);
+    public static NumberRangeId Id_MicroGlossGloss45 = new NumberRangeId(104, "45", "R45", Lorvenex.Properties.Resources.CaptionMicroGlossGroupGloss, Lorvenex.Properties.Resources.CaptionMicroGlossGloss45);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_MicroGlossGloss75 
-    public static NumberRangeId Id_MicroGlossGloss75 = new NumberRangeId(105, "75", "R75", Resources.CaptionMicroGlossGroupGloss, Resources.CaptionMicroGlossGloss75);
+    public static NumberRangeId Id_MicroGlossGloss75 = new NumberRangeId(105, "75", "R75", Lorvenex.Properties.Resources.CaptionMicroGlossGroupGloss, Lorvenex.Properties.Resources.CaptionMicroGlossGloss75);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_MicroGlossReflectivity20 
-    public static NumberRangeId Id_MicroGlossReflectivity20 = new NumberRangeId(106, "20", "r20", Resources.CaptionMicroGlossGroupGloss, Resources.CaptionMicroGlossReflectivity20);
+    public static NumberRangeId Id_MicroGlossReflectivity20 = new NumberRangeId(106, "20", "r20", Lorvenex.Properties.Resources.CaptionMicroGlossGroupGloss, Lorvenex.Properties.Resources.CaptionMicroGlossReflectivity20);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_MicroGlossReflectivity60 
-    public static NumberRangeId Id_MicroGlossReflectivity60 = new NumberRangeId(107, "60", "r60", Resources.CaptionMicroGlossGroupGloss, Resources.CaptionMicroGlossReflectivity60);
+    public static NumberRangeId Id_MicroGlossReflectivity60 = new NumberRangeId(107, "60", "r60", Lorvenex.Properties.Resources.CaptionMicroGlossGroupGloss, Lorvenex.Properties.Resources.CaptionMicroGlossReflectivity60);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_MicroGlossReflectivity85 
-    public static NumberRangeId Id_MicroGlossReflectivity85 = new NumberRangeId(108, "85", "r85", Resources.CaptionMicroGlossGroupGloss, Resources.CaptionMicroGlossReflectivity85);
+    public static NumberRangeId Id_MicroGlossReflectivity85 = new NumberRangeId(108, "85", "r85", Lorvenex.Properties.Resources.CaptionMicroGlossGroupGloss, Lorvenex.Properties.Resources.CaptionMicroGlossReflectivity85);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_MicroGlossReflectivity45 
-    public static NumberRangeId Id_MicroGlossReflectivity45 = new NumberRangeId(109, "45", "r45", Resources.CaptionMicroGlossGroupGloss, Resources.CaptionMicroGlossReflectivity45);
+    public static NumberRangeId Id_MicroGlossReflectivity45 = new NumberRangeId(109, "45", "r45", Lorvenex.Properties.Resources.CaptionMicroGlossGroupGloss, Lorvenex.Properties.Resources.CaptionMicroGlossReflectivity45);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_MicroGlossReflectivity75 
-    public static NumberRangeId Id_MicroGlossReflectivity75 = new NumberRangeId(110, "75", "r75", Resources.CaptionMicroGlossGroupGloss, Resources.CaptionMicroGlossReflectivity75);
+    public static NumberRangeId Id_MicroGlossReflectivity75 = new NumberRangeId(110, "75", "r75", Lorvenex.Properties.Resources.CaptionMicroGlossGroupGloss, Lorvenex.Properties.Resources.CaptionMicroGlossReflectivity75);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_MicroGlossThicknessMil 
-    public static NumberRangeId Id_MicroGlossThicknessMil = new NumberRangeId(111, "mil", "mil", Resources.CaptionMicroGlossGroupThickness, Resources.CaptionMicroGlossThicknessMil);
+    public static NumberRangeId Id_MicroGlossThicknessMil = new NumberRangeId(111, "mil", "mil", Lorvenex.Properties.Resources.CaptionMicroGlossGroupThickness, Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMil);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_MicroGlossThicknessMic 
-    public static NumberRangeId Id_MicroGlossThicknessMic = new NumberRangeId(112, "mic", "mic", Resources.CaptionMicroGlossGroupThickness, Resources.CaptionMicroGlossThicknessMic);
+    public static NumberRangeId Id_MicroGlossThicknessMic = new NumberRangeId(112, "mic", "mic", Lorvenex.Properties.Resources.CaptionMicroGlossGroupThickness, Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMic);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessTotalMil 
-    public static NumberRangeId Id_FilmThicknessTotalMil = new NumberRangeId(3300, "total_mil", "total_mil", Resources.CaptionFilmThicknessGroupMultilayerTotal, "total " + Resources.CaptionMicroGlossThicknessMil);
+    public static NumberRangeId Id_FilmThicknessTotalMil = new NumberRangeId(3300, "total_mil", "total_mil", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerTotal, "total " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMil);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessTotalMic 
-    public static NumberRangeId Id_FilmThicknessTotalMic = new NumberRangeId(3301, "total_mic", "total_mic", Resources.CaptionFilmThicknessGroupMultilayerTotal, "total " + Resources.CaptionMicroGlossThicknessMic);
+    public static NumberRangeId Id_FilmThicknessTotalMic = new NumberRangeId(3301, "total_mic", "total_mic", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerTotal, "total " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMic);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessCC1Mil 
-    public static NumberRangeId Id_FilmThicknessCC1Mil = new NumberRangeId(3302, "CC1_mil", "CC1_mil", Resources.CaptionFilmThicknessGroupMultilayerClearCoat, "CC1 " + Resources.CaptionMicroGlossThicknessMil);
+    public static NumberRangeId Id_FilmThicknessCC1Mil = new NumberRangeId(3302, "CC1_mil", "CC1_mil", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerClearCoat, "CC1 " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMil);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessCC1Mic 
-    public static NumberRangeId Id_FilmThicknessCC1Mic = new NumberRangeId(3303, "CC1_mic", "CC1_mic", Resources.CaptionFilmThicknessGroupMultilayerClearCoat, "CC1 " + Resources.CaptionMicroGlossThicknessMic);
+    public static NumberRangeId Id_FilmThicknessCC1Mic = new NumberRangeId(3303, "CC1_mic", "CC1_mic", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerClearCoat, "CC1 " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMic);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessCC2Mil
-    public static NumberRangeId Id_FilmThicknessCC2Mil = new NumberRangeId(3304, "CC2_mil", "CC2_mil", Resources.CaptionFilmThicknessGroupMultilayerClearCoat, "CC2 " + Resources.CaptionMicroGlossThicknessMil);
+    public static NumberRangeId Id_FilmThicknessCC2Mil = new NumberRangeId(3304, "CC2_mil", "CC2_mil", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerClearCoat, "CC2 " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMil);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessCC2Mic
-    public static NumberRangeId Id_FilmThicknessCC2Mic = new NumberRangeId(3305, "CC2_mic", "CC2_mic", Resources.CaptionFilmThicknessGroupMultilayerClearCoat, "CC2 " + Resources.CaptionMicroGlossThicknessMic);
+    public static NumberRangeId Id_FilmThicknessCC2Mic = new NumberRangeId(3305, "CC2_mic", "CC2_mic", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerClearCoat, "CC2 " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMic);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessCC3Mil
-    public static NumberRangeId Id_FilmThicknessCC3Mil = new NumberRangeId(3306, "CC3_mil", "CC3_mil", Resources.CaptionFilmThicknessGroupMultilayerClearCoat, "CC3 " + Resources.CaptionMicroGlossThicknessMil);
+    public static NumberRangeId Id_FilmThicknessCC3Mil = new NumberRangeId(3306, "CC3_mil", "CC3_mil", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerClearCoat, "CC3 " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMil);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessCC3Mic
-    public static NumberRangeId Id_FilmThicknessCC3Mic = new NumberRangeId(3307, "CC3_mic", "CC3_mic", Resources.CaptionFilmThicknessGroupMultilayerClearCoat, "CC3 " + Resources.CaptionMicroGlossThicknessMic);
+    public static NumberRangeId Id_FilmThicknessCC3Mic = new NumberRangeId(3307, "CC3_mic", "CC3_mic", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerClearCoat, "CC3 " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMic);
     
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessBC1Mil
-    public static NumberRangeId Id_FilmThicknessBC1Mil = new NumberRangeId(3308, "BC1_mil", "BC1_mil", Resources.CaptionFilmThicknessGroupMultilayerBaseCoat, "BC1 " + Resources.CaptionMicroGlossThicknessMil);
+    public static NumberRangeId Id_FilmThicknessBC1Mil = new NumberRangeId(3308, "BC1_mil", "BC1_mil", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerBaseCoat, "BC1 " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMil);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessBC1Mic
-    public static NumberRangeId Id_FilmThicknessBC1Mic = new NumberRangeId(3309, "BC1_mic", "BC1_mic", Resources.CaptionFilmThicknessGroupMultilayerBaseCoat, "BC1 " + Resources.CaptionMicroGlossThicknessMic);
+    public static NumberRangeId Id_FilmThicknessBC1Mic = new NumberRangeId(3309, "BC1_mic", "BC1_mic", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerBaseCoat, "BC1 " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMic);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessBC2Mil 
-    public static NumberRangeId Id_FilmThicknessBC2Mil = new NumberRangeId(3310, "BC2_mil", "BC2_mil", Resources.CaptionFilmThicknessGroupMultilayerBaseCoat, "BC2 " + Resources.CaptionMicroGlossThicknessMil);
+    public static NumberRangeId Id_FilmThicknessBC2Mil = new NumberRangeId(3310, "BC2_mil", "BC2_mil", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerBaseCoat, "BC2 " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMil);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessBC2Mic
-    public static NumberRangeId Id_FilmThicknessBC2Mic = new NumberRangeId(3311, "BC2_mic", "BC2_mic", Resources.CaptionFilmThicknessGroupMultilayerBaseCoat, "BC2 " + Resources.CaptionMicroGlossThicknessMic);
+    public static NumberRangeId Id_FilmThicknessBC2Mic = new NumberRangeId(3311, "BC2_mic", "BC2_mic", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerBaseCoat, "BC2 " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMic);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessBC3Mil
-    public static NumberRangeId Id_FilmThicknessBC3Mil = new NumberRangeId(3312, "BC3_mil", "BC3_mil", Resources.CaptionFilmThicknessGroupMultilayerBaseCoat, "BC3 " + Resources.CaptionMicroGlossThicknessMil);
+    public static NumberRangeId Id_FilmThicknessBC3Mil = new NumberRangeId(3312, "BC3_mil", "BC3_mil", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerBaseCoat, "BC3 " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMil);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessBC3Mic
-    public static NumberRangeId Id_FilmThicknessBC3Mic = new NumberRangeId(3313, "BC3_mic", "BC3_mic", Resources.CaptionFilmThicknessGroupMultilayerBaseCoat, "BC3 " + Resources.CaptionMicroGlossThicknessMic);
+    public static NumberRangeId Id_FilmThicknessBC3Mic = new NumberRangeId(3313, "BC3_mic", "BC3_mic", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerBaseCoat, "BC3 " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMic);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessPR1Mil
-    public static NumberRangeId Id_FilmThicknessPR1Mil = new NumberRangeId(3314, "PR1_mil", "PR1_mil", Resources.CaptionFilmThicknessGroupMultilayerPrimer, "PR1 " + Resources.CaptionMicroGlossThicknessMil);
+    public static NumberRangeId Id_FilmThicknessPR1Mil = new NumberRangeId(3314, "PR1_mil", "PR1_mil", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerPrimer, "PR1 " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMil);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessPR1Mic 
-    public static NumberRangeId Id_FilmThicknessPR1Mic = new NumberRangeId(3315, "PR1_mic", "PR1_mic", Resources.CaptionFilmThicknessGroupMultilayerPrimer, "PR1 " + Resources.CaptionMicroGlossThicknessMic);
+    public static NumberRangeId Id_FilmThicknessPR1Mic = new NumberRangeId(3315, "PR1_mic", "PR1_mic", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerPrimer, "PR1 " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMic);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessPR2Mil 
-    public static NumberRangeId Id_FilmThicknessPR2Mil = new NumberRangeId(3316, "PR2_mil", "PR2_mil", Resources.CaptionFilmThicknessGroupMultilayerPrimer, "PR2 " + Resources.CaptionMicroGlossThicknessMil);
+    public static NumberRangeId Id_FilmThicknessPR2Mil = new NumberRangeId(3316, "PR2_mil", "PR2_mil", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerPrimer, "PR2 " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMil);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessPR2Mic 
-    public static NumberRangeId Id_FilmThicknessPR2Mic = new NumberRangeId(3317, "PR2_mic", "PR2_mic", Resources.CaptionFilmThicknessGroupMultilayerPrimer, "PR2 " + Resources.CaptionMicroGlossThicknessMic);
+    public static NumberRangeId Id_FilmThicknessPR2Mic = new NumberRangeId(3317, "PR2_mic", "PR2_mic", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerPrimer, "PR2 " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMic);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessPR3Mil 
-    public static NumberRangeId Id_FilmThicknessPR3Mil = new NumberRangeId(3318, "PR3_mil", "PR3_mil", Resources.CaptionFilmThicknessGroupMultilayerPrimer, "PR3 " + Resources.CaptionMicroGlossThicknessMil);
+    public static NumberRangeId Id_FilmThicknessPR3Mil = new NumberRangeId(3318, "PR3_mil", "PR3_mil", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerPrimer, "PR3 " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMil);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessPR3Mic
-    public static NumberRangeId Id_FilmThicknessPR3Mic = new NumberRangeId(3319, "PR3_mic", "PR3_mic", Resources.CaptionFilmThicknessGroupMultilayerPrimer, "PR3 " + Resources.CaptionMicroGlossThicknessMic);
+    public static NumberRangeId Id_FilmThicknessPR3Mic = new NumberRangeId(3319, "PR3_mic", "PR3_mic", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerPrimer, "PR3 " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMic);
     
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessEC1Mil
-    public static NumberRangeId Id_FilmThicknessEC1Mil = new NumberRangeId(3320, "EC1_mil", "EC1_mil", Resources.CaptionFilmThicknessGroupMultilayerECoat, "EC1 " + Resources.CaptionMicroGlossThicknessMil);
+    public static NumberRangeId Id_FilmThicknessEC1Mil = new NumberRangeId(3320, "EC1_mil", "EC1_mil", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerECoat, "EC1 " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMil);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessEC1Mic
-    public static NumberRangeId Id_FilmThicknessEC1Mic = new NumberRangeId(3321, "EC1_mic", "EC1_mic", Resources.CaptionFilmThicknessGroupMultilayerECoat, "EC1 " + Resources.CaptionMicroGlossThicknessMic);
+    public static NumberRangeId Id_FilmThicknessEC1Mic = new NumberRangeId(3321, "EC1_mic", "EC1_mic", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerECoat, "EC1 " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMic);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessEC2Mil
-    public static NumberRangeId Id_FilmThicknessEC2Mil = new NumberRangeId(3322, "EC2_mil", "EC2_mil", Resources.CaptionFilmThicknessGroupMultilayerECoat, "EC2 " + Resources.CaptionMicroGlossThicknessMil);
+    public static NumberRangeId Id_FilmThicknessEC2Mil = new NumberRangeId(3322, "EC2_mil", "EC2_mil", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerECoat, "EC2 " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMil);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessEC2Mic
-    public static NumberRangeId Id_FilmThicknessEC2Mic = new NumberRangeId(3323, "EC2_mic", "EC2_mic", Resources.CaptionFilmThicknessGroupMultilayerECoat, "EC2 " + Resources.CaptionMicroGlossThicknessMic);
+    public static NumberRangeId Id_FilmThicknessEC2Mic = new NumberRangeId(3323, "EC2_mic", "EC2_mic", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerECoat, "EC2 " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMic);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessEC3Mil
-    public static NumberRangeId Id_FilmThicknessEC3Mil = new NumberRangeId(3324, "EC3_mil", "EC3_mil", Resources.CaptionFilmThicknessGroupMultilayerECoat, "EC3 " + Resources.CaptionMicroGlossThicknessMil);
+    public static NumberRangeId Id_FilmThicknessEC3Mil = new NumberRangeId(3324, "EC3_mil", "EC3_mil", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerECoat, "EC3 " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMil);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_FilmThicknessEC3Mic
-    public static NumberRangeId Id_FilmThicknessEC3Mic = new NumberRangeId(3325, "EC3_mic", "EC3_mic", Resources.CaptionFilmThicknessGroupMultilayerECoat, "EC3 " + Resources.CaptionMicroGlossThicknessMic);
+    public static NumberRangeId Id_FilmThicknessEC3Mic = new NumberRangeId(3325, "EC3_mic", "EC3_mic", Lorvenex.Properties.Resources.CaptionFilmThicknessGroupMultilayerECoat, "EC3 " + Lorvenex.Properties.Resources.CaptionMicroGlossThicknessMic);
+
+    //NumberRange.NumberRange.Id_PeltWaveFormSpectrum (the echo waveform a PELT gauge records with a film thickness measurement)
+    public static NumberRangeId Id_PeltWaveFormSpectrum = new NumberRangeId(3326, "PeltWaveForm", "PeltWaveForm");
     
     //Used in the source code
     //NumberRange.NumberRange.FilmThicknessScaleIds
@@ -1649,75 +1662,75 @@ namespace Lorvenex.Data
     //Scales
     //Used in the source code
     //NumberRange.NumberRange.Id_SpectroGuideScaleWIE313_73 
-    public static NumberRangeId Id_SpectroGuideScaleWIE313_73 = new NumberRangeId(7700, "WIE313-73", "Whiteness Index ASTM E 313-73", Resources.CaptionSpectroGuideGroupWhitenessIndex, Resources.CaptionSpectroGuideWIE313_73);
+    public static NumberRangeId Id_SpectroGuideScaleWIE313_73 = new NumberRangeId(7700, "WIE313-73", "Whiteness Index ASTM E 313-73", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupWhitenessIndex, Lorvenex.Properties.Resources.CaptionSpectroGuideWIE313_73);
     //Used in the source code
     //NumberRange.NumberRange.Id_SpectroGuideScaleWICIE_E313 
-    public static NumberRangeId Id_SpectroGuideScaleWICIE_E313 = new NumberRangeId(7701, "WICIE/E313", "Whiteness Index CIE, ASTM E 313-98", Resources.CaptionSpectroGuideGroupWhitenessIndex, Resources.CaptionSpectroGuideWICIE_E313);
+    public static NumberRangeId Id_SpectroGuideScaleWICIE_E313 = new NumberRangeId(7701, "WICIE/E313", "Whiteness Index CIE, ASTM E 313-98", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupWhitenessIndex, Lorvenex.Properties.Resources.CaptionSpectroGuideWICIE_E313);
     //Used in the source code
     //NumberRange.NumberRange.Id_SpectroGuideScaleYIE313_73 
-    public static NumberRangeId Id_SpectroGuideScaleYIE313_73 = new NumberRangeId(7702, "YIE313-73", "Yellowness Index ASTM E 313-73", Resources.CaptionSpectroGuideGroupYellownessIndex, Resources.CaptionSpectroGuideYIE313_73);
+    public static NumberRangeId Id_SpectroGuideScaleYIE313_73 = new NumberRangeId(7702, "YIE313-73", "Yellowness Index ASTM E 313-73", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupYellownessIndex, Lorvenex.Properties.Resources.CaptionSpectroGuideYIE313_73);
     //Used in the source code
     //NumberRange.NumberRange.Id_SpectroGuideScaleWIBerger 
-    public static NumberRangeId Id_SpectroGuideScaleWIBerger = new NumberRangeId(7703, "WIBerger", "Whiteness Index Berger", Resources.CaptionSpectroGuideGroupWhitenessIndex, Resources.CaptionSpectroGuideWIBerger);
+    public static NumberRangeId Id_SpectroGuideScaleWIBerger = new NumberRangeId(7703, "WIBerger", "Whiteness Index Berger", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupWhitenessIndex, Lorvenex.Properties.Resources.CaptionSpectroGuideWIBerger);
     //Used in the source code
     //NumberRange.NumberRange.Id_SpectroGuideScaleYICIEE313 
-    public static NumberRangeId Id_SpectroGuideScaleYICIEE313 = new NumberRangeId(7704, "YICIE/E313", "Yellowness Index CIE, ASTM E 313-98", Resources.CaptionSpectroGuideGroupYellownessIndex, Resources.CaptionSpectroGuideYICIEE313);
+    public static NumberRangeId Id_SpectroGuideScaleYICIEE313 = new NumberRangeId(7704, "YICIE/E313", "Yellowness Index CIE, ASTM E 313-98", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupYellownessIndex, Lorvenex.Properties.Resources.CaptionSpectroGuideYICIEE313);
     //Used in the source code
     //NumberRange.NumberRange.Id_SpectroGuideScaleYID1925 
-    public static NumberRangeId Id_SpectroGuideScaleYID1925 = new NumberRangeId(7705, "YID1925", "Yellowness Index ASTM D1925", Resources.CaptionSpectroGuideGroupYellownessIndex, Resources.CaptionSpectroGuideYID1925);
+    public static NumberRangeId Id_SpectroGuideScaleYID1925 = new NumberRangeId(7705, "YID1925", "Yellowness Index ASTM D1925", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupYellownessIndex, Lorvenex.Properties.Resources.CaptionSpectroGuideYID1925);
     //Used in the source code
     //NumberRange.NumberRange.Id_SpectroGuideScaleGS 
-    public static NumberRangeId Id_SpectroGuideScaleGS = new NumberRangeId(7706, "GS", "DIN EN ISO 105-A05 grey-scale rating", Resources.CaptionSpectroGuideGroupGreyScale, Resources.CaptionSpectroGuideGS);
+    public static NumberRangeId Id_SpectroGuideScaleGS = new NumberRangeId(7706, "GS", "DIN EN ISO 105-A05 grey-scale rating", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupGreyScale, Lorvenex.Properties.Resources.CaptionSpectroGuideGS);
     //Used in the source code
     //NumberRange.NumberRange.Id_SpectroGuideScaleSSR 
-    public static NumberRangeId Id_SpectroGuideScaleSSR = new NumberRangeId(7707, "SSR", "DIN EN ISO 105-A04 staining-scale rating", Resources.CaptionSpectroGuideGroupGreyScale, Resources.CaptionSpectroGuideSSR);
+    public static NumberRangeId Id_SpectroGuideScaleSSR = new NumberRangeId(7707, "SSR", "DIN EN ISO 105-A04 staining-scale rating", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupGreyScale, Lorvenex.Properties.Resources.CaptionSpectroGuideSSR);
     //Used in the source code
     //NumberRange.NumberRange.Id_SpectroGuideScaleMy 
-    public static NumberRangeId Id_SpectroGuideScaleMy = new NumberRangeId(7708, "My", "Carbon Blackness [My]", Resources.CaptionSpectroGuideGroupJetness, Resources.CaptionSpectroGuideMy);
+    public static NumberRangeId Id_SpectroGuideScaleMy = new NumberRangeId(7708, "My", "Carbon Blackness [My]", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupJetness, Lorvenex.Properties.Resources.CaptionSpectroGuideMy);
     //Used in the source code
     //NumberRange.NumberRange.Id_SpectroGuideScaleMc 
-    public static NumberRangeId Id_SpectroGuideScaleMc = new NumberRangeId(7709, "Mc", "Jetness [Mc]", Resources.CaptionSpectroGuideGroupJetness, Resources.CaptionSpectroGuideMc);
+    public static NumberRangeId Id_SpectroGuideScaleMc = new NumberRangeId(7709, "Mc", "Jetness [Mc]", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupJetness, Lorvenex.Properties.Resources.CaptionSpectroGuideMc);
     //Used in the source code
     //NumberRange.NumberRange.Id_SpectroGuideScaleDM 
-    public static NumberRangeId Id_SpectroGuideScaleDM = new NumberRangeId(7710, "dM", "Undertone [dM]", Resources.CaptionSpectroGuideGroupJetness, Resources.CaptionSpectroGuideDM);
+    public static NumberRangeId Id_SpectroGuideScaleDM = new NumberRangeId(7710, "dM", "Undertone [dM]", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupJetness, Lorvenex.Properties.Resources.CaptionSpectroGuideDM);
     //Used in the source code
     //NumberRange.NumberRange.Id_SpectroGuideScaleMIIllObs 
-    public static NumberRangeId Id_SpectroGuideScaleMIIllObs = new NumberRangeId(7711, "MI Ill/Obs", "MI Ill/Obs", Resources.CaptionSpectroGuideGroupMetamerism, Resources.CaptionSpectroGuideMIIllObs);
+    public static NumberRangeId Id_SpectroGuideScaleMIIllObs = new NumberRangeId(7711, "MI Ill/Obs", "MI Ill/Obs", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupMetamerism, Lorvenex.Properties.Resources.CaptionSpectroGuideMIIllObs);
     //Used in the source code
     //NumberRange.NumberRange.Id_SpectroGuideScaleOpacity 
-    public static NumberRangeId Id_SpectroGuideScaleOpacity = new NumberRangeId(7712, "Opacity", "Opacity", Resources.CaptionSpectroGuideGroupOpacity, Resources.CaptionSpectroGuideOpacity);
+    public static NumberRangeId Id_SpectroGuideScaleOpacity = new NumberRangeId(7712, "Opacity", "Opacity", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupOpacity, Lorvenex.Properties.Resources.CaptionSpectroGuideOpacity);
     //Used in the source code
     //NumberRange.NumberRange.Id_SpectroGuideScaleAPPTS 
-    public static NumberRangeId Id_SpectroGuideScaleAPPTS = new NumberRangeId(7713, "APPTS", "APPTS", Resources.CaptionSpectroGuideGroupTS, Resources.CaptionSpectroGuideAPPTS);
+    public static NumberRangeId Id_SpectroGuideScaleAPPTS = new NumberRangeId(7713, "APPTS", "APPTS", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupTS, Lorvenex.Properties.Resources.CaptionSpectroGuideAPPTS);
     //Used in the source code
     //NumberRange.NumberRange.Id_SpectroGuideScaleTSMax
-    public static NumberRangeId Id_SpectroGuideScaleTSMax = new NumberRangeId(7714, "TSMax", "TSMax", Resources.CaptionSpectroGuideGroupTS, Resources.CaptionSpectroGuideTSMax);
+    public static NumberRangeId Id_SpectroGuideScaleTSMax = new NumberRangeId(7714, "TSMax", "TSMax", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupTS, Lorvenex.Properties.Resources.CaptionSpectroGuideTSMax);
     //Used in the source code
     //NumberRange.NumberRange.Id_SpectroGuideScaleTS 
-    public static NumberRangeId Id_SpectroGuideScaleTS = new NumberRangeId(7715, "TS", "TS", Resources.CaptionSpectroGuideGroupTS, Resources.CaptionSpectroGuideTS);
+    public static NumberRangeId Id_SpectroGuideScaleTS = new NumberRangeId(7715, "TS", "TS", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupTS, Lorvenex.Properties.Resources.CaptionSpectroGuideTS);
     //Used in the source code
     //NumberRange.NumberRange.Id_SpectroGuideScaleWITextil 
-    public static NumberRangeId Id_SpectroGuideScaleWITextil = new NumberRangeId(7716, "WI Textil", "Whiteness Index Textile", Resources.CaptionSpectroGuideGroupWhitenessIndex, Resources.CaptionSpectroGuideWITextil);
+    public static NumberRangeId Id_SpectroGuideScaleWITextil = new NumberRangeId(7716, "WI Textil", "Whiteness Index Textile", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupWhitenessIndex, Lorvenex.Properties.Resources.CaptionSpectroGuideWITextil);
     //Used in the source code
     //NumberRange.NumberRange.Id_SpectroGuideScaleWIPapier 
-    public static NumberRangeId Id_SpectroGuideScaleWIPapier = new NumberRangeId(7717, "WI Papier", "Whiteness Index Paper", Resources.CaptionSpectroGuideGroupWhitenessIndex, Resources.CaptionSpectroGuideWIPapier);
+    public static NumberRangeId Id_SpectroGuideScaleWIPapier = new NumberRangeId(7717, "WI Papier", "Whiteness Index Paper", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupWhitenessIndex, Lorvenex.Properties.Resources.CaptionSpectroGuideWIPapier);
     //Used in the source code
     //NumberRange.NumberRange.Id_SpectroGuideGloss60 
-    public static NumberRangeId Id_SpectroGuideGloss60 = new NumberRangeId(102, "d60", "dR60", Resources.CaptionSpectroGuideGloss60, Resources.CaptionSpectroGuideGloss60);
+    public static NumberRangeId Id_SpectroGuideGloss60 = new NumberRangeId(102, "d60", "dR60", Lorvenex.Properties.Resources.CaptionSpectroGuideGloss60, Lorvenex.Properties.Resources.CaptionSpectroGuideGloss60);
     //Used in the source code
     //NumberRange.NumberRange.Id_SpectroGuideDGloss60 
-    public static NumberRangeId Id_SpectroGuideDGloss60 = new NumberRangeId(114, "d60", "dR60", Resources.CaptionSpectroGuidedGloss60, Resources.CaptionSpectroGuidedGloss60);
+    public static NumberRangeId Id_SpectroGuideDGloss60 = new NumberRangeId(114, "d60", "dR60", Lorvenex.Properties.Resources.CaptionSpectroGuidedGloss60, Lorvenex.Properties.Resources.CaptionSpectroGuidedGloss60);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_SpectroGuideScaleGroupD8Spin 
-    public static NumberRangeId Id_SpectroGuideScaleGroupD8Spin = new NumberRangeId(108, null, "d/8, spin", Resources.CaptionSpectroGuideGroupScaleGroupD8Spin);
+    public static NumberRangeId Id_SpectroGuideScaleGroupD8Spin = new NumberRangeId(108, null, "d/8, spin", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupScaleGroupD8Spin);
     //Used in the source code
     //NumberRange.NumberRange.Id_SpectroGuideScaleGroupD8Spex 
-    public static NumberRangeId Id_SpectroGuideScaleGroupD8Spex = new NumberRangeId(ScaleIdBYKmacTempC, null, "d/8, spex", Resources.CaptionSpectroGuideGroupScaleGroupD8Spex);
+    public static NumberRangeId Id_SpectroGuideScaleGroupD8Spex = new NumberRangeId(ScaleIdBYKmacTempC, null, "d/8, spex", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupScaleGroupD8Spex);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_SpectroGuideScaleGroupDir45To0 
-    public static NumberRangeId Id_SpectroGuideScaleGroupDir45To0 = new NumberRangeId(4500, null, "45/0", Resources.CaptionSpectroGuideGroupScaleGroupDir45To0);
+    public static NumberRangeId Id_SpectroGuideScaleGroupDir45To0 = new NumberRangeId(4500, null, "45/0", Lorvenex.Properties.Resources.CaptionSpectroGuideGroupScaleGroupDir45To0);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_SpectroGuideGlossScaleGroupTolerance 
@@ -1732,52 +1745,52 @@ namespace Lorvenex.Data
     //Appearance
     //Used in the source code
     //NumberRange.NumberRange.Id_AppearanceNumberOfCells 
-    public static NumberRangeId Id_AppearanceNumberOfCells = new NumberRangeId(13000, "NumberOfCells", "NumberOfCells", Resources.CaptionAppeareanceTypeEnumLeatherLike, Resources.CaptionAppearanceNumberOfCells, Resources.CaptionAppeareanceTypeEnumCoarsePaint);
+    public static NumberRangeId Id_AppearanceNumberOfCells = new NumberRangeId(13000, "NumberOfCells", "NumberOfCells", Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumLeatherLike, Lorvenex.Properties.Resources.CaptionAppearanceNumberOfCells, Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumCoarsePaint);
     //Used in the source code
     //NumberRange.NumberRange.Id_AppearanceMeanCellSize 
-    public static NumberRangeId Id_AppearanceMeanCellSize = new NumberRangeId(13001, "MeanCellSize", "MeanCellSize", Resources.CaptionAppeareanceTypeEnumLeatherLike, Resources.CaptionAppearanceMeanCellSize, Resources.CaptionAppeareanceTypeEnumCoarsePaint);
+    public static NumberRangeId Id_AppearanceMeanCellSize = new NumberRangeId(13001, "MeanCellSize", "MeanCellSize", Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumLeatherLike, Lorvenex.Properties.Resources.CaptionAppearanceMeanCellSize, Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumCoarsePaint);
     //Used in the source code
     //NumberRange.NumberRange.Id_AppearanceMeanCellAmplitude 
-    public static NumberRangeId Id_AppearanceMeanCellAmplitude = new NumberRangeId(13002, "MeanCellAmplitude", "MeanCellAmplitude", Resources.CaptionAppeareanceTypeEnumLeatherLike, Resources.CaptionAppearanceMeanCellAmplitude, Resources.CaptionAppeareanceTypeEnumCoarsePaint);
+    public static NumberRangeId Id_AppearanceMeanCellAmplitude = new NumberRangeId(13002, "MeanCellAmplitude", "MeanCellAmplitude", Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumLeatherLike, Lorvenex.Properties.Resources.CaptionAppearanceMeanCellAmplitude, Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumCoarsePaint);
     //Used in the source code
     //NumberRange.NumberRange.Id_AppearanceMeanReflectivity 
-    public static NumberRangeId Id_AppearanceMeanReflectivity = new NumberRangeId(13003, "MeanReflectivity", "MeanReflectivity", Resources.CaptionAppeareanceTypeEnumLeatherLike, Resources.CaptionAppearanceMeanReflectivity, Resources.CaptionAppeareanceTypeEnumFine, Resources.CaptionAppeareanceTypeEnumIndicatrix);
+    public static NumberRangeId Id_AppearanceMeanReflectivity = new NumberRangeId(13003, "MeanReflectivity", "MeanReflectivity", Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumLeatherLike, Lorvenex.Properties.Resources.CaptionAppearanceMeanReflectivity, Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumFine, Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumIndicatrix);
     //Used in the source code
     //NumberRange.NumberRange.Id_AppearanceReflectivityContrast 
-    public static NumberRangeId Id_AppearanceReflectivityContrast = new NumberRangeId(13004, "ReflectivityContrast", "ReflectivityContrast", Resources.CaptionAppeareanceTypeEnumLeatherLike, Resources.CaptionAppearanceReflectivityContrast, Resources.CaptionAppeareanceTypeEnumFine, Resources.CaptionAppeareanceTypeEnumIndicatrix);
+    public static NumberRangeId Id_AppearanceReflectivityContrast = new NumberRangeId(13004, "ReflectivityContrast", "ReflectivityContrast", Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumLeatherLike, Lorvenex.Properties.Resources.CaptionAppearanceReflectivityContrast, Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumFine, Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumIndicatrix);
     //Used in the source code
     //NumberRange.NumberRange.Id_AppearanceReflectivityHills 
-    public static NumberRangeId Id_AppearanceReflectivityHills = new NumberRangeId(13005, "ReflectivityHills", "ReflectivityHills", Resources.CaptionAppeareanceTypeEnumLeatherLike, Resources.CaptionAppearanceReflectivityHills);
+    public static NumberRangeId Id_AppearanceReflectivityHills = new NumberRangeId(13005, "ReflectivityHills", "ReflectivityHills", Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumLeatherLike, Lorvenex.Properties.Resources.CaptionAppearanceReflectivityHills);
     //Used in the source code
     //NumberRange.NumberRange.Id_AppearanceReflectivityValleys 
-    public static NumberRangeId Id_AppearanceReflectivityValleys = new NumberRangeId(13006, "ReflectivityValleys", "ReflectivityValleys", Resources.CaptionAppeareanceTypeEnumLeatherLike, Resources.CaptionAppearanceReflectivityValleys);
+    public static NumberRangeId Id_AppearanceReflectivityValleys = new NumberRangeId(13006, "ReflectivityValleys", "ReflectivityValleys", Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumLeatherLike, Lorvenex.Properties.Resources.CaptionAppearanceReflectivityValleys);
     //Used in the source code
     //NumberRange.NumberRange.Id_AppearanceMeanHillSize 
-    public static NumberRangeId Id_AppearanceMeanHillSize = new NumberRangeId(13007, "MeanHillSize", "MeanHillSize", Resources.CaptionAppeareanceTypeEnumLeatherLike, Resources.CaptionAppearanceMeanHillSize);
+    public static NumberRangeId Id_AppearanceMeanHillSize = new NumberRangeId(13007, "MeanHillSize", "MeanHillSize", Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumLeatherLike, Lorvenex.Properties.Resources.CaptionAppearanceMeanHillSize);
     //Used in the source code
     //NumberRange.NumberRange.Id_AppearanceFillFactor 
-    public static NumberRangeId Id_AppearanceFillFactor = new NumberRangeId(13008, "FillFactor", "FillFactor", Resources.CaptionAppeareanceTypeEnumLeatherLike, Resources.CaptionAppearanceFillFactor);
+    public static NumberRangeId Id_AppearanceFillFactor = new NumberRangeId(13008, "FillFactor", "FillFactor", Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumLeatherLike, Lorvenex.Properties.Resources.CaptionAppearanceFillFactor);
     //Used in the source code
     //NumberRange.NumberRange.Id_AppearanceMeanPeakDistance 
-    public static NumberRangeId Id_AppearanceMeanPeakDistance = new NumberRangeId(13009, "MeanPeakDistance", "MeanPeakDistance", Resources.CaptionAppeareanceTypeEnumFine, Resources.CaptionAppearanceMeanPeakDistance);
+    public static NumberRangeId Id_AppearanceMeanPeakDistance = new NumberRangeId(13009, "MeanPeakDistance", "MeanPeakDistance", Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumFine, Lorvenex.Properties.Resources.CaptionAppearanceMeanPeakDistance);
     //Used in the source code
     //NumberRange.NumberRange.Id_AppearanceMeanLocalAmplitude 
-    public static NumberRangeId Id_AppearanceMeanLocalAmplitude = new NumberRangeId(13010, "MeanLocalAmplitude", "MeanLocalAmplitude", Resources.CaptionAppeareanceTypeEnumFine, Resources.CaptionAppearanceMeanLocalAmplitude);
+    public static NumberRangeId Id_AppearanceMeanLocalAmplitude = new NumberRangeId(13010, "MeanLocalAmplitude", "MeanLocalAmplitude", Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumFine, Lorvenex.Properties.Resources.CaptionAppearanceMeanLocalAmplitude);
     //Used in the source code
     //NumberRange.NumberRange.Id_AppearanceMicroReflectivityContrast 
-    public static NumberRangeId Id_AppearanceMicroReflectivityContrast = new NumberRangeId(13011, "MicroReflectivityContrast", "MicroReflectivityContrast", Resources.CaptionAppeareanceTypeEnumFine, Resources.CaptionAppearanceMicroReflectivityContrast);
+    public static NumberRangeId Id_AppearanceMicroReflectivityContrast = new NumberRangeId(13011, "MicroReflectivityContrast", "MicroReflectivityContrast", Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumFine, Lorvenex.Properties.Resources.CaptionAppearanceMicroReflectivityContrast);
     //Used in the source code
     //NumberRange.NumberRange.Id_AppearanceIndicatrixContrast 
-    public static NumberRangeId Id_AppearanceIndicatrixContrast = new NumberRangeId(13012, "IndicatrixContrast", "IndicatrixContrast", Resources.CaptionAppeareanceTypeEnumIndicatrix, Resources.CaptionAppearanceIndicatrixContrast);
+    public static NumberRangeId Id_AppearanceIndicatrixContrast = new NumberRangeId(13012, "IndicatrixContrast", "IndicatrixContrast", Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumIndicatrix, Lorvenex.Properties.Resources.CaptionAppearanceIndicatrixContrast);
     //Used in the source code
     //NumberRange.NumberRange.Id_AppearanceLargestCellSize 
-    public static NumberRangeId Id_AppearanceLargestCellSize = new NumberRangeId(13013, "LargestCellSize", "LargestCellSize", Resources.CaptionAppeareanceTypeEnumCoarsePaint, Resources.CaptionAppearanceLargestCellSize);
+    public static NumberRangeId Id_AppearanceLargestCellSize = new NumberRangeId(13013, "LargestCellSize", "LargestCellSize", Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumCoarsePaint, Lorvenex.Properties.Resources.CaptionAppearanceLargestCellSize);
     //Used in the source code
     //NumberRange.NumberRange.Id_AppearanceSmallestCellSize 
-    public static NumberRangeId Id_AppearanceSmallestCellSize = new NumberRangeId(13014, "SmallestCellSize", "SmallestCellSize", Resources.CaptionAppeareanceTypeEnumCoarsePaint, Resources.CaptionAppearanceSmallestCellSize);
+    public static NumberRangeId Id_AppearanceSmallestCellSize = new NumberRangeId(13014, "SmallestCellSize", "SmallestCellSize", Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumCoarsePaint, Lorvenex.Properties.Resources.CaptionAppearanceSmallestCellSize);
     //Used in the source code
     //NumberRange.NumberRange.Id_AppearanceCellSizeDispsersion 
-    public static NumberRangeId Id_AppearanceCellSizeDispsersion = new NumberRangeId(13015, "CellSizeDispersion", "CellSizeDispersion", Resources.CaptionAppeareanceTypeEnumCoarsePaint, Resources.CaptionAppearanceCellSizeDispersion);
+    public static NumberRangeId Id_AppearanceCellSizeDispsersion = new NumberRangeId(13015, "CellSizeDispersion", "CellSizeDispersion", Lorvenex.Properties.Resources.CaptionAppeareanceTypeEnumCoarsePaint, Lorvenex.Properties.Resources.CaptionAppearanceCellSizeDispersion);
 
     //Used in the source code
     //NumberRange.NumberRange.SpectroGuideScaleIds
@@ -1796,79 +1809,79 @@ namespace Lorvenex.Data
 
     //Used in the source code
     //NumberRange.NumberRange.Id_HazeGardHazeASTMC 
-    public static NumberRangeId Id_HazeGardHazeASTMC = new NumberRangeId(15000, "ASTM-C H", "ASTMCH", Resources.LabelHazeGardASTMD1003, Resources.CaptionHazeGardHazeASTMC);
+    public static NumberRangeId Id_HazeGardHazeASTMC = new NumberRangeId(15000, "ASTM-C H", "ASTMCH", Lorvenex.Properties.Resources.LabelHazeGardASTMD1003, Lorvenex.Properties.Resources.CaptionHazeGardHazeASTMC);
     //Used in the source code
     //NumberRange.NumberRange.Id_HazeGardHazeASTMCProperty 
-    public static NumberRangeId Id_HazeGardHazeASTMCProperty = new NumberRangeId(1, "H", "H", Resources.LabelHazeGardIlluminantC, Resources.LabelHazeGardHaze);
+    public static NumberRangeId Id_HazeGardHazeASTMCProperty = new NumberRangeId(1, "H", "H", Lorvenex.Properties.Resources.LabelHazeGardIlluminantC, Lorvenex.Properties.Resources.LabelHazeGardHaze);
     //Used in the source code
     //NumberRange.NumberRange.Id_HazeGardTransmittanceASTMC 
-    public static NumberRangeId Id_HazeGardTransmittanceASTMC = new NumberRangeId(15001, "ASTM-C T", "ASTMCT", Resources.LabelHazeGardASTMD1003, Resources.CaptionHazeGardTransmittanceASTMC);
+    public static NumberRangeId Id_HazeGardTransmittanceASTMC = new NumberRangeId(15001, "ASTM-C T", "ASTMCT", Lorvenex.Properties.Resources.LabelHazeGardASTMD1003, Lorvenex.Properties.Resources.CaptionHazeGardTransmittanceASTMC);
     //Used in the source code
     //NumberRange.NumberRange.Id_HazeGardTransmittanceASTMCProperty 
-    public static NumberRangeId Id_HazeGardTransmittanceASTMCProperty = new NumberRangeId(1, "T", "T", Resources.LabelHazeGardIlluminantC, Resources.LabelHazeGardTransmittance);
+    public static NumberRangeId Id_HazeGardTransmittanceASTMCProperty = new NumberRangeId(1, "T", "T", Lorvenex.Properties.Resources.LabelHazeGardIlluminantC, Lorvenex.Properties.Resources.LabelHazeGardTransmittance);
     //Used in the source code
     //NumberRange.NumberRange.Id_HazeGardHazeASTMA 
-    public static NumberRangeId Id_HazeGardHazeASTMA = new NumberRangeId(15002, "ASTM-A H", "ASTMAH", Resources.LabelHazeGardASTMD1003, Resources.CaptionHazeGardHazeASTMA);
+    public static NumberRangeId Id_HazeGardHazeASTMA = new NumberRangeId(15002, "ASTM-A H", "ASTMAH", Lorvenex.Properties.Resources.LabelHazeGardASTMD1003, Lorvenex.Properties.Resources.CaptionHazeGardHazeASTMA);
     //Used in the source code
     //NumberRange.NumberRange.Id_HazeGardHazeASTMAProperty 
-    public static NumberRangeId Id_HazeGardHazeASTMAProperty = new NumberRangeId(1, "H", "H", Resources.LabelHazeGardIlluminantA, Resources.LabelHazeGardHaze);
+    public static NumberRangeId Id_HazeGardHazeASTMAProperty = new NumberRangeId(1, "H", "H", Lorvenex.Properties.Resources.LabelHazeGardIlluminantA, Lorvenex.Properties.Resources.LabelHazeGardHaze);
     //Used in the source code
     //NumberRange.NumberRange.Id_HazeGardTransmittanceASTMA 
-    public static NumberRangeId Id_HazeGardTransmittanceASTMA = new NumberRangeId(15003, "ASTM-A T", "ASTMAT", Resources.LabelHazeGardASTMD1003, Resources.CaptionHazeGardTransmittanceASTMA);
+    public static NumberRangeId Id_HazeGardTransmittanceASTMA = new NumberRangeId(15003, "ASTM-A T", "ASTMAT", Lorvenex.Properties.Resources.LabelHazeGardASTMD1003, Lorvenex.Properties.Resources.CaptionHazeGardTransmittanceASTMA);
     //Used in the source code
     //NumberRange.NumberRange.Id_HazeGardTransmittanceASTMAProperty 
-    public static NumberRangeId Id_HazeGardTransmittanceASTMAProperty = new NumberRangeId(1, "T", "T", Resources.LabelHazeGardIlluminantA, Resources.LabelHazeGardTransmittance);
+    public static NumberRangeId Id_HazeGardTransmittanceASTMAProperty = new NumberRangeId(1, "T", "T", Lorvenex.Properties.Resources.LabelHazeGardIlluminantA, Lorvenex.Properties.Resources.LabelHazeGardTransmittance);
     //Used in the source code
     //NumberRange.NumberRange.Id_HazeGardHazeISO 
-    public static NumberRangeId Id_HazeGardHazeISO = new NumberRangeId(15004, "ISO H", "ISOH", Resources.LabelHazeGardISO13468, Resources.CaptionHazeGardHazeISO);
+    public static NumberRangeId Id_HazeGardHazeISO = new NumberRangeId(15004, "ISO H", "ISOH", Lorvenex.Properties.Resources.LabelHazeGardISO13468, Lorvenex.Properties.Resources.CaptionHazeGardHazeISO);
     //Used in the source code
     //NumberRange.NumberRange.Id_HazeGardHazeISOProperty 
-    public static NumberRangeId Id_HazeGardHazeISOProperty = new NumberRangeId(1, "H", "H", null, Resources.LabelHazeGardHaze);
+    public static NumberRangeId Id_HazeGardHazeISOProperty = new NumberRangeId(1, "H", "H", null, Lorvenex.Properties.Resources.LabelHazeGardHaze);
     //Used in the source code
     //NumberRange.NumberRange.Id_HazeGardTransmittanceISO 
-    public static NumberRangeId Id_HazeGardTransmittanceISO = new NumberRangeId(15005, "ISO T", "ISOT", Resources.LabelHazeGardISO14782, Resources.CaptionHazeGardTransmittanceISO);
+    public static NumberRangeId Id_HazeGardTransmittanceISO = new NumberRangeId(15005, "ISO T", "ISOT", Lorvenex.Properties.Resources.LabelHazeGardISO14782, Lorvenex.Properties.Resources.CaptionHazeGardTransmittanceISO);
     //Used in the source code
     //NumberRange.NumberRange.Id_HazeGardTransmittanceISOProperty 
-    public static NumberRangeId Id_HazeGardTransmittanceISOProperty = new NumberRangeId(1, "T", "T", null, Resources.LabelHazeGardTransmittance);
+    public static NumberRangeId Id_HazeGardTransmittanceISOProperty = new NumberRangeId(1, "T", "T", null, Lorvenex.Properties.Resources.LabelHazeGardTransmittance);
     //Used in the source code
     //NumberRange.NumberRange.Id_HazeGardClarity 
-    public static NumberRangeId Id_HazeGardClarity = new NumberRangeId(15006, "Clarity", Resources.LabelHazeGardClarity, Resources.LabelHazeGardLORVENEX, Resources.CaptionHazeGardClarity);
+    public static NumberRangeId Id_HazeGardClarity = new NumberRangeId(15006, "Clarity", Lorvenex.Properties.Resources.LabelHazeGardClarity, Lorvenex.Properties.Resources.LabelHazeGardLORVENEX, Lorvenex.Properties.Resources.CaptionHazeGardClarity);
     //Used in the source code
     //NumberRange.NumberRange.Id_HazeGardClarityProperty 
-    public static NumberRangeId Id_HazeGardClarityProperty = new NumberRangeId(1, "C", "C", null, Resources.LabelHazeGardClarity);
+    public static NumberRangeId Id_HazeGardClarityProperty = new NumberRangeId(1, "C", "C", null, Lorvenex.Properties.Resources.LabelHazeGardClarity);
     #endregion
 
     #region ColorParameterSet
     //Used in the source code
     //NumberRange.NumberRange.Id_ColorParameterSet_dE 
-    public static NumberRangeId Id_ColorParameterSet_dE = new NumberRangeId(2, "dE", Resources.CaptionColorParameterSet_dE);
+    public static NumberRangeId Id_ColorParameterSet_dE = new NumberRangeId(2, "dE", Lorvenex.Properties.Resources.CaptionColorParameterSet_dE);
     //Used in the source code
     //NumberRange.NumberRange.Id_ColorParameterSet_dL 
-    public static NumberRangeId Id_ColorParameterSet_dL = new NumberRangeId(3, "dL", Resources.CaptionColorParameterSet_dL);
+    public static NumberRangeId Id_ColorParameterSet_dL = new NumberRangeId(3, "dL", Lorvenex.Properties.Resources.CaptionColorParameterSet_dL);
     //Used in the source code
     //NumberRange.NumberRange.Id_ColorParameterSet_da 
-    public static NumberRangeId Id_ColorParameterSet_da = new NumberRangeId(4, "da", Resources.CaptionColorParameterSet_da);
+    public static NumberRangeId Id_ColorParameterSet_da = new NumberRangeId(4, "da", Lorvenex.Properties.Resources.CaptionColorParameterSet_da);
     //Used in the source code
     //NumberRange.NumberRange.Id_ColorParameterSet_db 
-    public static NumberRangeId Id_ColorParameterSet_db = new NumberRangeId(5, "db", Resources.CaptionColorParameterSet_db);
+    public static NumberRangeId Id_ColorParameterSet_db = new NumberRangeId(5, "db", Lorvenex.Properties.Resources.CaptionColorParameterSet_db);
     //Used in the source code
     //NumberRange.NumberRange.Id_ColorParameterSet_dC 
-    public static NumberRangeId Id_ColorParameterSet_dC = new NumberRangeId(6, "dC", Resources.CaptionColorParameterSet_dC);
+    public static NumberRangeId Id_ColorParameterSet_dC = new NumberRangeId(6, "dC", Lorvenex.Properties.Resources.CaptionColorParameterSet_dC);
     //Used in the source code
     //NumberRange.NumberRange.Id_ColorParameterSet_dH 
-    public static NumberRangeId Id_ColorParameterSet_dH = new NumberRangeId(7, "dH", Resources.CaptionColorParameterSet_dH);
+    public static NumberRangeId Id_ColorParameterSet_dH = new NumberRangeId(7, "dH", Lorvenex.Properties.Resources.CaptionColorParameterSet_dH);
     //Used in the source code
     //NumberRange.NumberRange.Id_ColorParameterSet_SFactorPercentage 
-    public static NumberRangeId Id_ColorParameterSet_SFactorPercentage = new NumberRangeId(8, "SFactorPercentage", Resources.CaptionSFactorPercentage);
+    public static NumberRangeId Id_ColorParameterSet_SFactorPercentage = new NumberRangeId(8, "SFactorPercentage", Lorvenex.Properties.Resources.CaptionSFactorPercentage);
     //Used in the source code
     //NumberRange.NumberRange.Id_ColorParameterSet_Sigma 
     public static NumberRangeId Id_ColorParameterSet_Sigma = new NumberRangeId(9, "Sigma");
     //Used in the source code
     //NumberRange.NumberRange.Id_ColorParameterSet_StdError 
-    public static NumberRangeId Id_ColorParameterSet_StdError = new NumberRangeId(10, "StdError", Resources.CaptionColorParameterSetStdError);
+    public static NumberRangeId Id_ColorParameterSet_StdError = new NumberRangeId(10, "StdError", Lorvenex.Properties.Resources.CaptionColorParameterSetStdError);
     //Used in the source code
     //NumberRange.NumberRange.Id_ColorParameterSet_RotationAngle 
-    public static NumberRangeId Id_ColorParameterSet_RotationAngle = new NumberRangeId(11, "RotationAngle", Resources.CaptionRotationAngle);
+    public static NumberRangeId Id_ColorParameterSet_RotationAngle = new NumberRangeId(11, "RotationAngle", Lorvenex.Properties.Resources.CaptionRotationAngle);
     //Used in the source code
     //NumberRange.NumberRange.Id_ColorParameterSet_Coo 
     public static NumberRangeId Id_ColorParameterSet_Coo = new NumberRangeId(12, "Coo", "kCop");
@@ -1877,19 +1890,19 @@ namespace Lorvenex.Data
     public static NumberRangeId Id_ColorParameterSet_Loo = new NumberRangeId(13, "Loo", "kLop");
     //Used in the source code
     //NumberRange.NumberRange.Id_ColorParameterSet_dx 
-    public static NumberRangeId Id_ColorParameterSet_dx = new NumberRangeId(14, "dx", Resources.CaptionColorParameterSet_dx);
+    public static NumberRangeId Id_ColorParameterSet_dx = new NumberRangeId(14, "dx", Lorvenex.Properties.Resources.CaptionColorParameterSet_dx);
     //Used in the source code
     //NumberRange.NumberRange.Id_ColorParameterSet_dy 
-    public static NumberRangeId Id_ColorParameterSet_dy = new NumberRangeId(15, "dy", Resources.CaptionColorParameterSet_dy);
+    public static NumberRangeId Id_ColorParameterSet_dy = new NumberRangeId(15, "dy", Lorvenex.Properties.Resources.CaptionColorParameterSet_dy);
     //Used in the source code
     //NumberRange.NumberRange.Id_ColorParameterSet_dX 
-    public static NumberRangeId Id_ColorParameterSet_dX = new NumberRangeId(16, "dX", Resources.CaptionColorParameterSet_dCapitalX);
+    public static NumberRangeId Id_ColorParameterSet_dX = new NumberRangeId(16, "dX", Lorvenex.Properties.Resources.CaptionColorParameterSet_dCapitalX);
     //Used in the source code
     //NumberRange.NumberRange.Id_ColorParameterSet_dY 
-    public static NumberRangeId Id_ColorParameterSet_dY = new NumberRangeId(17, "dY", Resources.CaptionColorParameterSet_dCapitalY);
+    public static NumberRangeId Id_ColorParameterSet_dY = new NumberRangeId(17, "dY", Lorvenex.Properties.Resources.CaptionColorParameterSet_dCapitalY);
     //Used in the source code
     //NumberRange.NumberRange.Id_ColorParameterSet_dZ 
-    public static NumberRangeId Id_ColorParameterSet_dZ = new NumberRangeId(18, "dZ", Resources.CaptionColorParameterSet_dCapitalZ);
+    public static NumberRangeId Id_ColorParameterSet_dZ = new NumberRangeId(18, "dZ", Lorvenex.Properties.Resources.CaptionColorParameterSet_dCapitalZ);
     //Used in the source code
     //NumberRange.NumberRange.Id_ColorParameterSet_XYZSigma 
     public static NumberRangeId Id_ColorParameterSet_XYZSigma = new NumberRangeId(19, "XYZSigma");
@@ -1902,162 +1915,162 @@ namespace Lorvenex.Data
     #region Standard
     //Used in the source code
     //NumberRange.NumberRange.Id_AutoCalcSFactors 
-    public static NumberRangeId Id_AutoCalcSFactors = new NumberRangeId(10000, "AutoCalcSFactors", Resources.CaptionAutoCalcSFactors);
+    public static NumberRangeId Id_AutoCalcSFactors = new NumberRangeId(10000, "AutoCalcSFactors", Lorvenex.Properties.Resources.CaptionAutoCalcSFactors);
     //Used in the source code
     //NumberRange.NumberRange.Id_AutoCalcSFactorsSource 
     public static NumberRangeId Id_AutoCalcSFactorsSource = new NumberRangeId(10001, "AutoCalcSFactorsSource");
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardStatisticDisplay 
-    public static NumberRangeId Id_StandardStatisticDisplay = new NumberRangeId(0, "Statistic Display", Resources.CaptionStandardStatisticDisplay);
+    public static NumberRangeId Id_StandardStatisticDisplay = new NumberRangeId(0, "Statistic Display", Lorvenex.Properties.Resources.CaptionStandardStatisticDisplay);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardCount_measure_std 
-    public static NumberRangeId Id_StandardCount_measure_std = new NumberRangeId(1, "Count measure std", Resources.CaptionStandardCountMeasureStd);
+    public static NumberRangeId Id_StandardCount_measure_std = new NumberRangeId(1, "Count measure std", Lorvenex.Properties.Resources.CaptionStandardCountMeasureStd);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardCount_measure 
-    public static NumberRangeId Id_StandardCount_measure = new NumberRangeId(2, "Count measure", Resources.CaptionStandardCountMeasure);
+    public static NumberRangeId Id_StandardCount_measure = new NumberRangeId(2, "Count measure", Lorvenex.Properties.Resources.CaptionStandardCountMeasure);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardSMC 
-    public static NumberRangeId Id_StandardSMC = new NumberRangeId(3, "SMC", Resources.CaptionStandardSMC);
+    public static NumberRangeId Id_StandardSMC = new NumberRangeId(3, "SMC", Lorvenex.Properties.Resources.CaptionStandardSMC);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardTempControl 
-    public static NumberRangeId Id_StandardTempControl = new NumberRangeId(4, "Temp Control", Resources.CaptionStandardTempControl);
+    public static NumberRangeId Id_StandardTempControl = new NumberRangeId(4, "Temp Control", Lorvenex.Properties.Resources.CaptionStandardTempControl);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardToleranceMethode 
     public static NumberRangeId Id_StandardToleranceMethode = new NumberRangeId(5, "ToleranceMethode");
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardIllObs 
-    public static NumberRangeId Id_StandardIllObs = new NumberRangeId(6, "Ill / Obs", Resources.CaptionStandardIllObs);
+    public static NumberRangeId Id_StandardIllObs = new NumberRangeId(6, "Ill / Obs", Lorvenex.Properties.Resources.CaptionStandardIllObs);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardTempAlarm_Min 
-    public static NumberRangeId Id_StandardTempAlarm_Min = new NumberRangeId(15, "Temp Alarm min", Resources.CaptionStandardTempAlarmMin);
+    public static NumberRangeId Id_StandardTempAlarm_Min = new NumberRangeId(15, "Temp Alarm min", Lorvenex.Properties.Resources.CaptionStandardTempAlarmMin);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardTempAlarm_Max 
-    public static NumberRangeId Id_StandardTempAlarm_Max = new NumberRangeId(16, "Temp Alarm max", Resources.CaptionStandardTempAlarmMax);
+    public static NumberRangeId Id_StandardTempAlarm_Max = new NumberRangeId(16, "Temp Alarm max", Lorvenex.Properties.Resources.CaptionStandardTempAlarmMax);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardFlop 
-    public static NumberRangeId Id_StandardFlop = new NumberRangeId(948, "Flop", Resources.CaptionStandardFlop);
+    public static NumberRangeId Id_StandardFlop = new NumberRangeId(948, "Flop", Lorvenex.Properties.Resources.CaptionStandardFlop);
     //Used in the source code
     //NumberRange.NumberRange.Id_Standarddmax 
-    public static NumberRangeId Id_Standarddmax = new NumberRangeId(949, "dmax", Resources.CaptionStandarddmax);
+    public static NumberRangeId Id_Standarddmax = new NumberRangeId(949, "dmax", Lorvenex.Properties.Resources.CaptionStandarddmax);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardSubToleranceMethode 
     public static NumberRangeId Id_StandardSubToleranceMethode = new NumberRangeId(950, "SubToleranceMethode");
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardFluoroLimitControl 
-    public static NumberRangeId Id_StandardFluoroLimitControl = new NumberRangeId(27, "Fluoro Limit Control", Resources.CaptionStandardFluoroLimitControl);
+    public static NumberRangeId Id_StandardFluoroLimitControl = new NumberRangeId(27, "Fluoro Limit Control", Lorvenex.Properties.Resources.CaptionStandardFluoroLimitControl);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardFluoroLimit 
-    public static NumberRangeId Id_StandardFluoroLimit = new NumberRangeId(28, "Fluoro Limit", Resources.CaptionStandardFluoroLimit);
+    public static NumberRangeId Id_StandardFluoroLimit = new NumberRangeId(28, "Fluoro Limit", Lorvenex.Properties.Resources.CaptionStandardFluoroLimit);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardMeasureMode 
-    public static NumberRangeId Id_StandardMeasureMode = new NumberRangeId(30, "MeasureMode", Resources.CaptionStandardMeasureMode);
+    public static NumberRangeId Id_StandardMeasureMode = new NumberRangeId(30, "MeasureMode", Lorvenex.Properties.Resources.CaptionStandardMeasureMode);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardCountMeasureHaze 
-    public static NumberRangeId Id_StandardCountMeasureHaze = new NumberRangeId(31, "Count measure", Resources.CaptionStandardCountMeasure);
+    public static NumberRangeId Id_StandardCountMeasureHaze = new NumberRangeId(31, "Count measure", Lorvenex.Properties.Resources.CaptionStandardCountMeasure);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardMicroGlossScaleGlossUnit 
-    public static NumberRangeId Id_StandardMicroGlossScaleGlossUnit = new NumberRangeId(32, "Scale Gloss Unit", Resources.CaptionStandardMicroGlossScaleGlossUnit);
+    public static NumberRangeId Id_StandardMicroGlossScaleGlossUnit = new NumberRangeId(32, "Scale Gloss Unit", Lorvenex.Properties.Resources.CaptionStandardMicroGlossScaleGlossUnit);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardMicroGlossScaleThicknessUnit
-    public static NumberRangeId Id_StandardMicroGlossScaleThicknessUnit = new NumberRangeId(33, "Scale Thickness Unit", Resources.CaptionStandardMicroGlossScaleThicknessUnit);
+    public static NumberRangeId Id_StandardMicroGlossScaleThicknessUnit = new NumberRangeId(33, "Scale Thickness Unit", Lorvenex.Properties.Resources.CaptionStandardMicroGlossScaleThicknessUnit);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardCountMeasureMicroGloss
-    public static NumberRangeId Id_StandardCountMeasureMicroGloss = new NumberRangeId(34, "Count measure", Resources.CaptionStandardCountMeasure);
+    public static NumberRangeId Id_StandardCountMeasureMicroGloss = new NumberRangeId(34, "Count measure", Lorvenex.Properties.Resources.CaptionStandardCountMeasure);
     //Used in the source code
     //NumberRange.NumberRange.Id_SingleToleranceMicroGloss
-    public static NumberRangeId Id_SingleToleranceMicroGloss = new NumberRangeId(35, "Single Tolerance", Resources.CaptionSingleTolerance);
+    public static NumberRangeId Id_SingleToleranceMicroGloss = new NumberRangeId(35, "Single Tolerance", Lorvenex.Properties.Resources.CaptionSingleTolerance);
     //Used in the source code
     //NumberRange.NumberRange.Id_ViewWeighted
-    public static NumberRangeId Id_ViewWeighted = new NumberRangeId(36, "View Weighted", Resources.CaptionViewWeighted);
+    public static NumberRangeId Id_ViewWeighted = new NumberRangeId(36, "View Weighted", Lorvenex.Properties.Resources.CaptionViewWeighted);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_UvCutOnly
-    public static NumberRangeId Id_UvCutOnly = new NumberRangeId(37, "UvCutOnly", Resources.CaptionUvCutOnly);
+    public static NumberRangeId Id_UvCutOnly = new NumberRangeId(37, "UvCutOnly", Lorvenex.Properties.Resources.CaptionUvCutOnly);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_ColorSpaceLab
-    public static NumberRangeId Id_ColorSpaceLab = new NumberRangeId(38, "ColorSpaceLab", Resources.CaptionColorSpaceLab);
+    public static NumberRangeId Id_ColorSpaceLab = new NumberRangeId(38, "ColorSpaceLab", Lorvenex.Properties.Resources.CaptionColorSpaceLab);
     //Used in the source code
     //NumberRange.NumberRange.Id_ColorSpaceLch
-    public static NumberRangeId Id_ColorSpaceLch = new NumberRangeId(39, "ColorSpaceLch", Resources.CaptionColorSpaceLch);
+    public static NumberRangeId Id_ColorSpaceLch = new NumberRangeId(39, "ColorSpaceLch", Lorvenex.Properties.Resources.CaptionColorSpaceLch);
     //Used in the source code
     //NumberRange.NumberRange.Id_ColorSpaceXyz
-    public static NumberRangeId Id_ColorSpaceXyz = new NumberRangeId(40, "ColorSpaceXyz", Resources.CaptionColorSpaceXyz);
+    public static NumberRangeId Id_ColorSpaceXyz = new NumberRangeId(40, "ColorSpaceXyz", Lorvenex.Properties.Resources.CaptionColorSpaceXyz);
     //Used in the source code
     //NumberRange.NumberRange.Id_ColorSpaceXyy
-    public static NumberRangeId Id_ColorSpaceXyy = new NumberRangeId(41, "ColorSpaceXyy", Resources.CaptionColorSpaceXyy);
+    public static NumberRangeId Id_ColorSpaceXyy = new NumberRangeId(41, "ColorSpaceXyy", Lorvenex.Properties.Resources.CaptionColorSpaceXyy);
 
     // MultiIllObsTest
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardTrippleIllObs1 
-    public static NumberRangeId Id_StandardTrippleIllObs1 = new NumberRangeId(42, "Illuminant1", Resources.CaptionStandardTrippleIllObs1);
+    public static NumberRangeId Id_StandardTrippleIllObs1 = new NumberRangeId(42, "Illuminant1", Lorvenex.Properties.Resources.CaptionStandardTrippleIllObs1);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardTrippleIllObs2 
-    public static NumberRangeId Id_StandardTrippleIllObs2 = new NumberRangeId(43, "Illuminant2", Resources.CaptionStandardTrippleIllObs2);
+    public static NumberRangeId Id_StandardTrippleIllObs2 = new NumberRangeId(43, "Illuminant2", Lorvenex.Properties.Resources.CaptionStandardTrippleIllObs2);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardTrippleIllObs3 
-    public static NumberRangeId Id_StandardTrippleIllObs3 = new NumberRangeId(44, "Illuminant3", Resources.CaptionStandardTrippleIllObs3);
+    public static NumberRangeId Id_StandardTrippleIllObs3 = new NumberRangeId(44, "Illuminant3", Lorvenex.Properties.Resources.CaptionStandardTrippleIllObs3);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_IllObs1PassFail 
-    public static NumberRangeId Id_IllObs1PassFail = new NumberRangeId(45, "IlluminantPassFail1", Resources.CaptionPassFail);
+    public static NumberRangeId Id_IllObs1PassFail = new NumberRangeId(45, "IlluminantPassFail1", Lorvenex.Properties.Resources.CaptionPassFail);
     //Used in the source code
     //NumberRange.NumberRange.Id_IllObs2PassFail 
-    public static NumberRangeId Id_IllObs2PassFail = new NumberRangeId(46, "IlluminantPassFail2", Resources.CaptionPassFail);
+    public static NumberRangeId Id_IllObs2PassFail = new NumberRangeId(46, "IlluminantPassFail2", Lorvenex.Properties.Resources.CaptionPassFail);
     //Used in the source code
     //NumberRange.NumberRange.Id_IllObs3PassFail 
-    public static NumberRangeId Id_IllObs3PassFail = new NumberRangeId(47, "IlluminantPassFail3", Resources.CaptionPassFail);
+    public static NumberRangeId Id_IllObs3PassFail = new NumberRangeId(47, "IlluminantPassFail3", Lorvenex.Properties.Resources.CaptionPassFail);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardAdditionalStatisticDisplay2 
-    public static NumberRangeId Id_StandardAdditionalStatisticDisplay2 = new NumberRangeId(48, "Statistic Display 2", Resources.CaptionStandardStatisticDisplay);
+    public static NumberRangeId Id_StandardAdditionalStatisticDisplay2 = new NumberRangeId(48, "Statistic Display 2", Lorvenex.Properties.Resources.CaptionStandardStatisticDisplay);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardAdditionalStatisticDisplay3 
-    public static NumberRangeId Id_StandardAdditionalStatisticDisplay3 = new NumberRangeId(49, "Statistic Display 3", Resources.CaptionStandardStatisticDisplay);
+    public static NumberRangeId Id_StandardAdditionalStatisticDisplay3 = new NumberRangeId(49, "Statistic Display 3", Lorvenex.Properties.Resources.CaptionStandardStatisticDisplay);
     //Used in the source code
     //NumberRange.NumberRange.Id_SpinSpexSelection 
-    public static NumberRangeId Id_SpinSpexSelection = new NumberRangeId(50, "SpinSpexSelection", Resources.SpinSpexSelection);
+    public static NumberRangeId Id_SpinSpexSelection = new NumberRangeId(50, "SpinSpexSelection", Lorvenex.Properties.Resources.SpinSpexSelection);
     //Used in the source code
     //NumberRange.NumberRange.Id_Is45To0Standard 
-    public static NumberRangeId Id_Is45To0Standard = new NumberRangeId(51, "Is45To0Standard", Resources.SpinSpexSelection);
+    public static NumberRangeId Id_Is45To0Standard = new NumberRangeId(51, "Is45To0Standard", Lorvenex.Properties.Resources.SpinSpexSelection);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardFluoroLimitAlarm 
-    public static NumberRangeId Id_StandardFluoroLimitAlarm = new NumberRangeId(52, "Fluoro Limit Alarm", Resources.CaptionStandardFluoroLimitAlarm);
+    public static NumberRangeId Id_StandardFluoroLimitAlarm = new NumberRangeId(52, "Fluoro Limit Alarm", Lorvenex.Properties.Resources.CaptionStandardFluoroLimitAlarm);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardDeWithoutFluoroLimitEnabled 
-    public static NumberRangeId Id_StandardDeWithoutFluoroLimitEnabled = new NumberRangeId(53, "dEZero", Resources.CaptionStandardDeWithoutFluoroLimitEnabled);
+    public static NumberRangeId Id_StandardDeWithoutFluoroLimitEnabled = new NumberRangeId(53, "dEZero", Lorvenex.Properties.Resources.CaptionStandardDeWithoutFluoroLimitEnabled);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardDeWithoutFluoroLimitPassFail 
-    public static NumberRangeId Id_StandardDeWithoutFluoroLimitPassFail = new NumberRangeId(54, "dEZeroPassFail", Resources.CaptionStandardDeWithoutFluoroLimitPassFail);
+    public static NumberRangeId Id_StandardDeWithoutFluoroLimitPassFail = new NumberRangeId(54, "dEZeroPassFail", Lorvenex.Properties.Resources.CaptionStandardDeWithoutFluoroLimitPassFail);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardDeWithoutFluoroLimit 
-    public static NumberRangeId Id_StandardDeWithoutFluoroLimit = new NumberRangeId(55, "deZero Limit", Resources.CaptionStandardDeWithoutFluoroLimit);
+    public static NumberRangeId Id_StandardDeWithoutFluoroLimit = new NumberRangeId(55, "deZero Limit", Lorvenex.Properties.Resources.CaptionStandardDeWithoutFluoroLimit);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardFluoroLimitPassFail 
-    public static NumberRangeId Id_StandardFluoroLimitPassFail = new NumberRangeId(56, "Fluoro Limit Pass Fail", Resources.CaptionStandardFluoroLimitPassFail);
+    public static NumberRangeId Id_StandardFluoroLimitPassFail = new NumberRangeId(56, "Fluoro Limit Pass Fail", Lorvenex.Properties.Resources.CaptionStandardFluoroLimitPassFail);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardIsOvermeasureAllowed 
-    public static NumberRangeId Id_StandardIsOvermeasureAllowed = new NumberRangeId(57, "IsOverMeasureAllowed", Resources.CaptionIsOvermeasureAllowed);
+    public static NumberRangeId Id_StandardIsOvermeasureAllowed = new NumberRangeId(57, "IsOverMeasureAllowed", Lorvenex.Properties.Resources.CaptionIsOvermeasureAllowed);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardSpectro2ProfilerAppearanceMethod 
-    public static NumberRangeId Id_StandardSpectro2ProfilerAppearanceMethod = new NumberRangeId(58, "Spectro2ProfilerAppearanceMethod", Resources.CaptionSpectro2ProfilerAppearanceMethod);
+    public static NumberRangeId Id_StandardSpectro2ProfilerAppearanceMethod = new NumberRangeId(58, "Spectro2ProfilerAppearanceMethod", Lorvenex.Properties.Resources.CaptionSpectro2ProfilerAppearanceMethod);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardSpectro2ProfilerSave2D3DImages 
-    public static NumberRangeId Id_StandardSpectro2ProfilerSave2D3DImages = new NumberRangeId(59, "Save2D3DImages", Resources.Save2D3DImages);
+    public static NumberRangeId Id_StandardSpectro2ProfilerSave2D3DImages = new NumberRangeId(59, "Save2D3DImages", Lorvenex.Properties.Resources.Save2D3DImages);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardWaveScanCountMeasure 
-    public static NumberRangeId Id_StandardWaveScanCountMeasure = new NumberRangeId(60, "Count measure", Resources.CaptionStandardCountMeasure);
+    public static NumberRangeId Id_StandardWaveScanCountMeasure = new NumberRangeId(60, "Count measure", Lorvenex.Properties.Resources.CaptionStandardCountMeasure);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardWaveScanSMC 
-    public static NumberRangeId Id_StandardWaveScanSMC = new NumberRangeId(61, "SMC", Resources.CaptionStandardSMC);
+    public static NumberRangeId Id_StandardWaveScanSMC = new NumberRangeId(61, "SMC", Lorvenex.Properties.Resources.CaptionStandardSMC);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardWaveScanStatisticDisplay 
-    public static NumberRangeId Id_StandardWaveScanStatisticDisplay = new NumberRangeId(62, "Statistic Display", Resources.CaptionStandardStatisticDisplay);
+    public static NumberRangeId Id_StandardWaveScanStatisticDisplay = new NumberRangeId(62, "Statistic Display", Lorvenex.Properties.Resources.CaptionStandardStatisticDisplay);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardWaveScanAdditionalStatisticDisplay2 
-    public static NumberRangeId Id_StandardWaveScanAdditionalStatisticDisplay2 = new NumberRangeId(63, "Statistic Display 2", Resources.CaptionStandardStatisticDisplay);
+    public static NumberRangeId Id_StandardWaveScanAdditionalStatisticDisplay2 = new NumberRangeId(63, "Statistic Display 2", Lorvenex.Properties.Resources.CaptionStandardStatisticDisplay);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardWaveScanAdditionalStatisticDisplay3 
-    public static NumberRangeId Id_StandardWaveScanAdditionalStatisticDisplay3 = new NumberRangeId(64, "Statistic Display 3", Resources.CaptionStandardStatisticDisplay);
+    public static NumberRangeId Id_StandardWaveScanAdditionalStatisticDisplay3 = new NumberRangeId(64, "Statistic Display 3", Lorvenex.Properties.Resources.CaptionStandardStatisticDisplay);
 
 
 
@@ -2065,92 +2078,92 @@ namespace Lorvenex.Data
     // For migrations the start number 15000 is fix and can not be changed
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardSpectro2ProfilerIsReflectivityEnabled 
-    public static NumberRangeId Id_StandardSpectro2ProfilerIsReflectivityEnabled = new NumberRangeId(15000, "IsReflectivityEnabled", Resources.CaptionSpectro2ProfilerIsReflectivityEnabled);
+    public static NumberRangeId Id_StandardSpectro2ProfilerIsReflectivityEnabled = new NumberRangeId(15000, "IsReflectivityEnabled", Lorvenex.Properties.Resources.CaptionSpectro2ProfilerIsReflectivityEnabled);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardSpectro2ProfilerIsTopographyEnabled 
-    public static NumberRangeId Id_StandardSpectro2ProfilerIsTopographyEnabled = new NumberRangeId(15001, "IsTopographyEnabled", Resources.CaptionSpectro2ProfilerIsTopographyEnabled);
+    public static NumberRangeId Id_StandardSpectro2ProfilerIsTopographyEnabled = new NumberRangeId(15001, "IsTopographyEnabled", Lorvenex.Properties.Resources.CaptionSpectro2ProfilerIsTopographyEnabled);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardSpectro2ProfilerFilterOffset 
-    public static NumberRangeId Id_StandardSpectro2ProfilerFilterOffset = new NumberRangeId(15002, "FilterOffset", Resources.CaptionSpectro2ProfilerFilterOffset);
+    public static NumberRangeId Id_StandardSpectro2ProfilerFilterOffset = new NumberRangeId(15002, "FilterOffset", Lorvenex.Properties.Resources.CaptionSpectro2ProfilerFilterOffset);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardSpectro2ProfilerPlateauOffset 
-    public static NumberRangeId Id_StandardSpectro2ProfilerPlateauOffset = new NumberRangeId(15003, "PlateauOffset", Resources.CaptionSpectro2ProfilerPlateauOffset);
+    public static NumberRangeId Id_StandardSpectro2ProfilerPlateauOffset = new NumberRangeId(15003, "PlateauOffset", Lorvenex.Properties.Resources.CaptionSpectro2ProfilerPlateauOffset);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardSpectro2ProfilerReflectivityContrastThreshold 
-    public static NumberRangeId Id_StandardSpectro2ProfilerReflectivityContrastThreshold = new NumberRangeId(15004, "ReflectivityContrastThreshold", Resources.CaptionSpectro2ProfilerReflectivityContrastThreshold);
+    public static NumberRangeId Id_StandardSpectro2ProfilerReflectivityContrastThreshold = new NumberRangeId(15004, "ReflectivityContrastThreshold", Lorvenex.Properties.Resources.CaptionSpectro2ProfilerReflectivityContrastThreshold);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardSpectro2ProfilerHillSizeThreshold 
-    public static NumberRangeId Id_StandardSpectro2ProfilerHillSizeThreshold = new NumberRangeId(15005, "HillSizeThreshold", Resources.CaptionSpectro2ProfilerHillSizeThreshold);
+    public static NumberRangeId Id_StandardSpectro2ProfilerHillSizeThreshold = new NumberRangeId(15005, "HillSizeThreshold", Lorvenex.Properties.Resources.CaptionSpectro2ProfilerHillSizeThreshold);
     
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardSpectro2ProfilerMasterImageSource 
-    public static NumberRangeId Id_StandardSpectro2ProfilerMasterImageSource = new NumberRangeId(15007, "MasterImageSource", Resources.CaptionMasterImageSource);
+    public static NumberRangeId Id_StandardSpectro2ProfilerMasterImageSource = new NumberRangeId(15007, "MasterImageSource", Lorvenex.Properties.Resources.CaptionMasterImageSource);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardSolidColorDeviceStatisticDisplay 
-    public static NumberRangeId Id_StandardSolidColorDeviceStatisticDisplay = new NumberRangeId(15008, "DeviceStatisticsDisplay", Resources.CaptionDeviceStatisticDisplayEnum);
+    public static NumberRangeId Id_StandardSolidColorDeviceStatisticDisplay = new NumberRangeId(15008, "DeviceStatisticsDisplay", Lorvenex.Properties.Resources.CaptionDeviceStatisticDisplayEnum);
 
     // 100xx for migration don't change id numbers
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardPassword 
-    public static NumberRangeId Id_StandardPassword = new NumberRangeId(10020, "Password", Resources.CaptionStandardPassword);
+    public static NumberRangeId Id_StandardPassword = new NumberRangeId(10020, "Password", Lorvenex.Properties.Resources.CaptionStandardPassword);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardCurvature 
-    public static NumberRangeId Id_StandardCurvature = new NumberRangeId(10050, "Curvature", Resources.CaptionStandardCurvature);
+    public static NumberRangeId Id_StandardCurvature = new NumberRangeId(10050, "Curvature", Lorvenex.Properties.Resources.CaptionStandardCurvature);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardScanLength 
-    public static NumberRangeId Id_StandardScanLength = new NumberRangeId(10051, "ScanLength", Resources.CaptionStandardScanLength);
+    public static NumberRangeId Id_StandardScanLength = new NumberRangeId(10051, "ScanLength", Lorvenex.Properties.Resources.CaptionStandardScanLength);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardAdvancedInterrupt 
-    public static NumberRangeId Id_StandardAdvancedInterrupt = new NumberRangeId(10030, "Interrupt", Resources.CaptionStandardAdvancedInterrupt);
+    public static NumberRangeId Id_StandardAdvancedInterrupt = new NumberRangeId(10030, "Interrupt", Lorvenex.Properties.Resources.CaptionStandardAdvancedInterrupt);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardAdvancedInputId 
-    public static NumberRangeId Id_StandardAdvancedInputId = new NumberRangeId(10031, "InputId", Resources.CaptionStandardAdvancedInputId);
+    public static NumberRangeId Id_StandardAdvancedInputId = new NumberRangeId(10031, "InputId", Lorvenex.Properties.Resources.CaptionStandardAdvancedInputId);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardAdvancedInputComment 
-    public static NumberRangeId Id_StandardAdvancedInputComment = new NumberRangeId(10032, "InputComment", Resources.CaptionStandardAdvancedInputComment);
+    public static NumberRangeId Id_StandardAdvancedInputComment = new NumberRangeId(10032, "InputComment", Lorvenex.Properties.Resources.CaptionStandardAdvancedInputComment);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardAdvancedTestSerieProtected 
-    public static NumberRangeId Id_StandardAdvancedTestSerieProtected = new NumberRangeId(10033, "TestSerieProtected", Resources.CaptionStandardAdvancedTestSerieProtected);
+    public static NumberRangeId Id_StandardAdvancedTestSerieProtected = new NumberRangeId(10033, "TestSerieProtected", Lorvenex.Properties.Resources.CaptionStandardAdvancedTestSerieProtected);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardAdvancedPlausibilityControl 
-    public static NumberRangeId Id_StandardAdvancedPlausibilityControl = new NumberRangeId(10034, "Plausibility Control", Resources.CaptionStandardAdvancedPlausibilityControl);
+    public static NumberRangeId Id_StandardAdvancedPlausibilityControl = new NumberRangeId(10034, "Plausibility Control", Lorvenex.Properties.Resources.CaptionStandardAdvancedPlausibilityControl);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardAdvancedCorrection 
-    public static NumberRangeId Id_StandardAdvancedCorrection = new NumberRangeId(10035, "Correction", Resources.CaptionStandardAdvancedCorrection);
+    public static NumberRangeId Id_StandardAdvancedCorrection = new NumberRangeId(10035, "Correction", Lorvenex.Properties.Resources.CaptionStandardAdvancedCorrection);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardAdvancedCloudRunnerScaleAngle15 
-    public static NumberRangeId Id_StandardAdvancedCloudRunnerScaleAngle15 = new NumberRangeId(10036, "Angle15", Resources.CaptionStandardAdvancedCloudRunnerScaleAngle15);
+    public static NumberRangeId Id_StandardAdvancedCloudRunnerScaleAngle15 = new NumberRangeId(10036, "Angle15", Lorvenex.Properties.Resources.CaptionStandardAdvancedCloudRunnerScaleAngle15);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardAdvancedCloudRunnerScaleAngle45 
-    public static NumberRangeId Id_StandardAdvancedCloudRunnerScaleAngle45 = new NumberRangeId(10037, "Angle45", Resources.CaptionStandardAdvancedCloudRunnerScaleAngle45);
+    public static NumberRangeId Id_StandardAdvancedCloudRunnerScaleAngle45 = new NumberRangeId(10037, "Angle45", Lorvenex.Properties.Resources.CaptionStandardAdvancedCloudRunnerScaleAngle45);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardAdvancedCloudRunnerScaleAngle60 
-    public static NumberRangeId Id_StandardAdvancedCloudRunnerScaleAngle60 = new NumberRangeId(10038, "Angle60", Resources.CaptionStandardAdvancedCloudRunnerScaleAngle60);
+    public static NumberRangeId Id_StandardAdvancedCloudRunnerScaleAngle60 = new NumberRangeId(10038, "Angle60", Lorvenex.Properties.Resources.CaptionStandardAdvancedCloudRunnerScaleAngle60);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardAdvancedStdError 
-    public static NumberRangeId Id_StandardAdvancedStdError = new NumberRangeId(10039, "StdError", Resources.CaptionColorParameterSetStdError);
+    public static NumberRangeId Id_StandardAdvancedStdError = new NumberRangeId(10039, "StdError", Lorvenex.Properties.Resources.CaptionColorParameterSetStdError);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardAdvancedMicroGlossScaleAngle20 
-    public static NumberRangeId Id_StandardAdvancedMicroGlossScaleAngle20 = new NumberRangeId(10040, "Angle20", Resources.CaptionStandardAdvancedMicroGlossScaleAngle20);
+    public static NumberRangeId Id_StandardAdvancedMicroGlossScaleAngle20 = new NumberRangeId(10040, "Angle20", Lorvenex.Properties.Resources.CaptionStandardAdvancedMicroGlossScaleAngle20);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardAdvancedMicroGlossScaleAngle60 
-    public static NumberRangeId Id_StandardAdvancedMicroGlossScaleAngle60 = new NumberRangeId(10041, "Angle60", Resources.CaptionStandardAdvancedMicroGlossScaleAngle60);
+    public static NumberRangeId Id_StandardAdvancedMicroGlossScaleAngle60 = new NumberRangeId(10041, "Angle60", Lorvenex.Properties.Resources.CaptionStandardAdvancedMicroGlossScaleAngle60);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardAdvancedMicroGlossScaleAngle85 
-    public static NumberRangeId Id_StandardAdvancedMicroGlossScaleAngle85 = new NumberRangeId(10042, "Angle85", Resources.CaptionStandardAdvancedMicroGlossScaleAngle85);
+    public static NumberRangeId Id_StandardAdvancedMicroGlossScaleAngle85 = new NumberRangeId(10042, "Angle85", Lorvenex.Properties.Resources.CaptionStandardAdvancedMicroGlossScaleAngle85);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardAdvancedMicroGlossThicknessFe 
-    public static NumberRangeId Id_StandardAdvancedMicroGlossThicknessFe = new NumberRangeId(10043, "ThicknessFe", Resources.CaptionStandardAdvancedMicroGlossThicknessFe);
+    public static NumberRangeId Id_StandardAdvancedMicroGlossThicknessFe = new NumberRangeId(10043, "ThicknessFe", Lorvenex.Properties.Resources.CaptionStandardAdvancedMicroGlossThicknessFe);
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardAdvancedMicroGlossThicknessNfe 
-    public static NumberRangeId Id_StandardAdvancedMicroGlossThicknessNfe = new NumberRangeId(10044, "ThicknessNfe", Resources.CaptionStandardAdvancedMicroGlossThicknessNfe);
+    public static NumberRangeId Id_StandardAdvancedMicroGlossThicknessNfe = new NumberRangeId(10044, "ThicknessNfe", Lorvenex.Properties.Resources.CaptionStandardAdvancedMicroGlossThicknessNfe);
 
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardAdvancedSpectroGuideLabColorSystem 
     public static NumberRangeId Id_StandardAdvancedSpectroGuideLabColorSystem = new NumberRangeId(10045, "Lab Color System", "Lab Color System");
     //Used in the source code
     //NumberRange.NumberRange.Id_StandardAdvancedSpectroGuideCameraPreview 
-    public static NumberRangeId Id_StandardAdvancedSpectroGuideCameraPreview = new NumberRangeId(10046, "CameraPreview", Resources.CaptionStandardAdvancedSpectroGuideCameraPreview);
+    public static NumberRangeId Id_StandardAdvancedSpectroGuideCameraPreview = new NumberRangeId(10046, "CameraPreview", Lorvenex.Properties.Resources.CaptionStandardAdvancedSpectroGuideCameraPreview);
 
     #endregion
 
@@ -2233,12 +2246,20 @@ namespace Lorvenex.Data
     //Used in the source code
     //NumberRange.NumberRange.Id_MeasureValueAppearanceFile 
     public static NumberRangeId Id_MeasureValueAppearanceFile = new NumberRangeId(75003, "AppearanceFile");
+    //NumberRange.NumberRange.Id_MeasureValueSpectrumShiftFlag 
+    public static NumberRangeId Id_MeasureValueSpectrumShiftFlag = new NumberRangeId(75004, "SpectrumShiftFlag");
+    //NumberRange.NumberRange.Id_AppearanceMethod 
+    public static NumberRangeId Id_AppearanceMethod = new NumberRangeId(75005, "AppearanceMethod");
+    //NumberRange.NumberRange.Id_SampleCurvature (the CurvatureEnum user type)
+    public static NumberRangeId Id_SampleCurvature = new NumberRangeId(3406, "Curvature");
+    //NumberRange.NumberRange.Id_ColorGroup (the ColorGroupEnum user type)
+    public static NumberRangeId Id_ColorGroup = new NumberRangeId(3407, "ColorGroup");
     #endregion
 
     #region CheckZone
     //Used in the source code
     //NumberRange.NumberRange.Id_CheckZonePanelMatch 
-    public static NumberRangeId Id_CheckZonePanelMatch = new NumberRangeId(10070, Resources.CaptionPanelMatch);
+    public static NumberRangeId Id_CheckZonePanelMatch = new NumberRangeId(10070, Lorvenex.Properties.Resources.CaptionPanelMatch);
     //Used in the source code
     //NumberRange.NumberRange.Id_CheckZoneGroup 
     public static NumberRangeId Id_CheckZoneGroup = new NumberRangeId(10071, "Group");
@@ -2279,7 +2300,7 @@ namespace Lorvenex.Data
     public static NumberRangeId Id_OrganizerDeviceFamilyDrawingSchema = new NumberRangeId(10080, "DrawingSchema", "Schema");
     //Used in the source code
     //NumberRange.Id_OrganizerMicroGlossScaleThicknessMode
-    public static NumberRangeId Id_OrganizerMicroGlossScaleThicknessMode = new NumberRangeId(10081, "ScaleThicknessMode", Resources.CaptionStandardAdvancedMicroGlossThicknessMode);
+    public static NumberRangeId Id_OrganizerMicroGlossScaleThicknessMode = new NumberRangeId(10081, "ScaleThicknessMode", Lorvenex.Properties.Resources.CaptionStandardAdvancedMicroGlossThicknessMode);
     #endregion
 
     #region NumberRange - AnalysisFilter
@@ -2357,6 +2378,9 @@ namespace Lorvenex.Data
     //Used in the source code
     //NumberRange.Id_AnalysisFilterDateDeltaFromInHours
     public static NumberRangeId Id_AnalysisFilterDateDeltaFromInHours = new NumberRangeId(6581, null);
+
+    //NumberRange.Id_AnalysisFilterSearchString
+    public static NumberRangeId Id_AnalysisFilterSearchString = new NumberRangeId(6582, "SearchString");
     #endregion
 
     #region NumberRange DrawingSchema

@@ -81,7 +81,7 @@ namespace Lorvenex.Data
                     // Each organizer is appended into organizersXml through the root argument
                     // rather than returned, so the order of this.Organizers is the order in the
                     // file.
-                    XmlElementWriters.Default.ToXmlElement(organizer, options: XmlOption.All, formatOption: FormatOption.ProposedInformations, useNumberToNameConversion: false, root: organizersXml);
+                    XmlElementWriters.Default.ToXmlElement(organizer, xmlOption: XmlOption.All, formatOption: FormatOption.ProposedInformations, parent: organizersXml);
                 }
 
                 organizerExportXml.Add(organizersXml);
@@ -91,7 +91,7 @@ namespace Lorvenex.Data
                 var groupsXml = new XElement("StandardGroups", new XAttribute("Timestamp", DateTime.Now));
                 foreach (var group in this.Groups)
                 {
-                    XmlElementWriters.Default.ToXmlElement(group, options: XmlOption.All, formatOption: FormatOption.ProposedInformations, useNumberToNameConversion: false, root: groupsXml);
+                    XmlElementWriters.Default.ToXmlElement(group, xmlOption: XmlOption.All, formatOption: FormatOption.ProposedInformations, parent: groupsXml);
                 }
 
                 organizerExportXml.Add(groupsXml);
@@ -182,7 +182,7 @@ namespace Lorvenex.Data
                 int version = 1;
                 if (!int.TryParse(versionAttribute.Value, out version))
                 {
-                    throw new InvalidDataException(Resources.MessageErrorFileFormatIncorrect);
+                    throw new InvalidDataException(Lorvenex.Properties.Resources.MessageErrorFileFormatIncorrect);
                 }
 
                 retCol.Version = version;
@@ -207,7 +207,7 @@ namespace Lorvenex.Data
                 }
                 else if (value != null)
                 {
-                    throw new InvalidDataException(Resources.MessageErrorFileFormatIncorrect);
+                    throw new InvalidDataException(Lorvenex.Properties.Resources.MessageErrorFileFormatIncorrect);
                 }
             }
 
@@ -225,7 +225,7 @@ namespace Lorvenex.Data
                     }
                     else if (value != null)
                     {
-                        throw new InvalidDataException(Resources.MessageErrorFileFormatIncorrect);
+                        throw new InvalidDataException(Lorvenex.Properties.Resources.MessageErrorFileFormatIncorrect);
                     }
                 }
             }

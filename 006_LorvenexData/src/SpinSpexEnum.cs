@@ -61,7 +61,7 @@ namespace Lorvenex.Data
         /// <summary>
         /// Gets the default value.
         /// </summary>
-        public override UserTypeValue Default
+        public UserTypeValue Default
         {
             get
             {

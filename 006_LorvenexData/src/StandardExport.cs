@@ -106,7 +106,7 @@ namespace Lorvenex.Data
             }
             catch (Exception e)
             {
-                throw new System.IO.InvalidDataException(Resources.MessageErrorFileFormatIncorrect, e);
+                throw new System.IO.InvalidDataException(Lorvenex.Properties.Resources.MessageErrorFileFormatIncorrect, e);
             }
         }
 

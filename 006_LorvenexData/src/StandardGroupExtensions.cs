@@ -38,7 +38,7 @@ namespace Lorvenex.Data
             {
                 // Each standard gets its own single-part cursor built over
                 // DeviceFamily.DefaultFamilies.
-                var fascade = new StandardFascade(StandardFascadeType.NotRelevant, new StandardFascadeCursor(new[] { new StandardFascadeCursorPart(standard, true) }), DeviceFamily.DefaultFamilies, isChild: true);
+                var fascade = new StandardFascade(StandardFascadeType.NotRelevant, new StandardFascadeCursor(new[] { new StandardFascadeCursorPart(standard, true) }), DeviceFamily.DefaultFamilies);
                 fascade.SetInfoNames();
             }
         }
@@ -65,7 +65,7 @@ namespace Lorvenex.Data
             var allStandards = group.StandardData.Standards.Concat(new[] { group.GroupData.Standard }).Where(s => s != null);
             foreach (Standard standard in allStandards)
             {
-                var fascade = new StandardFascade(StandardFascadeType.NotRelevant, new StandardFascadeCursor(new[] { new StandardFascadeCursorPart(standard, true) }), DeviceFamily.DefaultFamilies, isChild: true);
+                var fascade = new StandardFascade(StandardFascadeType.NotRelevant, new StandardFascadeCursor(new[] { new StandardFascadeCursorPart(standard, true) }), DeviceFamily.DefaultFamilies);
                 fascade.RemoveInfoNames();
             }
         }

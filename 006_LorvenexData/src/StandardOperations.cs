@@ -10,7 +10,6 @@ using Lorvenex.Data.Model.MicroGloss;
 using Lorvenex.Data.Model.Spectro2Profiler;
 using Lorvenex.Data.Model.SpectroGuide;
 using Lorvenex.Data.Model.WaveScan;
-using Lorvenex.Data.Setups;
 using Lorvenex.Data.Xml;
 
 namespace Lorvenex.Data {
@@ -56,7 +55,7 @@ namespace Lorvenex.Data {
                 var groupFascade = new StandardFascade ( StandardFascadeType.Group, groupCursor, families );
                 if ( groupFascade.ToleranceMethode != null && toleranceMethod != null ) {
                     groupFascade.ToleranceMethode.DefaultValue = toleranceMethod;
-                    groupFascade.SetToleranceMethode ( toleranceMethod );
+                    groupFascade.SetToleranceMethode ( toleranceMethod, false );
                 }
                 groupFascade.MakeDefault ();
                 return groupStandard;
@@ -96,7 +95,7 @@ namespace Lorvenex.Data {
                 var standardFascade = new StandardFascade ( StandardFascadeType.Group, standardCursor, families );
                 if ( toleranceMethod != null && standardFascade.ToleranceMethode != null ) {
                     standardFascade.ToleranceMethode.DefaultValue = toleranceMethod;
-                    standardFascade.SetToleranceMethode ( toleranceMethod );
+                    standardFascade.SetToleranceMethode ( toleranceMethod, false );
                 }
                 standardFascade.MakeDefault ();
                 return standard;

@@ -46,18 +46,18 @@ namespace Lorvenex.Data
 
             // The stored key "off*" differs from the plain pattern of the other keys; keep it as
             // is so existing stored values still match.
-            Off = new UserTypeValue(instance, ii++, Resources.CaptionStatisticEnumOff, "off*", (int)GlossUnitStatisticType.OFF);
-            Average = new UserTypeValue(instance, ii++, Resources.CaptionStatisticEnumAverage, "average", (int)GlossUnitStatisticType.AVERAGE);
-            AverageRange = new UserTypeValue(instance, ii++, Resources.CaptionStatisticEnumAverageRange, "average/range", (int)GlossUnitStatisticType.AVERAGE_RANGE);
-            AverageStdDev = new UserTypeValue(instance, ii++, Resources.CaptionStatisticEnumAverageStdDev, "average/std.dev.", (int)GlossUnitStatisticType.AVERAGE_STDDEV);
-            AverageStdError = new UserTypeValue(instance, ii++, Resources.CaptionStatisticEnumAverageStdError, "average/std.error", (int)GlossUnitStatisticType.AVERAGE_STDERROR);
-            Range = new UserTypeValue(instance, ii++, Resources.CaptionStatisticEnumRange, "range", (int)GlossUnitStatisticType.RANGE);
-            StdDev = new UserTypeValue(instance, ii++, Resources.CaptionStatisticEnumStdDev, "std.dev.", (int)GlossUnitStatisticType.STDDEV);
-            StdError = new UserTypeValue(instance, ii++, Resources.CaptionStatisticEnumStdError, "std.error", (int)GlossUnitStatisticType.STDERROR);
-            Min = new UserTypeValue(instance, ii++, Resources.CaptionStatisticEnumMin, "min", (int)GlossUnitStatisticType.MIN);
-            Max = new UserTypeValue(instance, ii++, Resources.CaptionStatisticEnumMax, "max", (int)GlossUnitStatisticType.MAX);
+            Off = new UserTypeValue(instance, ii++, Lorvenex.Properties.Resources.CaptionStatisticEnumOff, "off*", (int)GlossUnitStatisticType.OFF);
+            Average = new UserTypeValue(instance, ii++, Lorvenex.Properties.Resources.CaptionStatisticEnumAverage, "average", (int)GlossUnitStatisticType.AVERAGE);
+            AverageRange = new UserTypeValue(instance, ii++, Lorvenex.Properties.Resources.CaptionStatisticEnumAverageRange, "average/range", (int)GlossUnitStatisticType.AVERAGE_RANGE);
+            AverageStdDev = new UserTypeValue(instance, ii++, Lorvenex.Properties.Resources.CaptionStatisticEnumAverageStdDev, "average/std.dev.", (int)GlossUnitStatisticType.AVERAGE_STDDEV);
+            AverageStdError = new UserTypeValue(instance, ii++, Lorvenex.Properties.Resources.CaptionStatisticEnumAverageStdError, "average/std.error", (int)GlossUnitStatisticType.AVERAGE_STDERROR);
+            Range = new UserTypeValue(instance, ii++, Lorvenex.Properties.Resources.CaptionStatisticEnumRange, "range", (int)GlossUnitStatisticType.RANGE);
+            StdDev = new UserTypeValue(instance, ii++, Lorvenex.Properties.Resources.CaptionStatisticEnumStdDev, "std.dev.", (int)GlossUnitStatisticType.STDDEV);
+            StdError = new UserTypeValue(instance, ii++, Lorvenex.Properties.Resources.CaptionStatisticEnumStdError, "std.error", (int)GlossUnitStatisticType.STDERROR);
+            Min = new UserTypeValue(instance, ii++, Lorvenex.Properties.Resources.CaptionStatisticEnumMin, "min", (int)GlossUnitStatisticType.MIN);
+            Max = new UserTypeValue(instance, ii++, Lorvenex.Properties.Resources.CaptionStatisticEnumMax, "max", (int)GlossUnitStatisticType.MAX);
             // Value maps to GlossUnitStatisticType.DIRECT, not to a type named after it.
-            Value = new UserTypeValue(instance, ii++, Resources.CaptionStatisticEnumValue, "value", (int)GlossUnitStatisticType.DIRECT);
+            Value = new UserTypeValue(instance, ii++, Lorvenex.Properties.Resources.CaptionStatisticEnumValue, "value", (int)GlossUnitStatisticType.DIRECT);
 
             instance.Values.Add(Off);
             instance.Values.Add(Average);
@@ -108,7 +108,7 @@ namespace Lorvenex.Data
         /// instance is built.
         /// </summary>
         private StatisticEnum()
-            : base(1, Resources.CaptionStatisticEnumCaption, "Statistic Display")
+            : base(1, Lorvenex.Properties.Resources.CaptionStatisticEnumCaption, "Statistic Display")
         {
             StandardDefaultValues = new List<UserTypeValue>();
             StandardWaveScanDefaultValues = new List<UserTypeValue>();
@@ -120,7 +120,7 @@ namespace Lorvenex.Data
         /// <summary>
         /// Average is the default even for lists that also contain Off.
         /// </summary>
-        public override UserTypeValue Default
+        public UserTypeValue Default
         {
             get
             {

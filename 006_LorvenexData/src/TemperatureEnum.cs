@@ -40,16 +40,16 @@ namespace Lorvenex.Data
             // Ids start at 1; there is no 30C step, so Temp35C_95F gets id 6.
             int ii = 1;
 
-            Temp5C_41F = new UserTypeValue(m_instance, ii++, "5C/41F", "5C/41F", (int)TemperatureType.Temp5C_41F);
-            Temp10C_50F = new UserTypeValue(m_instance, ii++, "10C/50F", "10C/50F", (int)TemperatureType.Temp10C_50F);
-            Temp15C_59F = new UserTypeValue(m_instance, ii++, "15C/59F", "15C/59F", (int)TemperatureType.Temp15C_59F);
-            Temp20C_68F = new UserTypeValue(m_instance, ii++, "20C/68F", "20C/68F", (int)TemperatureType.Temp20C_68F);
-            Temp25C_77F = new UserTypeValue(m_instance, ii++, "25C/77F", "25C/77F", (int)TemperatureType.Temp25C_77F);
-            Temp35C_95F = new UserTypeValue(m_instance, ii++, "35C/95F", "35C/95F", (int)TemperatureType.Temp35C_95F);
-            Temp40C_104F = new UserTypeValue(m_instance, ii++, "40C/104F", "40C/104F", (int)TemperatureType.Temp40C_104F);
-            Temp45C_113F = new UserTypeValue(m_instance, ii++, "45C/113F", "45C/113F", (int)TemperatureType.Temp45C_113F);
-            Temp50C_122F = new UserTypeValue(m_instance, ii++, "50C/122F", "50C/122F", (int)TemperatureType.Temp50C_122F);
-            Temp55C_131F = new UserTypeValue(m_instance, ii++, "55C/131F", "55C/131F", (int)TemperatureType.Temp55C_131F);
+            Temp5C_41F = new UserTypeValue(m_instance, ii++, "5C/41F", "5C/41F", (int)Math.TTemperature.Temp5C_41F);
+            Temp10C_50F = new UserTypeValue(m_instance, ii++, "10C/50F", "10C/50F", (int)Math.TTemperature.Temp10C_50F);
+            Temp15C_59F = new UserTypeValue(m_instance, ii++, "15C/59F", "15C/59F", (int)Math.TTemperature.Temp15C_59F);
+            Temp20C_68F = new UserTypeValue(m_instance, ii++, "20C/68F", "20C/68F", (int)Math.TTemperature.Temp20C_68F);
+            Temp25C_77F = new UserTypeValue(m_instance, ii++, "25C/77F", "25C/77F", (int)Math.TTemperature.Temp25C_77F);
+            Temp35C_95F = new UserTypeValue(m_instance, ii++, "35C/95F", "35C/95F", (int)Math.TTemperature.Temp35C_95F);
+            Temp40C_104F = new UserTypeValue(m_instance, ii++, "40C/104F", "40C/104F", (int)Math.TTemperature.Temp40C_104F);
+            Temp45C_113F = new UserTypeValue(m_instance, ii++, "45C/113F", "45C/113F", (int)Math.TTemperature.Temp45C_113F);
+            Temp50C_122F = new UserTypeValue(m_instance, ii++, "50C/122F", "50C/122F", (int)Math.TTemperature.Temp50C_122F);
+            Temp55C_131F = new UserTypeValue(m_instance, ii++, "55C/131F", "55C/131F", (int)Math.TTemperature.Temp55C_131F);
 
             m_instance.Values.Add(Temp5C_41F);
             m_instance.Values.Add(Temp10C_50F);

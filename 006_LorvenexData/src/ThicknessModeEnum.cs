@@ -29,9 +29,9 @@ namespace Lorvenex.Data
             // Auto 2.
             int ii = 0;
 
-            Fe = new UserTypeValue(m_instance, ii++, Resources.CaptionThicknessModeEnumFE, "FE");
-            Nfe = new UserTypeValue(m_instance, ii++, Resources.CaptionThicknessModeEnumNFE, "nFE");
-            Auto = new UserTypeValue(m_instance, ii++, Resources.CaptionThicknessModeEnumAuto, "Auto");
+            Fe = new UserTypeValue(m_instance, ii++, Lorvenex.Properties.Resources.CaptionThicknessModeEnumFE, "FE");
+            Nfe = new UserTypeValue(m_instance, ii++, Lorvenex.Properties.Resources.CaptionThicknessModeEnumNFE, "nFE");
+            Auto = new UserTypeValue(m_instance, ii++, Lorvenex.Properties.Resources.CaptionThicknessModeEnumAuto, "Auto");
 
             m_instance.Values.Add(Fe);
             m_instance.Values.Add(Nfe);

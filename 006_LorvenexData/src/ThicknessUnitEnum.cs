@@ -26,8 +26,8 @@ namespace Lorvenex.Data
             // Ids start at 0, so Mic is 0 and Mil is 1.
             int ii = 0;
 
-            Mic = new UserTypeValue(m_instance, ii++, Resources.CaptionThicknessUnitEnumMic, "Mic");
-            Mil = new UserTypeValue(m_instance, ii++, Resources.CaptionThicknessUnitEnumMil, "Mil");
+            Mic = new UserTypeValue(m_instance, ii++, Lorvenex.Properties.Resources.CaptionThicknessUnitEnumMic, "Mic");
+            Mil = new UserTypeValue(m_instance, ii++, Lorvenex.Properties.Resources.CaptionThicknessUnitEnumMil, "Mil");
 
             m_instance.Values.Add(Mic);
             m_instance.Values.Add(Mil);

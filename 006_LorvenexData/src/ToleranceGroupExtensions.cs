@@ -12,12 +12,12 @@ namespace Lorvenex.Data
         {
             if (toleranceGroup == ToleranceGroup.Horizontal)
             {
-                return Resources.LabelHorizontal;
+                return Lorvenex.Properties.Resources.LabelHorizontal;
             }
 
             if (toleranceGroup == ToleranceGroup.Vertical)
             {
-                return Resources.LabelVertical;
+                return Lorvenex.Properties.Resources.LabelVertical;
             }
 
             return toleranceGroup.Name;

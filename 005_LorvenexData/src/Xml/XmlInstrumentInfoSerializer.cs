@@ -1132,8 +1132,8 @@ namespace Lorvenex.Data.Xml
             }
             IEnumerable ichildren = base.WriteElement(xmlElement, element, xmlOption, formatOption);
 
-            // Enabled is always written, whatever its value. Position is written only when it has
-            // a value.
+            // Enabled and Position are written only when they have a value; an unset Enabled is
+            // inherited.
             WriteAttributeBool(xmlElement, "Enabled", scaleSettings.IsEnabled);
 
             if (scaleSettings.Position != null)

@@ -68,8 +68,9 @@ namespace Lorvenex.Data.Xml
         }
 
         /// <summary>
-        /// Compares against the same strings the writer emits, so both directions stay in step. Any
-        /// unknown text, including an empty attribute, reads as Absolute.
+        /// Compares against the same strings the writer emits, so both directions stay in step. Other
+        /// modes are read by their enum name; any unknown text, including an empty attribute, reads
+        /// as Absolute.
         /// </summary>
         private ScaleToleranceMode ConvertMode(string mode)
         {
@@ -91,11 +92,11 @@ namespace Lorvenex.Data.Xml
             }
             else
             {
-                return ScaleToleranceMode.Absolute;
+                return System.Enum.TryParse(mode, out ScaleToleranceMode other) ? other : ScaleToleranceMode.Absolute;
             }
         }
         /// <summary>
-        /// Unlisted enum values become an empty string, which the reader then turns into Absolute.
+        /// Unlisted enum values are written by their enum name.
         /// </summary>
         private string ConvertMode(ScaleToleranceMode mode)
         {
@@ -110,7 +111,7 @@ namespace Lorvenex.Data.Xml
                 case ScaleToleranceMode.PercentalRelative:
                     return "PercentalRelative";
                 default:
-                    return string.Empty;
+                    return mode.ToString();
             }
         }
     }

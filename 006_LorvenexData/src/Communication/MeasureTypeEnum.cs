@@ -1,5 +1,4 @@
 using Lorvenex.Data;
-using Lorvenex.Interface;
 
 namespace Lorvenex.Data.Communication
 {
@@ -48,7 +47,7 @@ namespace Lorvenex.Data.Communication
 			get { return m_instance; }
 		}
 
-		public override Data.UserTypeValue Default
+		public Data.UserTypeValue Default
 		{
 			get { return None; }
 		}

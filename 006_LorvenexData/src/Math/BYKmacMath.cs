@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lorvenex.Data.Common;
-using Lorvenex.Data.Macros;
 using Lorvenex.Data.Model;
 using Lorvenex.Data.Model.LorvenexMac;
 using Lorvenex.Data.Model.CloudRunner;
@@ -891,7 +890,7 @@ namespace Lorvenex.Data.Math
 
             if(standard.LorvenexMacIndicesSettings.VciMipa.IsActive)
             {
-                var scaleSettings = deviceDictionary.GetLorvenexMacIndexScale(LorvenexMacIndex.VciMipa);
+                var scaleSettings = deviceDictionary.GetLorvenexMacIndexScale(LorvenexMacIndex.VCIMIPA);
 
                 var scaleValue = new ScaleValue(scaleSettings.Id)
                 {

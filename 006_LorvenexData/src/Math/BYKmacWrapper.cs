@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
-using Lorvenex.Data.Facade;
 using Lorvenex.Data.Model;
 using Lorvenex.Internal;
 

@@ -4,10 +4,11 @@ using Lorvenex.Data;
 namespace Lorvenex.Data.Math
 {
 	/// <summary>
-	/// Starts at 1, so default(TTemperature) equals 0 and is not a named member.
+	/// T_Off (0, the default) means no temperature alarm; the temperatures start at 1.
 	/// </summary>
 	public enum TTemperature
 	{
+		T_Off = 0,
 		Temp5C_41F = 1,
 		Temp10C_50F,
 		Temp15C_59F,

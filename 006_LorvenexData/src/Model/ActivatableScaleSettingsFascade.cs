@@ -1,4 +1,3 @@
-using Lorvenex.Common;
 using System.Linq;
 
 namespace Lorvenex.Data.Model

@@ -2,7 +2,6 @@ namespace Lorvenex.Data.Model
 {
 	using System.Collections.Generic;
 	using Lorvenex.Data.Util;
-	using Lorvenex.Data.Devices;
 	using Lorvenex.Data.Math.SpectroGuide;
 
 	/// <summary>

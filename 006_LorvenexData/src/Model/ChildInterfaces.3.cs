@@ -1,7 +1,6 @@
 namespace Lorvenex.Data.Model
 {
 	using System.Collections.Generic;
-	using Lorvenex.Data.Devices;
 	using Lorvenex.Data.Util;
 	using Lorvenex.Data.Common;
 

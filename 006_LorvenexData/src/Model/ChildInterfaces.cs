@@ -4,7 +4,6 @@ namespace Lorvenex.Data.Model
 	using System.Collections.Generic;
 	using Lorvenex.Data.Util;
 	using Lorvenex.Data.Common;
-	using Lorvenex.Data.Devices;
 	using Lorvenex.Data.Math.SpectroGuide;
 	using Lorvenex.Data.Model.LorvenexMac;
 

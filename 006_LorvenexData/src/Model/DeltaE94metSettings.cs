@@ -1,4 +1,5 @@
 using Lorvenex.Data.Common;
+using Lorvenex.Data.Model.LorvenexMac;
 using System.Collections.Generic;
 using System.Linq;
 

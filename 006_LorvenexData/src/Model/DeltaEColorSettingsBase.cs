@@ -16,6 +16,8 @@ namespace Lorvenex.Data.Model
         }
         public abstract SFactorsSettingsBase SFactorsSettingsBase { get; }
 
+        public abstract LorvenexMac.DeltaEColorParameterSet GetParameterSet(Common.ScaleAngle angle);
+
         public InheritancePropertyBool PassFaildE { get; protected set; }
 
         public InheritancePropertyBool PassFaildLabCh { get; protected set; }

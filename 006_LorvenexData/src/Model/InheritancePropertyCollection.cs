@@ -380,7 +380,7 @@ namespace Lorvenex.Data.Model {
       return this.GetCurrentCollection(this.Identifier, forceCreate, root);
     }
 
-    internal DataValueCollectionBase<DataValueBase> GetCurrentCollection(bool forceCreate) => this.GetCurrentCollection(this.Identifier, forceCreate, this.Root.GetRootCollection());
+    internal DataValueCollectionBase<DataValueBase> GetCurrentCollection(bool forceCreate = false) => this.GetCurrentCollection(this.Identifier, forceCreate, this.Root.GetRootCollection());
 
     /// <summary>
     /// The cast to T throws if the resolved collection is of another type. The action runs only
@@ -397,7 +397,7 @@ namespace Lorvenex.Data.Model {
       return obj;
     }
 
-    internal T GetCurrentCollection<T>(bool forceCreate) where T : DataValueCollectionBase<DataValueBase> {
+    internal T GetCurrentCollection<T>(bool forceCreate = false) where T : DataValueCollectionBase<DataValueBase> {
       DataValueCollectionBase<DataValueBase> currentCollection = this.GetCurrentCollection(forceCreate);
       return currentCollection == null ? default (T) : (T) currentCollection;
     }

@@ -1,5 +1,4 @@
 using System;
-using Lorvenex.Common.Logging;
 using Microsoft.Extensions.Logging;
 
 namespace Lorvenex.Data.Model

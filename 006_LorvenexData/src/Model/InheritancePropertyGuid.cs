@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
-using Lorvenex.Common.Logging;
 using Microsoft.Extensions.Logging;
 
 namespace Lorvenex.Data.Model

@@ -1,4 +1,3 @@
-using Lorvenex.Common.Logging;
 using Microsoft.Extensions.Logging;
 
 namespace Lorvenex.Data.Model
@@ -26,7 +25,7 @@ namespace Lorvenex.Data.Model
             DefaultValue = defaultValue;
         }
 
-        public InheritancePropertyInt32(InheritancePropertyCollection parentCollection, PropertyIdentifier identifier, int defaultValue, int? minValue, int? maxValue)
+        public InheritancePropertyInt32(InheritancePropertyCollection parentCollection, PropertyIdentifier identifier, int defaultValue, int? minValue, int? maxValue = null)
             : this(parentCollection, identifier, defaultValue)
         {
             MinValue = minValue;

@@ -1,5 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using Lorvenex.Common.Logging;
 using Microsoft.Extensions.Logging;
 
 namespace Lorvenex.Data.Model

@@ -200,7 +200,7 @@ namespace Lorvenex.Data.Model
 			set { SetTarget(value, null); }
 		}
 
-		public void SetTarget(float? value, DataValueCollectionBase<DataValueBase> root)
+		public void SetTarget(float? value, DataValueCollectionBase<DataValueBase> root = null)
 		{
 			if (Identifier == PropertyIdentifier.Empty)
 			{
@@ -370,12 +370,12 @@ namespace Lorvenex.Data.Model
 			set { SetIsSymmetric(value, null); }
 		}
 
-		public void SetIsSymmetric(bool? value, DataValueCollectionBase<DataValueBase> root)
+		public void SetIsSymmetric(bool? value, DataValueCollectionBase<DataValueBase> root = null)
 		{
 			SetIsSymmetric(value, true, root);
 		}
 
-		public void SetIsSymmetric(bool? value, bool syncMinValues, DataValueCollectionBase<DataValueBase> root)
+		public void SetIsSymmetric(bool? value, bool syncMinValues, DataValueCollectionBase<DataValueBase> root = null)
 		{
 			if (Identifier == PropertyIdentifier.Empty)
 			{
@@ -527,7 +527,7 @@ namespace Lorvenex.Data.Model
 			target.Factor = CopyValue(Factor, dropNullFloat);
 		}
 
-		public void RaisePropertyChanged()
+		public virtual void RaisePropertyChanged()
 		{
 			if (!HasPropertyChangedHandler)
 			{
@@ -667,7 +667,7 @@ namespace Lorvenex.Data.Model
 	{
 		public string DefaultValue { get; private set; }
 
-		public InheritancePropertyString(InheritancePropertyCollection parentCollection, PropertyIdentifier identifier, string defaultValue)
+		public InheritancePropertyString(InheritancePropertyCollection parentCollection, PropertyIdentifier identifier, string defaultValue = null)
 			: base(parentCollection, identifier)
 		{
 			DefaultValue = defaultValue;

@@ -67,6 +67,8 @@ namespace Lorvenex.Data.Model
 			Description = id.Description;
 		}
 
+		public static implicit operator PropertyCollectionIdentifier(NumberRange.NumberRangeId id) => new PropertyCollectionIdentifier(id);
+
 		public bool IsCollection(DataValueCollectionBase<DataValueBase> collection)
 		{
 			// The predicate is tried first; a collection that fails it still matches when its Id

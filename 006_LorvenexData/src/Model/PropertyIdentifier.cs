@@ -31,7 +31,7 @@ namespace Lorvenex.Data.Model
 			Name = name;
 		}
 
-		public PropertyIdentifier(NMBG.Core.NumberRange.NumberRangeId id)
+		public PropertyIdentifier(NumberRange.NumberRangeId id)
 		{
 			Id = id.Id;
 
@@ -41,6 +41,8 @@ namespace Lorvenex.Data.Model
 			ShortName = id.ShortName;
 			Description = id.Description;
 		}
+
+		public static implicit operator PropertyIdentifier(NumberRange.NumberRangeId id) => new PropertyIdentifier(id);
 
 		public PropertyIdentifier(Func<DataValueBase, bool> predicate, PropertyIdentifier innerIdentifier)
 		{

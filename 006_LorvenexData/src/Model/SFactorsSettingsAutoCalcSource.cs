@@ -8,7 +8,7 @@ namespace Lorvenex.Data.Model
 			: base(parent)
 		{
 			PropertyCollection = AddCollection(new InheritancePropertyCollection(root, propertyCollection, new PropertyCollectionIdentifier(
-				NMBG.Core.NumberRange.Id_AutoCalcSFactorsSource,
+				NumberRange.Id_AutoCalcSFactorsSource,
 				IsCollection,
 CreateCollection), this));
 		}
@@ -35,7 +35,7 @@ CreateCollection), this));
 
 					// The copy keeps the source Id so IsCollection can still recognise it in the
 					// merged standard.
-					var copy = new MeasureValue(val);
+					var copy = MeasureValueOperations.Copy(val, false);
 					copy.Id = val.Id;
 
 					col.Add(copy);
@@ -50,7 +50,7 @@ CreateCollection), this));
 		private bool IsCollection(DataValueCollectionBase<DataValueBase> collection)
 		{
 			if (collection.Id !=
-				NMBG.Core.NumberRange.Id_AutoCalcSFactorsSource.Id)
+				NumberRange.Id_AutoCalcSFactorsSource.Id)
 				return false;
 
 			if (!(collection is MeasureValue))

@@ -61,7 +61,7 @@ namespace Lorvenex.Data.Model
 				throw new ArgumentNullException("parent");
 			this.PropertyCollection = propertyCollection ?? throw new ArgumentNullException("propertyCollection");
 			this.StandardFascade = standardFascade ?? throw new ArgumentNullException("standardFascade");
-			AutoCalcSFactors = AddProp(new NotifyInheritancePropertyBool(this, PropertyCollection, new PropertyIdentifier(NMBG.Core.NumberRange.Id_AutoCalcSFactors), autoCalcDefault));
+			AutoCalcSFactors = AddProp(new NotifyInheritancePropertyBool(this, PropertyCollection, new PropertyIdentifier(NumberRange.Id_AutoCalcSFactors), autoCalcDefault));
 		}
 
 		public abstract void CalcSFactors(MeasureValue value);

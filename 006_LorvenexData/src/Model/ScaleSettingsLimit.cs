@@ -17,7 +17,7 @@ namespace Lorvenex.Data.Model
 			PropertyCollectionIdentifier collectionIdentifier,
 			ScaleTolerance defaultLimit,
 			bool defaultEnabled,
-			bool defaultPassFail)
+			bool defaultPassFail = true)
 			: base(standardFascade,
 			parent,
 			standardFascade.RootCollection,
@@ -35,12 +35,12 @@ namespace Lorvenex.Data.Model
 			// PassFail and Limit live in the inherited scale collection and fall back to the given
 			// defaults when no level sets them.
 			PassFail = this.AddProp(
-				new InheritancePropertyBool(PropertyCollection, new PropertyIdentifier(NMBG.Core.NumberRange.Id_ScalePassFail), DefaultPassFail)
+				new InheritancePropertyBool(PropertyCollection, new PropertyIdentifier(NumberRange.Id_ScalePassFail), DefaultPassFail)
 				);
 			PassFail.Caption = caption;
 
 			Limit = this.AddProp(new InheritancePropertyScaleTolerance(PropertyCollection,
-				new PropertyIdentifier(NMBG.Core.NumberRange.Id_ScaleLimit), defaultLimit, true, true, true, true, false));
+				new PropertyIdentifier(NumberRange.Id_ScaleLimit), defaultLimit, true, true, true, true, false));
 		}
 
 		/// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lorvenex.Data.Extensions;
 using Lorvenex.Data.Model.LorvenexMac;
 using Lorvenex.Data.Model.CloudRunner;
 using Lorvenex.Data.Model.FilmThickness;
@@ -10,9 +9,6 @@ using Lorvenex.Data.Model.MicroGloss;
 using Lorvenex.Data.Model.SpectroGuide;
 using Lorvenex.Data.Model.Spectro2Profiler;
 using Lorvenex.Data.Model.WaveScan;
-using Lorvenex.Data.Model.Operations;
-using Lorvenex.Data.Model.ReportImages;
-using Lorvenex.Data.Model.ReportTemplates;
 using Lorvenex.Properties;
 
 namespace Lorvenex.Data.Model
@@ -115,7 +111,7 @@ namespace Lorvenex.Data.Model
                 this.FluoroLimitControl = this.AddProp(new InheritancePropertyBool(this.RootCollection, new PropertyIdentifier(NumberRange.Id_StandardFluoroLimitControl), true));
                 this.FluoroLimit = this.AddProp(new InheritancePropertyFloat(this.RootCollection, new PropertyIdentifier(NumberRange.Id_StandardFluoroLimit), 0.33f));
                 this.EffectSettings = this.Add(new EffectSettings(this));
-                this.LorvenexMacIndicesSettings = new LorvenexMacIndicesSettings(this, this, GetPropertyCollection(), inStandard: true);
+                this.LorvenexMacIndicesSettings = new LorvenexMacIndicesSettings(this, this, GetPropertyCollection(), withTolerances: true);
             }
 
             if (this.SupportsDeviceFamily(DeviceFamily.CloudRunnerFamily))
@@ -185,7 +181,7 @@ namespace Lorvenex.Data.Model
             {
                 var filmThicknessCollection = AddCollection(new InheritancePropertyCollection(this, this.RootCollection, new PropertyCollectionIdentifier(x => IsDeviceCollection(x, DeviceFamily.FilmThicknessFamily), x => CreateDeviceCollection(x, DeviceFamily.FilmThicknessFamily), NumberRangeResources.OrganizerDeviceFamilySettings_Description), this));
 
-                this.FilmThicknessSettings = this.Add(new FilmThicknessSettings(this, this, filmThicknessCollection, true));
+                this.FilmThicknessSettings = this.Add(new FilmThicknessSettings(this, this, filmThicknessCollection, true, supportsValueSettings));
             }
         }
 
@@ -594,7 +590,7 @@ namespace Lorvenex.Data.Model
             }
             else if (value.Id == ToleranceMethodeEnum.dEKia.Id)
             {
-                settings = new DeltaEKiaSettings(this);
+                settings = new DeltaEHmcKmcSettings(this);
             }
             else if (value.Id == ToleranceMethodeEnum.dEcmc.Id)
             {
@@ -622,7 +618,7 @@ namespace Lorvenex.Data.Model
             }
             else if (value.Id == ToleranceMethodeEnum.dEFCA.Id)
             {
-                settings = new DeltaEFCASettings(this);
+                settings = new DeltaEStlaSettings(this);
             }
             else if (value.Id == ToleranceMethodeEnum.dEBGW.Id)
             {

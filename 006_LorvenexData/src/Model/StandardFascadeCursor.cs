@@ -72,7 +72,7 @@ namespace Lorvenex.Data.Model
 
             // Math.Max keeps the count at zero when the current part is last, so GetRange gets an
             // empty range instead of a negative count.
-            Descendants = Parts.GetRange(currentIndex + 1, Math.Max(0, Parts.Count - 1 - currentIndex)).SelectMany(p => p.Standards, (p, s) => s).ToList();
+            Descendants = Parts.GetRange(currentIndex + 1, System.Math.Max(0, Parts.Count - 1 - currentIndex)).SelectMany(p => p.Standards, (p, s) => s).ToList();
 
             DescendantsWithCurrent = new List<Standard>(Descendants);
             DescendantsWithCurrent.Insert(0, CurrentStandard);

@@ -10,7 +10,7 @@ namespace Lorvenex.Data.Model
         /// </summary>
         public static bool IsIndividualOrGroup(this StandardFascadeType standardFascadeType)
         {
-            return standardFascadeType == StandardFascadeType.Individual || standardFascadeType == StandardFascadeType.Group;
+            return standardFascadeType == StandardFascadeType.IndividualStandard || standardFascadeType == StandardFascadeType.Group;
         }
     }
 }

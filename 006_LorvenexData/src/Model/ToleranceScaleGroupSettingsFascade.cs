@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Lorvenex.Data.Model.Properties;
 using Lorvenex.Properties;
 
 namespace Lorvenex.Data.Model

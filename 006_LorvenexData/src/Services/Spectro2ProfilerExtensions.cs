@@ -154,7 +154,7 @@ namespace Lorvenex.Data.Services
                         // delta and follows ShowDelta. Any other parameter follows ShowAbsolute.
                         // Because && binds tighter than ||, each pair is checked on its own.
                         if (index.Value.IsAbsoluteScale())
-                            return deviceScaleParameter.NeedsReference && (bool)aktSettings.ShowDelta || !deviceScaleParameter.NeedsReference && (bool)aktSettings.ShowAbsolute;
+                            return deviceScaleParameter.NeedsReference && aktSettings.ShowDelta.Value || !deviceScaleParameter.NeedsReference && aktSettings.ShowAbsolute.Value;
                         // Non-absolute guide indices are active whenever the standard has a
                         // settings entry for that index.
                         return true;
@@ -167,7 +167,7 @@ namespace Lorvenex.Data.Services
                         var aktSettings = settings.AppearanceScaleSettings.OfType<Spectro2ProfilerAppearanceScaleSettings>().FirstOrDefault(s => physicalDeviceDictionary.GetAppearanceType(s.DeviceParameter) == appType);
                         if (aktSettings is null)
                             return false;
-                        return deviceScaleParameter.NeedsReference && (bool)aktSettings.ShowDelta || !deviceScaleParameter.NeedsReference && (bool)aktSettings.ShowAbsolute;
+                        return deviceScaleParameter.NeedsReference && aktSettings.ShowDelta.Value || !deviceScaleParameter.NeedsReference && aktSettings.ShowAbsolute.Value;
                     }
                 case ScaleMeasureValue.Gloss:
                     {
@@ -175,7 +175,7 @@ namespace Lorvenex.Data.Services
 
                         // Gloss must be enabled, and the Delta or Absolute flag that fits the
                         // parameter must also be set.
-                        return gloss?.IsEnabled == true && (deviceScaleParameter.NeedsReference && (bool)gloss.ShowDelta || !deviceScaleParameter.NeedsReference && (bool)gloss.ShowAbsolute);
+                        return gloss?.IsEnabled == true && (deviceScaleParameter.NeedsReference && gloss.ShowDelta.Value || !deviceScaleParameter.NeedsReference && gloss.ShowAbsolute.Value);
                     }
 
                 case ScaleMeasureValue.SolidColorParameterDE:

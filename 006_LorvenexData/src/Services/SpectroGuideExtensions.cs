@@ -26,9 +26,9 @@ namespace Lorvenex.Data.Services
             // for the method, in that order.
             if (differenceScales is not false)
             {
-                scales = physicalDeviceDictionary.GetColorScalesForMethod(toleranceMethode, true, false, false);
-                scales = scales.Concat(physicalDeviceDictionary.GetColorScalesForMethod(toleranceMethode, true, true, false));
-                scales = scales.Concat(physicalDeviceDictionary.GetColorScalesForMethod(toleranceMethode, true, false, true));
+                scales = SolidColorScaleValueHelper.GetColorScalesForMethod(physicalDeviceDictionary, toleranceMethode, true, false, false);
+                scales = scales.Concat(SolidColorScaleValueHelper.GetColorScalesForMethod(physicalDeviceDictionary, toleranceMethode, true, true, false));
+                scales = scales.Concat(SolidColorScaleValueHelper.GetColorScalesForMethod(physicalDeviceDictionary, toleranceMethode, true, false, true));
             }
             else
             {
@@ -40,12 +40,12 @@ namespace Lorvenex.Data.Services
             if (differenceScales is not true)
             {
                 var deTolSet = standard.ToleranceSettings.HasDeToleranceSet();
-                scales = scales.Concat(physicalDeviceDictionary.GetColorScalesForMethod(toleranceMethode, false, false, false));
-                var abScales = physicalDeviceDictionary.GetColorScalesForMethod(toleranceMethode, false, true, false).ToList();
+                scales = scales.Concat(SolidColorScaleValueHelper.GetColorScalesForMethod(physicalDeviceDictionary, toleranceMethode, false, false, false));
+                var abScales = SolidColorScaleValueHelper.GetColorScalesForMethod(physicalDeviceDictionary, toleranceMethode, false, true, false).ToList();
                 // With no dE tolerance set and a method other than XYZ, the method's own H scales
                 // are replaced by the H difference scales of the XYZ method. When the method has
                 // no H scale, nothing is added.
-                if (!deTolSet && toleranceMethode != SolidColorMeasureMethod.XYZ)
+                if (!deTolSet && toleranceMethode != SolidColorMeasureMethod.Xyz)
                 {
                     var lchAngles = abScales.Where(s => s.Value == ScaleMeasureValue.H).ToList();
                     if (lchAngles.Any())
@@ -58,15 +58,14 @@ namespace Lorvenex.Data.Services
                         }
 
                         abScales.AddRange(
-                            physicalDeviceDictionary
-                                .GetColorScalesForMethod(SolidColorMeasureMethod.XYZ, true, true, false)
+                            SolidColorScaleValueHelper.GetColorScalesForMethod(physicalDeviceDictionary, SolidColorMeasureMethod.Xyz, true, true, false)
                                 .Where(s => s.Value == ScaleMeasureValue.H)
                                 .ToList());
                     }
                 }
 
                 scales = scales.Concat(abScales);
-                scales = scales.Concat(physicalDeviceDictionary.GetColorScalesForMethod(toleranceMethode, false, false, true));
+                scales = scales.Concat(SolidColorScaleValueHelper.GetColorScalesForMethod(physicalDeviceDictionary, toleranceMethode, false, false, true));
             }
 
             // SpectroGuide dE scales without a SpectroGuide index are dropped here and also in the

@@ -10,8 +10,8 @@ namespace Lorvenex.Data.Xml
 			// filled in the measure value.
 			base.ParseElement(parent, element, item);
 			MeasureValue measureValue = (MeasureValue)item;
-			ReadAttributeGuid(element, nameof(measureValue.TargetDeviceGroupId), (v) => measureValue.SetTargetDeviceGroupId(v));
-			ReadAttributeBool(element, nameof(measureValue.ForceCompensated), (v) => measureValue.SetForceCompensated(v));
+			ReadAttributeGuid(element, "TargetDeviceGroupId", (v) => measureValue.SetTargetDeviceGroupId(v));
+			ReadAttributeBool(element, "ForceCompensated", (v) => measureValue.SetForceCompensated(v));
 		}
 	}
 }

@@ -25,6 +25,5 @@ namespace Lorvenex.Data.Common
         MetamerismIndexF1110 = 31,
         MetamerismIndexF122 = 32,
         MetamerismIndexF1210 = 33,
-        VciMipa,
     }
 }

@@ -312,7 +312,7 @@ namespace Lorvenex.Data.Math.SpectroGuide
             {
                 scales.AddRange(Enum.GetValues(typeof(SpectroGuideIndex))
                     .OfType<SpectroGuideIndex>()
-                    .Select(value => dictionary.GetIndex(value, angle))
+                    .Select(value => dictionary.GetIndex(value, angle, false))
                     .Where(s =>
                     {
                         var index = dictionary.GetSpectroGuideIndexForParameter(s);
@@ -437,10 +437,10 @@ namespace Lorvenex.Data.Math.SpectroGuide
                     if (!calculate)
                     {
                         //E* star special case, where tristimulus calc is used
-                        if (method == SolidColorMeasureMethod.dE_star ||
-                            method == SolidColorMeasureMethod.dE_star94 ||
-                            method == SolidColorMeasureMethod.dE_starCMC ||
-                            method == SolidColorMeasureMethod.dE_star00 ||
+                        if (method == SolidColorMeasureMethod.dEStar ||
+                            method == SolidColorMeasureMethod.de94 ||
+                            method == SolidColorMeasureMethod.deCMC ||
+                            method == SolidColorMeasureMethod.dE2000 ||
                             method == SolidColorMeasureMethod.dE_starA)
                         {
                             // The dE* family of methods reads Lab and LCh values from the
@@ -453,7 +453,7 @@ namespace Lorvenex.Data.Math.SpectroGuide
                     {
                         //special case for icm
                         calculate = sParams.Angle.IsFlAngle() && sParams.Value == ScaleMeasureValue.DeltaE &&
-                                    sParams.SolidColorMethod == SolidColorMeasureMethod.dE_star94;
+                                    sParams.SolidColorMethod == SolidColorMeasureMethod.de94;
                     }
 
 
@@ -586,7 +586,7 @@ namespace Lorvenex.Data.Math.SpectroGuide
             {
                 musedScales.AddRange(Enum.GetValues(typeof(SpectroGuideIndex))
                     .OfType<SpectroGuideIndex>()
-                    .Select(value => dictionary.GetIndex(value, angle))
+                    .Select(value => dictionary.GetIndex(value, angle, false))
                     .Where(s =>
                     {
                         var index = dictionary.GetSpectroGuideIndexForParameter(s);
@@ -664,7 +664,7 @@ namespace Lorvenex.Data.Math.SpectroGuide
                 // illuminant slot. This sign is the reverse of the gloss difference. The delta's
                 // spread comes from the zone. A delta is only written when both sides have the
                 // absolute value.
-                var rParam = dictionary.GetIndex(index.Item1, index.Item2.Angle);
+                var rParam = dictionary.GetIndex(index.Item1, index.Item2.Angle, false);
                 var tempValue = template.GetMeasureValueForIllObs(useIllObsNumber)?.GetScaleValue(rParam.Id);
                 var zoneValue = zone.GetMeasureValueForIllObs(useIllObsNumber)?.GetScaleValue(rParam.Id);
                 if (tempValue != null && zoneValue != null)
@@ -718,10 +718,10 @@ namespace Lorvenex.Data.Math.SpectroGuide
                     if (!calculate)
                     {
                         //E* star special case, where tristimulus calc is used
-                        if (method == SolidColorMeasureMethod.dE_star ||
-                            method == SolidColorMeasureMethod.dE_star94 ||
-                            method == SolidColorMeasureMethod.dE_starCMC ||
-                            method == SolidColorMeasureMethod.dE_star00 ||
+                        if (method == SolidColorMeasureMethod.dEStar ||
+                            method == SolidColorMeasureMethod.de94 ||
+                            method == SolidColorMeasureMethod.deCMC ||
+                            method == SolidColorMeasureMethod.dE2000 ||
                             method == SolidColorMeasureMethod.dE_starA)
                         {
                             // In this delta pass the Tristimulus substitute for dE* methods
@@ -1470,10 +1470,10 @@ namespace Lorvenex.Data.Math.SpectroGuide
                 {
                     switch (scale.SolidColorMethod)
                     {
-                        case SolidColorMeasureMethod.dE_99:
-                        case SolidColorMeasureMethod.dE_99o:
+                        case SolidColorMeasureMethod.dE99:
+                        case SolidColorMeasureMethod.dE99o:
                             return p.dLab_99.dL;
-                        case SolidColorMeasureMethod.dE_h:
+                        case SolidColorMeasureMethod.dEh:
                             return p.dLab_h.dL;
                         default:
                             return p.dLab.dL;
@@ -1483,10 +1483,10 @@ namespace Lorvenex.Data.Math.SpectroGuide
                 {
                     switch (scale.SolidColorMethod)
                     {
-                        case SolidColorMeasureMethod.dE_99:
-                        case SolidColorMeasureMethod.dE_99o:
+                        case SolidColorMeasureMethod.dE99:
+                        case SolidColorMeasureMethod.dE99o:
                             return p.dLab_99.da;
-                        case SolidColorMeasureMethod.dE_h:
+                        case SolidColorMeasureMethod.dEh:
                             return p.dLab_h.da;
                         default:
                             return p.dLab.da;
@@ -1496,10 +1496,10 @@ namespace Lorvenex.Data.Math.SpectroGuide
                 {
                     switch (scale.SolidColorMethod)
                     {
-                        case SolidColorMeasureMethod.dE_99:
-                        case SolidColorMeasureMethod.dE_99o:
+                        case SolidColorMeasureMethod.dE99:
+                        case SolidColorMeasureMethod.dE99o:
                             return p.dLab_99.db;
-                        case SolidColorMeasureMethod.dE_h:
+                        case SolidColorMeasureMethod.dEh:
                             return p.dLab_h.db;
                         default:
                             return p.dLab.db;
@@ -1508,8 +1508,8 @@ namespace Lorvenex.Data.Math.SpectroGuide
                 case ScaleMeasureValue.DeltaC:
                     switch (scale.SolidColorMethod)
                     {
-                        case SolidColorMeasureMethod.dE_99:
-                        case SolidColorMeasureMethod.dE_99o:
+                        case SolidColorMeasureMethod.dE99:
+                        case SolidColorMeasureMethod.dE99o:
                             return p.dLCH_99.dC;
                         default:
                             return p.dLCH.dC;
@@ -1517,8 +1517,8 @@ namespace Lorvenex.Data.Math.SpectroGuide
                 case ScaleMeasureValue.DeltaH:
                     switch (scale.SolidColorMethod)
                     {
-                        case SolidColorMeasureMethod.dE_99:
-                        case SolidColorMeasureMethod.dE_99o:
+                        case SolidColorMeasureMethod.dE99:
+                        case SolidColorMeasureMethod.dE99o:
                             return p.dLCH_99.dH;
                         default:
                             return p.dLCH.dH;
@@ -1528,18 +1528,18 @@ namespace Lorvenex.Data.Math.SpectroGuide
                     switch (scale.SolidColorMethod)
                     {
                         // dE*a uses the plain dE*ab value.
-                        case SolidColorMeasureMethod.dE_star:
+                        case SolidColorMeasureMethod.dEStar:
                             return p.dE;
-                        case SolidColorMeasureMethod.dE_star94:
+                        case SolidColorMeasureMethod.de94:
                             return p.dE_94;
-                        case SolidColorMeasureMethod.dE_99:
-                        case SolidColorMeasureMethod.dE_99o:
+                        case SolidColorMeasureMethod.dE99:
+                        case SolidColorMeasureMethod.dE99o:
                             return p.dE_99;
-                        case SolidColorMeasureMethod.dE_star00:
+                        case SolidColorMeasureMethod.dE2000:
                             return p.dE_00;
-                        case SolidColorMeasureMethod.dE_starCMC:
+                        case SolidColorMeasureMethod.deCMC:
                             return p.dE_cmc;
-                        case SolidColorMeasureMethod.dE_h:
+                        case SolidColorMeasureMethod.dEh:
                             return p.dE_h;
                         case SolidColorMeasureMethod.dE_starA:
                             return p.dE;
@@ -1551,9 +1551,9 @@ namespace Lorvenex.Data.Math.SpectroGuide
                 {
                     switch (scale.SolidColorMethod)
                     {
-                        case SolidColorMeasureMethod.dE_99o:
+                        case SolidColorMeasureMethod.dE99o:
                             return p.Lab_99o.L;
-                        case SolidColorMeasureMethod.dE_h:
+                        case SolidColorMeasureMethod.dEh:
                             return p.Lab_h.L;
                         default:
                             return p.Lab.L;
@@ -1563,9 +1563,9 @@ namespace Lorvenex.Data.Math.SpectroGuide
                 {
                     switch (scale.SolidColorMethod)
                     {
-                        case SolidColorMeasureMethod.dE_99o:
+                        case SolidColorMeasureMethod.dE99o:
                             return p.Lab_99o.a;
-                        case SolidColorMeasureMethod.dE_h:
+                        case SolidColorMeasureMethod.dEh:
                             return p.Lab_h.a;
                         default:
                             return p.Lab.a;
@@ -1575,9 +1575,9 @@ namespace Lorvenex.Data.Math.SpectroGuide
                 {
                     switch (scale.SolidColorMethod)
                     {
-                        case SolidColorMeasureMethod.dE_99o:
+                        case SolidColorMeasureMethod.dE99o:
                             return p.Lab_99o.b;
-                        case SolidColorMeasureMethod.dE_h:
+                        case SolidColorMeasureMethod.dEh:
                             return p.Lab_h.b;
                         default:
                             return p.Lab.b;
@@ -1586,7 +1586,7 @@ namespace Lorvenex.Data.Math.SpectroGuide
                 case ScaleMeasureValue.LCh_C:
                     switch (scale.SolidColorMethod)
                     {
-                        case SolidColorMeasureMethod.dE_99o:
+                        case SolidColorMeasureMethod.dE99o:
                             return p.LCh_99o.C;
                         default:
                             return p.LCh.C;
@@ -1594,7 +1594,7 @@ namespace Lorvenex.Data.Math.SpectroGuide
                 case ScaleMeasureValue.LCh_H:
                     switch (scale.SolidColorMethod)
                     {
-                        case SolidColorMeasureMethod.dE_99o:
+                        case SolidColorMeasureMethod.dE99o:
                             return p.LCh_99o.h;
                         default:
                             return p.LCh.h;
@@ -1605,22 +1605,22 @@ namespace Lorvenex.Data.Math.SpectroGuide
                     {
                         switch (index)
                         {
-                            case SpectroGuideIndex.WI_E313_73:
+                            case SpectroGuideIndex.WIE313_73:
                                 return p.WI_E313_73;
 
-                            case SpectroGuideIndex.WI_CIE_E313_96:
+                            case SpectroGuideIndex.WICIE_E313:
                                 return p.WI_CIE_E313_96;
 
-                            case SpectroGuideIndex.YI_E313_73:
+                            case SpectroGuideIndex.YIE313_73:
                                 return p.YI_E313_73;
 
-                            case SpectroGuideIndex.WI_Berger:
+                            case SpectroGuideIndex.WIBerger:
                                 return p.WI_Berger;
 
-                            case SpectroGuideIndex.YI_CIE_E313_96:
+                            case SpectroGuideIndex.YICIE_E313:
                                 return p.YI_CIE_E313_96;
 
-                            case SpectroGuideIndex.YI_D1925:
+                            case SpectroGuideIndex.YID1925:
                                 return p.YI_D1925;
 
                             case SpectroGuideIndex.GS:
@@ -1638,7 +1638,7 @@ namespace Lorvenex.Data.Math.SpectroGuide
                             case SpectroGuideIndex.dM:
                                 return p.dM;
 
-                            case SpectroGuideIndex.MI:
+                            case SpectroGuideIndex.MI_Ill_Obs:
                                 return p.MI;
 
                             case SpectroGuideIndex.Opacity:
@@ -1646,13 +1646,13 @@ namespace Lorvenex.Data.Math.SpectroGuide
 
                             // These strength indices are filled in by
                             // CalculateTintingStrengthValues, so this path returns NaN for them.
-                            case SpectroGuideIndex.AppTs:
+                            case SpectroGuideIndex.APPTS:
                                 return float.NaN;
 
-                            case SpectroGuideIndex.MaxTs:
+                            case SpectroGuideIndex.TSMax:
                                 return float.NaN;
 
-                            case SpectroGuideIndex.WaveScanTs:
+                            case SpectroGuideIndex.TS:
                                 return float.NaN;
                         }
                     }
@@ -1824,7 +1824,7 @@ namespace Lorvenex.Data.Math.SpectroGuide
                                 // Single requires exactly one absolute scale per angle and index;
                                 // it throws if there are none or several. Results are written to
                                 // IllObs1 only, which must exist.
-                                var p = physicalDict.GetAllDeviceScales().Single(s => s.Angle == angle && !s.NeedsReference && physicalDict.GetSpectroGuideIndexForParameter(s) == SpectroGuideIndex.WaveScanTs);
+                                var p = physicalDict.GetAllDeviceScales().Single(s => s.Angle == angle && !s.NeedsReference && physicalDict.GetSpectroGuideIndexForParameter(s) == SpectroGuideIndex.TS);
                                 foreach (var m in measurements)
                                 {
                                     var ts = GetWavescanTS(standard.SpectroGuideSettings, m, reference, s.Wavelength.Value, angle);
@@ -1838,7 +1838,7 @@ namespace Lorvenex.Data.Math.SpectroGuide
                             }
                         case SpectroGuideScaleTSMaxSettings:
                             {
-                                var p = physicalDict.GetAllDeviceScales().Single(s => s.Angle == angle && !s.NeedsReference && physicalDict.GetSpectroGuideIndexForParameter(s) == SpectroGuideIndex.MaxTs);
+                                var p = physicalDict.GetAllDeviceScales().Single(s => s.Angle == angle && !s.NeedsReference && physicalDict.GetSpectroGuideIndexForParameter(s) == SpectroGuideIndex.TSMax);
                                 foreach (var m in measurements)
                                 {
                                     var ts = GetMaxTS(standard.SpectroGuideSettings, m, reference, angle);
@@ -1850,7 +1850,7 @@ namespace Lorvenex.Data.Math.SpectroGuide
                             }
                         case SpectroGuideScaleAPPTSSettings:
                             {
-                                var p = physicalDict.GetAllDeviceScales().Single(s => s.Angle == angle && !s.NeedsReference && physicalDict.GetSpectroGuideIndexForParameter(s) == SpectroGuideIndex.AppTs);
+                                var p = physicalDict.GetAllDeviceScales().Single(s => s.Angle == angle && !s.NeedsReference && physicalDict.GetSpectroGuideIndexForParameter(s) == SpectroGuideIndex.APPTS);
                                 foreach (var m in measurements)
                                 {
                                     var ts = GetATS(standard.SpectroGuideSettings, m, reference, angle);

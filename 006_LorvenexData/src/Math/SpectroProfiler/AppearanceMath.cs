@@ -362,13 +362,13 @@ namespace Lorvenex.Data.Math.SpectroProfiler
                     case (Spectro2ProfilerAppearanceScaleType.MeanReflectivity):
                         yield return new ScaleValue(appearanceScaleParameter.Id, results.meanReflectivity);
                         break;
-                    case (Spectro2ProfilerAppearanceScaleType.MeanPeakDistance):
+                    case (Spectro2ProfilerAppearanceScaleType.MicroMeanPeakDistance):
                         yield return new ScaleValue(appearanceScaleParameter.Id, results.meanPeakDistance);
                         break;
-                    case (Spectro2ProfilerAppearanceScaleType.MeanLocalAmplitude):
+                    case (Spectro2ProfilerAppearanceScaleType.MicroMeanLocalAmplitude):
                         yield return new ScaleValue(appearanceScaleParameter.Id, results.meanLocalAmplitude);
                         break;
-                    case (Spectro2ProfilerAppearanceScaleType.FineReflectivityContrast):
+                    case (Spectro2ProfilerAppearanceScaleType.MicroReflectivityContrast):
                         yield return new ScaleValue(appearanceScaleParameter.Id, results.reflectivityContrast);
                         break;
                     default:
@@ -395,7 +395,7 @@ namespace Lorvenex.Data.Math.SpectroProfiler
                     case (Spectro2ProfilerAppearanceScaleType.MeanReflectivity):
                         yield return new ScaleValue(appearanceScaleParameter.Id, results.meanReflectivity);
                         break;
-                    case (Spectro2ProfilerAppearanceScaleType.IndicatrixReflectivityContrast):
+                    case (Spectro2ProfilerAppearanceScaleType.IndicatrixContrast):
                         yield return new ScaleValue(appearanceScaleParameter.Id, results.reflectivityContrast);
                         break;
                     default:

@@ -22,14 +22,14 @@ namespace Lorvenex.Data.Math.SpectroProfiler
             toleranceMethodeDictionary = new List<ToleranceMethodeRelation>();
             // Names here are what the string conversions accept and return, e.g. "dE cmc" with a
             // space; changing one breaks stored strings.
-            toleranceMethodeDictionary.Add(new ToleranceMethodeRelation(TSpectro2ProfilerToleranceMethode.dEStar,    "dE*",    Common.SolidColorMeasureMethod.DEStar, SpectroGuideToleranceMethodeEnum.dEStar));
-            toleranceMethodeDictionary.Add(new ToleranceMethodeRelation(TSpectro2ProfilerToleranceMethode.dEcmc,     "dE cmc", Common.SolidColorMeasureMethod.DEcmc, SpectroGuideToleranceMethodeEnum.dEcmc));
-            toleranceMethodeDictionary.Add(new ToleranceMethodeRelation(TSpectro2ProfilerToleranceMethode.dEStar94,  "dEStar94", Common.SolidColorMeasureMethod.DEStar94, SpectroGuideToleranceMethodeEnum.dEStar94));
-            toleranceMethodeDictionary.Add(new ToleranceMethodeRelation(TSpectro2ProfilerToleranceMethode.dE_2000,   "dE2000", Common.SolidColorMeasureMethod.DE2000, SpectroGuideToleranceMethodeEnum.dE2000));
-            toleranceMethodeDictionary.Add(new ToleranceMethodeRelation(TSpectro2ProfilerToleranceMethode.dE99,      "dE99", Common.SolidColorMeasureMethod.DE99, SpectroGuideToleranceMethodeEnum.dE99));
-            toleranceMethodeDictionary.Add(new ToleranceMethodeRelation(TSpectro2ProfilerToleranceMethode.dEh,       "dEh", Common.SolidColorMeasureMethod.DEh, SpectroGuideToleranceMethodeEnum.dEh));
-            toleranceMethodeDictionary.Add(new ToleranceMethodeRelation(TSpectro2ProfilerToleranceMethode.XYZ,       "XYZ", Common.SolidColorMeasureMethod.XYZ, SpectroGuideToleranceMethodeEnum.Xyz));
-            toleranceMethodeDictionary.Add(new ToleranceMethodeRelation(TSpectro2ProfilerToleranceMethode.dE99o,     "dE99o", Common.SolidColorMeasureMethod.DE99O, SpectroGuideToleranceMethodeEnum.dE99o));
+            toleranceMethodeDictionary.Add(new ToleranceMethodeRelation(TSpectro2ProfilerToleranceMethode.dEStar,    "dE*",    Common.SolidColorMeasureMethod.dEStar, SpectroGuideToleranceMethodeEnum.dEStar));
+            toleranceMethodeDictionary.Add(new ToleranceMethodeRelation(TSpectro2ProfilerToleranceMethode.dEcmc,     "dE cmc", Common.SolidColorMeasureMethod.deCMC, SpectroGuideToleranceMethodeEnum.dEcmc));
+            toleranceMethodeDictionary.Add(new ToleranceMethodeRelation(TSpectro2ProfilerToleranceMethode.dEStar94,  "dEStar94", Common.SolidColorMeasureMethod.de94, SpectroGuideToleranceMethodeEnum.dEStar94));
+            toleranceMethodeDictionary.Add(new ToleranceMethodeRelation(TSpectro2ProfilerToleranceMethode.dE_2000,   "dE2000", Common.SolidColorMeasureMethod.dE2000, SpectroGuideToleranceMethodeEnum.dE2000));
+            toleranceMethodeDictionary.Add(new ToleranceMethodeRelation(TSpectro2ProfilerToleranceMethode.dE99,      "dE99", Common.SolidColorMeasureMethod.dE99, SpectroGuideToleranceMethodeEnum.dE99));
+            toleranceMethodeDictionary.Add(new ToleranceMethodeRelation(TSpectro2ProfilerToleranceMethode.dEh,       "dEh", Common.SolidColorMeasureMethod.dEh, SpectroGuideToleranceMethodeEnum.dEh));
+            toleranceMethodeDictionary.Add(new ToleranceMethodeRelation(TSpectro2ProfilerToleranceMethode.XYZ,       "XYZ", Common.SolidColorMeasureMethod.Xyz, SpectroGuideToleranceMethodeEnum.Xyz));
+            toleranceMethodeDictionary.Add(new ToleranceMethodeRelation(TSpectro2ProfilerToleranceMethode.dE99o,     "dE99o", Common.SolidColorMeasureMethod.dE99o, SpectroGuideToleranceMethodeEnum.dE99o));
         }
         
         /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Lorvenex.Data.Common;
-using Lorvenex.Data.Model.Resources;
 
 namespace Lorvenex.Data.Model.FilmThickness {
   /// <summary>
@@ -30,7 +29,7 @@ namespace Lorvenex.Data.Model.FilmThickness {
       get { return GetModel().ColorName; }
       set {
         GetModel().ColorName = value;
-        RaiseThisPropertyChanged("ColorName");
+        RaisePropertyChanged("ColorName");
       }
     }
 
@@ -38,7 +37,7 @@ namespace Lorvenex.Data.Model.FilmThickness {
       get { return GetModel().Code; }
       set {
         GetModel().Code = value;
-        RaiseThisPropertyChanged("Code");
+        RaisePropertyChanged("Code");
       }
     }
 
@@ -46,7 +45,7 @@ namespace Lorvenex.Data.Model.FilmThickness {
       get { return GetModel().Vendor; }
       set {
         GetModel().Vendor = value;
-        RaiseThisPropertyChanged("Vendor");
+        RaisePropertyChanged("Vendor");
       }
     }
 
@@ -54,7 +53,7 @@ namespace Lorvenex.Data.Model.FilmThickness {
       get { return GetModel().Velocity; }
       set {
         GetModel().Velocity = value;
-        RaiseThisPropertyChanged("Velocity");
+        RaisePropertyChanged("Velocity");
       }
     }
 
@@ -75,7 +74,7 @@ namespace Lorvenex.Data.Model.FilmThickness {
           // into a loop.
           if (value.HasValue && item != this && item.Scale == value) { item.Scale = null; }
         }
-        RaiseThisPropertyChanged("Scale");
+        RaisePropertyChanged("Scale");
         //invoke property changed event, because Reset ProjectDataCache requied
         root.OnPropertyChanged(new InheritancePropertyInt32(PropertyCollection, PropertyIdentifier.Empty, 0), "Scale");
       }

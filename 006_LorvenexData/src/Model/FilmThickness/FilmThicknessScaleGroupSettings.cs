@@ -1,4 +1,3 @@
-using Lorvenex.Common.Property;
 using System;
 using System.Linq;
 
@@ -26,7 +25,7 @@ namespace Lorvenex.Data.Model.FilmThickness
             if (withTolerances)
             {
                 // Defaults are requested with id 1 and the Data type.
-                this.Tolerance = AddProp(new InheritancePropertyScaleTolerance(PropertyCollection, new Common.Property.PropertyIdentifier(NumberRange.Id_FilmThicknessScaleGroupTolerance), parent.GetDefaultTolerance(1, toleranceGroup, ToleranceScaleSettingsFascade.DefaultToleranceType.Data), canSetMinFailed, canSetMinWarning, canSetMaxWarning, canSetMaxFailed, canSetTarget) { MaxValueAllowed = maxValueAllowed, MinValueAllowed = minValueAllowed });
+                this.Tolerance = AddProp(new InheritancePropertyScaleTolerance(PropertyCollection, new PropertyIdentifier(NumberRange.Id_FilmThicknessScaleGroupTolerance), parent.GetDefaultTolerance(1, toleranceGroup, ToleranceScaleSettingsFascade.DefaultToleranceType.Data), canSetMinFailed, canSetMinWarning, canSetMaxWarning, canSetMaxFailed, canSetTarget) { MaxValueAllowed = maxValueAllowed, MinValueAllowed = minValueAllowed });
             }
         }
 

@@ -19,9 +19,15 @@ namespace Lorvenex.Data.Model.FilmThickness
         private bool syncing;
 
         public FilmThicknessSettings(InheritanceFascadeRoot root, InheritanceFascadeBase parent,
-			InheritancePropertyCollection propertyCollection, bool withTolerances)
+			InheritancePropertyCollection propertyCollection, bool withTolerances, bool supportsValueSettings = false)
             : base(root, parent, propertyCollection, withTolerances)
         {
+            this.LayerSettings = this.Add(new FilmThicknessLayerSettingsFascade(this));
+            if (supportsValueSettings)
+            {
+                this.ValueSettings = this.Add(new FilmThicknessValueSettingsFascade((StandardFascade)root, propertyCollection, this));
+            }
+
             this.ThicknessMil = this.Add(new FilmThicknessScaleThicknessMilSettings(this));
             this.ThicknessMic = this.Add(new FilmThicknessScaleThicknessMicSettings(this));
 
@@ -46,6 +52,10 @@ namespace Lorvenex.Data.Model.FilmThickness
 			this.UseSingleTolerance = this.AddProp(new InheritancePropertyBool(propertyCollection, new PropertyIdentifier(NumberRange.Id_SingleToleranceMicroGloss), true));
 			this.UseSingleTolerance.PropertyChanged += this.HandleUseSingleToleranceChanged;
 		}
+
+		public FilmThicknessLayerSettingsFascade LayerSettings { get; }
+
+		public FilmThicknessValueSettingsFascade ValueSettings { get; }
 
 		public FilmThicknessScaleSettings ThicknessMil { get; }
 

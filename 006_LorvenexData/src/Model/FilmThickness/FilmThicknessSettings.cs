@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Lorvenex.Common;
 using Lorvenex.Data.Model;
 
 namespace Lorvenex.Data.Model.FilmThickness
@@ -93,7 +92,7 @@ namespace Lorvenex.Data.Model.FilmThickness
             StandardFascade = root;
             FilmThicknessSettings = parent;
 
-            var collectionIdentifier = new PropertyCollectionIdentifier(IsCollection, Properties.NumberRangeResources.ValueSettings_Description);
+            var collectionIdentifier = new PropertyCollectionIdentifier(IsCollection, Lorvenex.Properties.NumberRangeResources.ValueSettings_Description);
 
             this.PropertyCollection = new InheritancePropertyCollection(root, propertyCollection, collectionIdentifier, this, CreateCollection);
 
@@ -151,7 +150,7 @@ namespace Lorvenex.Data.Model.FilmThickness
             ToleranceGroup = toleranceGroup;
             FilmThicknessValueSettings = parent;
 
-            var collectionIdentifier = new PropertyCollectionIdentifier(IsCollection, Properties.NumberRangeResources.ValueToleranceGroup_Description);
+            var collectionIdentifier = new PropertyCollectionIdentifier(IsCollection, Lorvenex.Properties.NumberRangeResources.ValueToleranceGroup_Description);
 
             PropertyCollection = new InheritancePropertyCollection(root, parent.PropertyCollection, collectionIdentifier, this, CreateCollection);
         }
@@ -230,7 +229,7 @@ namespace Lorvenex.Data.Model.FilmThickness
                 var tol = new ValueToleranceGroup(this.ToleranceGroup.Guid);
                 // Each value is copied through the MeasureValue constructor rather than added by
                 // reference, so the merged standard gets its own instances.
-                tol.Items.AddRange(c.MeasureValues.Select(m => new MeasureValue(m)));
+                tol.Items.AddRange(c.MeasureValues.Select(m => MeasureValueOperations.Copy(m, false)));
                 valueSettings.Items.Add(tol);
             }
         }

@@ -1,4 +1,3 @@
-using Lorvenex.Common.Property;
 using System.Linq;
 
 namespace Lorvenex.Data.Model.HazeGard
@@ -13,7 +12,7 @@ namespace Lorvenex.Data.Model.HazeGard
         {
             // Default tolerance comes from the owning scale using the Data default type, which
             // leaves some limits as NaN.
-            this.Tolerance = AddProp(new InheritancePropertyScaleTolerance(PropertyCollection, new Common.Property.PropertyIdentifier(propId), parent.GetDefaultTolerance(propId.Id, toleranceGroup, ToleranceScaleSettingsFascade.DefaultToleranceType.Data), 0, 100));
+            this.Tolerance = AddProp(new InheritancePropertyScaleTolerance(PropertyCollection, new PropertyIdentifier(propId), parent.GetDefaultTolerance(propId.Id, toleranceGroup, ToleranceScaleSettingsFascade.DefaultToleranceType.Data), 0, 100));
             // No fallback default is returned for this property.
             Tolerance.ReturnDefaultValue = null;
           

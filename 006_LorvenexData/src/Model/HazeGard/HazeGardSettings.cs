@@ -1,7 +1,4 @@
-using Lorvenex.Common.Property;
 using Lorvenex.Data;
-using Lorvenex.Data.Model.Scale;
-using Lorvenex.Model;
 using System.Collections.Generic;
 
 namespace Lorvenex.Data.Model.HazeGard
@@ -37,7 +34,7 @@ namespace Lorvenex.Data.Model.HazeGard
 
             Clarity = Add<HazeGardScaleClaritySettings>(new HazeGardScaleClaritySettings(this, NumberRange.Id_HazeGardClarity, NumberRange.Id_HazeGardClarityProperty, dict.GetDeviceScale(506)));
             // Shared measurement count for all haze-meter scales, default 1.
-            this.CountMeasure = AddProp(new InheritancePropertyInt32(propertyCollection, new Common.Property.PropertyIdentifier(NumberRange.Id_StandardCountMeasureHaze), 1, 1, null));
+            this.CountMeasure = AddProp(new InheritancePropertyInt32(propertyCollection, new PropertyIdentifier(NumberRange.Id_StandardCountMeasureHaze), 1, 1, null));
         }
         /// <summary>
         /// Ids this settings block reports as its own, yielded lazily in the order below.

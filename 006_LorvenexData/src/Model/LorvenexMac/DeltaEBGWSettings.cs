@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using Lorvenex.Data.Facade.Common;
 
 namespace Lorvenex.Data.Model.LorvenexMac
 {
@@ -9,7 +8,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
     /// Tolerance settings for this standard with dE mean, dE total and dSE limits. It implements
     /// IScaleSettingsLimitParent so that limit changes come back through OnLimitChanged.
     /// </summary>
-    public class DeltaEBGWSettings : DeltaEColorSettings, Lorvenex.Data.Model.LorvenexMac.IScaleSettingsLimitParent
+    public class DeltaEBGWSettings : DeltaEColorSettings, IScaleSettingsLimitParent
     {
         private ScaleSettingsLimit _dEMean;
         private ScaleSettingsLimit _dETotal;
@@ -69,7 +68,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
                         MaxWarning = 1.0f,
                         IsSymmetric = false,
                         Mode = ScaleToleranceMode.Standard
-                    }, SupportsChecked: false, SupportsIndicatorDisplayMode: true));
+                    }, true));
             _dETotal = Add(new ScaleSettingsLimit(standardFascade, this, NumberRange.Id_dEtotal.Caption, NumberRange.Id_dEtotal,
                     new ScaleTolerance()
                     {
@@ -77,7 +76,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
                         MaxWarning = 1.0f,
                         IsSymmetric = false,
                         Mode = ScaleToleranceMode.Standard
-                    }, SupportsChecked: true, SupportsIndicatorDisplayMode: true));
+                    }, true));
 
             _dSE = Add(new ScaleSettingsLimit(standardFascade, this, NumberRange.Id_dSE.Caption, NumberRange.Id_dSE,
                     new ScaleTolerance()
@@ -86,12 +85,12 @@ namespace Lorvenex.Data.Model.LorvenexMac
                         MaxWarning = 1.4f,
                         IsSymmetric = false,
                         Mode = ScaleToleranceMode.Standard
-                    }, SupportsChecked: true, SupportsIndicatorDisplayMode: true));
+                    }, true));
 
             // Both pass/fail flags start off for this standard.
             PassFaildE = AddProp(new InheritancePropertyBool(StandardFascade.RootCollection, NumberRange.Id_dEPassFail, false));
             PassFaildLabCh = AddProp(new InheritancePropertyBool(StandardFascade.RootCollection, NumberRange.Id_LabChPassFail, false));
-            SFactorsSettings = Add(new SFactorsSettings(StandardFascade, parent: this, StandardFascade.RootCollection, autocalcDefault: true));
+            SFactorsSettings = Add(new SFactorsSettings(StandardFascade, parent: this, StandardFascade.RootCollection, autoCalcDefault: true));
         }
 
         public override ScaleSettingsLimit dETotal

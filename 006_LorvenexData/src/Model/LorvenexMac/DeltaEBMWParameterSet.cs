@@ -1,10 +1,6 @@
-using Lorvenex.Data.Converter;
-using Lorvenex.Data.Converter.Measure;
-using Lorvenex.Data.Data;
 using Lorvenex.Data.Model;
 using Lorvenex.Data.Model.LorvenexMac;
 using Lorvenex.Data.Services;
-using Lorvenex.Data.Set;
 
 namespace Lorvenex.Data.Model.LorvenexMac
 {

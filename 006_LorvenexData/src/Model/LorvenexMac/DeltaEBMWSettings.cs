@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using Lorvenex.Common.Logging;
-using Lorvenex.Data.Data;
-using Lorvenex.Data.Converter;
 using Lorvenex.Data.Model.LorvenexMac;
 using System.Linq;
 

@@ -2,17 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using Lorvenex.Common.Logging;
 using Lorvenex.Data;
 using Lorvenex.Data.Common;
-using Lorvenex.Data.Common.ColorFunctions;
-using Lorvenex.Data.Converter;
-using Lorvenex.Data.Data;
 using Lorvenex.Data.Model;
 using Lorvenex.Data.Model.LorvenexMac;
-using Lorvenex.Data.Model.Extensions;
-using Lorvenex.Data.Model.ReflectionExtensions;
-using Lorvenex.Data.Set;
 using Lorvenex.Properties;
 
 namespace Lorvenex.Data.Model.LorvenexMac
@@ -160,7 +153,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
 			}
 
 			// Runs on every property change, so the error clears as soon as the order is fixed.
-			Error = error ? Resources.SFactorTolerancesOutOfOrder : null;
+			Error = error ? Lorvenex.Properties.Resources.SFactorTolerancesOutOfOrder : null;
 
 			if (StdError == property)
 			{

@@ -1,9 +1,7 @@
 using System;
-using Lorvenex.Data.Data;
 using Lorvenex.Data.Model.LorvenexMac;
 using System.Collections.Generic;
 using Lorvenex.Data.Common;
-using Lorvenex.Data.Converter;
 using Lorvenex.Data.Math;
 
 namespace Lorvenex.Data.Model.LorvenexMac

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Lorvenex.Common;
 using Lorvenex.Data.Model;
 
 namespace Lorvenex.Data.Model.LorvenexMac
@@ -115,7 +114,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
             this.DeltaH = this.AddProp(new DeltaESyncFactorScaleTolerance(this, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_dH), resetDeltaH, true));
             this.DeltaA = this.AddProp(new DeltaESyncFactorScaleTolerance(this, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_da), resetDeltaA, true));
             this.DeltaB = this.AddProp(new DeltaESyncFactorScaleTolerance(this, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_db), resetDeltaB, true));
-            this.Sigma = this.AddProp(new InheritancePropertyFloat(this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_Sigma), reset: NumberRange.SigmaLCH));
+            this.Sigma = this.AddProp(new InheritancePropertyFloat(this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_Sigma), NumberRange.SigmaLCH));
             this.RotationAngle = this.AddProp(new InheritancePropertyFloat(this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_RotationAngle), 0));
             this.Coo = this.AddProp(new InheritancePropertyFloat(this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_Coo), 0));
             this.Loo = this.AddProp(new InheritancePropertyFloat(this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_Loo), 0));
@@ -188,7 +187,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
             // pass fail setting
             PassFaildE = this.AddProp(new InheritancePropertyBool(this.StandardFascade.RootCollection, new PropertyIdentifier(NumberRange.Id_dEPassFail), false));
             PassFaildLabCh = this.AddProp(new InheritancePropertyBool(this.StandardFascade.RootCollection, new PropertyIdentifier(NumberRange.Id_LabChPassFail), false));
-            this.SFactorsSettings = this.Add(new SFactorsSettings(this.StandardFascade, this, this.StandardFascade.RootCollection, isVisibleOverWrite: true));
+            this.SFactorsSettings = this.Add(new SFactorsSettings(this.StandardFascade, this, this.StandardFascade.RootCollection));
 
         }
 

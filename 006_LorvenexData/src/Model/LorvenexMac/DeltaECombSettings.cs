@@ -1,4 +1,3 @@
-using Lorvenex.Data.Model.Properties;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -76,7 +76,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
                     MaxWarning = 1f,
                     IsSymmetric = false,
                     Mode = ScaleToleranceMode.MaxOnly,
-                }, enabled: false, applyCalcWarningIndicator: true));
+                }, false));
 
             // dETotal
             _dETotal = Add(new ScaleSettingsLimit(standardFascade, this, NumberRange.Id_dEtotal.Caption,
@@ -87,7 +87,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
                     MaxWarning = 1f,
                     IsSymmetric = false,
                     Mode = ScaleToleranceMode.MaxOnly,
-                }, enabled: true, applyCalcWarningIndicator: true));
+                }, true));
 
             // dSE
             _dSE = Add(new ScaleSettingsLimit(standardFascade, this, NumberRange.Id_dSE.Caption,
@@ -98,7 +98,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
                     MaxWarning = 1.4f,
                     IsSymmetric = false,
                     Mode = ScaleToleranceMode.MaxOnly,
-                }, enabled: true, applyCalcWarningIndicator: true));
+                }, true));
 
             // Common
             PassFaildE = AddProp(new InheritancePropertyBool(StandardFascade.RootCollection,

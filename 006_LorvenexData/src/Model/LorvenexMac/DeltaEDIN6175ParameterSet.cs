@@ -29,7 +29,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
             // dE fails above 1.4 and warns above 1. Being MaxOnly, only the upper bound is
             // checked. With allowInherited, the value can come from a parent collection.
             DeltaE = AddProp(new InheritancePropertyScaleTolerance(PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_dE),
-                scaleToleranceDe, enabled: true, allowInherited: true));
+                scaleToleranceDe));
 
             DeltaL = AddProp(new DeltaESyncFactorScaleTolerance(this, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_dL), scaleTolerance));
             DeltaA = AddProp(new DeltaESyncFactorScaleTolerance(this, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_da), scaleTolerance));

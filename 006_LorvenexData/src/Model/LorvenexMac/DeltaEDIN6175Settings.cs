@@ -73,7 +73,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
                     MaxWarning = 1f,
                     IsSymmetric = false,
                     Mode = ScaleToleranceMode.MaxOnly,
-                }, enabled: true, applyCalcWarningIndicator: true));
+                }, true));
 
             // dETotal
             _dETotal = Add(new ScaleSettingsLimit(standardFascade, this, NumberRange.Id_dEtotal.Caption,
@@ -84,7 +84,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
                     MaxWarning = 1f,
                     IsSymmetric = false,
                     Mode = ScaleToleranceMode.MaxOnly,
-                }, enabled: false, applyCalcWarningIndicator: false));
+                }, false));
 
             // Common
             PassFaildE = AddProp(new InheritancePropertyBool(StandardFascade.RootCollection,

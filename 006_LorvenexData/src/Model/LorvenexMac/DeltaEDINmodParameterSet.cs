@@ -110,7 +110,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
             // This comes after the switch so that the component tolerances below receive their
             // angle-specific MaxFailed values.
             DeltaE = AddProp(new InheritancePropertyScaleTolerance(PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_dE),
-                scaleToleranceDe, enabled: true, allowInherited: true));
+                scaleToleranceDe));
 
             DeltaL = AddProp(new DeltaESyncFactorScaleTolerance(this, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_dL), scaleToleranceL));
             DeltaA = AddProp(new DeltaESyncFactorScaleTolerance(this, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_da), scaleToleranceA));

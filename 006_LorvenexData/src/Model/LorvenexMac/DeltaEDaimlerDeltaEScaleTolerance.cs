@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Linq;
-using Lorvenex.Data.Model.Annotations;
-using Lorvenex.Data.Model.Properties;
+using System.Diagnostics.CodeAnalysis;
 
 namespace Lorvenex.Data.Model.LorvenexMac
 {

@@ -1,4 +1,3 @@
-using Lorvenex.Data.Model.Properties;
 
 namespace Lorvenex.Data.Model.LorvenexMac
 {

@@ -1,4 +1,3 @@
-using Lorvenex.Data.Model.Properties;
 using System.Linq;
 
 namespace Lorvenex.Data.Model.LorvenexMac

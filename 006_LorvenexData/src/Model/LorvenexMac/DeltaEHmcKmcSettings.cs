@@ -1,4 +1,3 @@
-using Lorvenex.Data.Model.Base;
 using System.Collections.Generic;
 using System.Diagnostics.Contracts;
 using System.Linq;

@@ -69,7 +69,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
             DeltaH = AddProp(deltaHTol);
             Sigma = AddProp(new InheritancePropertyFloat(PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_Sigma),NumberRange.SigmaLab));
             RotationAngle = AddProp(new InheritancePropertyFloat(PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_RotationAngle), 0, -90, 90)
-                {Caption=Properties.Resources.CaptionLorvitraRotationAngle});
+                {Caption=Lorvenex.Properties.Resources.CaptionLorvitraRotationAngle});
             Coo = AddProp(new InheritancePropertyFloat(PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_Coo), 0));
             Loo = AddProp(new InheritancePropertyFloat(PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_Loo), 0));
             SFactorPercentage = AddProp(new SFactorPercentageFloat(standardFascade, (DeltaEColorSettings)parent, PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_SFactorPercentage)));

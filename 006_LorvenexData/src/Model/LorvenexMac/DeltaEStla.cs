@@ -5,7 +5,6 @@ namespace Lorvenex.Data.Model.LorvenexMac
     using System.Linq;
 
     using Lorvenex.Data.Common;
-    using Lorvenex.Data.Core.Database;
     using Lorvenex.Data.Math;
 
     /// <summary>

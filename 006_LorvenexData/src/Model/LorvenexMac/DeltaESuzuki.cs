@@ -4,7 +4,6 @@ namespace Lorvenex.Data.Model.LorvenexMac
     using System.Linq;
 
     using Lorvenex.Data.Common;
-    using Lorvenex.Data.Core.Database;
 
     /// <summary>
     /// Parameter set for one viewing angle under the Suzuki method; components start symmetric,

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Lorvenex.Data.Facade.Common;
 
 namespace Lorvenex.Data.Model.LorvenexMac
 {
@@ -74,7 +73,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
                         MaxWarning = 1.4f,
                         IsSymmetric = false,
                         Mode = ScaleToleranceMode.Standard
-                    }, SupportsChecked: true, SupportsIndicatorDisplayMode: true));
+                    }, true));
 
             // dE pass/fail evaluation is on by default for this standard.
             PassFaildE = AddProp(new InheritancePropertyBool(StandardFascade.RootCollection, NumberRange.Id_dEPassFail, true));
@@ -93,7 +92,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
         internal class SFactorsSettingsValvivia : SFactorsSettings
         {
             public SFactorsSettingsValvivia(StandardFascade standardFascade, DeltaEColorSettings parent, InheritancePropertyCollection propertyCollection)
-                : base(standardFascade, parent, propertyCollection, autocalcDefault: true)
+                : base(standardFascade, parent, propertyCollection, autoCalcDefault: true)
             {
             }
 

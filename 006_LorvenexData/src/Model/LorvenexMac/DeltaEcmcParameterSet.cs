@@ -1,7 +1,4 @@
-using Lorvenex.Common.Logging;
 using Lorvenex.Data.Common;
-using Lorvenex.Data.Converter;
-using Lorvenex.Data.Data;
 using Lorvenex.Data.Math;
 using Lorvenex.Data.Services;
 using System;

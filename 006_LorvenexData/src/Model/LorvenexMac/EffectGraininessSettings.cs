@@ -16,7 +16,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
 			var tolerance = new ScaleTolerance() { MaxFailed = 1.0f, MaxWarning = 0.8f, IsSymmetric = true, Mode = ScaleToleranceMode.Symmetric };
 			// Negative, max-only, min-only and symmetric limits are all allowed, and the warning
 			// is used.
-			Limit = AddProp(new InheritancePropertyScaleTolerance(PropertyCollection, new PropertyIdentifier(NumberRange.Id_EffectGraininessLimit), tolerance, canBeNegative: true, canBeMaxOnly: true, canBeMinOnly: true, canBeSymmetric: true, ignoreWarning: false));
+			Limit = AddProp(new InheritancePropertyScaleTolerance(PropertyCollection, new PropertyIdentifier(NumberRange.Id_EffectGraininessLimit), tolerance));
 			WeightedBy = AddProp(new InheritancePropertyFloat(PropertyCollection, new PropertyIdentifier(NumberRange.Id_EffectGraininessWeightedBy), 1.0f));
 		}
 	}
@@ -26,7 +26,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
 		public InheritancePropertyBool PassFail { get; private set; }
 
 		public EffectScaleSettings(StandardFascade root, EffectSettings parent, InheritancePropertyCollection parentCollection, PropertyCollectionIdentifier identifier)
-						: base(root, parent, parentCollection, identifier, isCustomizable: true)
+						: base(root, parent, parentCollection, identifier)
 		{
 
 			// Pass or fail on this effect scale is on by default.

@@ -8,7 +8,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
   public class LorvenexMacScaleVciMipaSettings : LorvenexMacColorIndexScaleSettings
   {
     public LorvenexMacScaleVciMipaSettings(LorvenexMacIndicesSettings parent)
-      : base(parent, NumberRange.Id_LorvenexMacVciMipa, LorvenexMacIndex.VciMipa)
+      : base(parent, NumberRange.Id_LorvenexMacVciMipa, LorvenexMacIndex.VCIMIPA)
     {
     }
   }

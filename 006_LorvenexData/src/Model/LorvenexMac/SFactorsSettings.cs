@@ -192,7 +192,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
         /// </summary>
         /// <param name="standard"></param>
         /// <param name="value">The value.</param>
-        public void CalcSFactors(Standard standard, MeasureValue value)
+        public virtual void CalcSFactors(Standard standard, MeasureValue value)
         {
             CalcSFactorsParameter(standard, value, SFactorsParameterType.SFactors);
         }

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using Lorvenex.CollectionExtensions;
-using Lorvenex.Data.Facade.Common;
 using Lorvenex.Data.Math;
 using Lorvenex.Properties;
 
@@ -121,7 +119,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
 
                 // Each measurement is copied through the MeasureValue constructor, so the merged
                 // group holds its own MeasureValue objects, not the instances in this group.
-                newValueToleranceGroup.Items.AddRange(valueToleranceGroup.MeasureValues.Select(m => new MeasureValue(m)));
+                newValueToleranceGroup.Items.AddRange(valueToleranceGroup.MeasureValues.Select(m => MeasureValueOperations.Copy(m, false)));
 
                 valueSettings.Items.Add(newValueToleranceGroup);
             }

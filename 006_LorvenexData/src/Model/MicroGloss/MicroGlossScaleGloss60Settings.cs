@@ -10,7 +10,7 @@ namespace Lorvenex.Data.Model.MicroGloss
         /// scale, so a gloss value never exceeds what full reflectivity converts to.
         /// </summary>
         public MicroGlossScaleGloss60Settings(MicroGlossSettings parent) : base(parent, NumberRange.Id_MicroGlossGloss60,
-                                                                                Common.PhysicalDeviceDictionary.MicroGlossGloss60, minValueAllowed: 0, maxValueAllowed: Math.BYKmacMath.Instance.GetMicroGlossUnitConversionFactor(NumberRange.Id_MicroGlossReflectivity60.Id).Item2 * 100, isSignedPercent: true)
+                                                                                Common.PhysicalDeviceDictionary.MicroGlossGloss60, minValueAllowed: 0, maxValueAllowed: Math.BYKmacMath.Instance.GetMicroGlossUnitConversionFactor(NumberRange.Id_MicroGlossReflectivity60.Id).Item2 * 100)
         {
         }
 

@@ -10,7 +10,7 @@ namespace Lorvenex.Data.Model.MicroGloss
         /// scale, so a gloss value never exceeds what full reflectivity converts to.
         /// </summary>
         public MicroGlossScaleGloss75Settings(MicroGlossSettings parent) : base(parent, NumberRange.Id_MicroGlossGloss75,
-                                                                                Common.PhysicalDeviceDictionary.MicroGlossGloss75, minValueAllowed: 0, maxValueAllowed: Math.BYKmacMath.Instance.GetMicroGlossUnitConversionFactor(NumberRange.Id_MicroGlossReflectivity75.Id).Item2 * 100, isSignedPercent: true)
+                                                                                Common.PhysicalDeviceDictionary.MicroGlossGloss75, minValueAllowed: 0, maxValueAllowed: Math.BYKmacMath.Instance.GetMicroGlossUnitConversionFactor(NumberRange.Id_MicroGlossReflectivity75.Id).Item2 * 100)
         {
         }
 

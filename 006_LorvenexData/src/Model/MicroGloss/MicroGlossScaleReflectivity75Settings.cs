@@ -10,7 +10,7 @@ namespace Lorvenex.Data.Model.MicroGloss
         /// derive their own upper limit from.
         /// </summary>
         public MicroGlossScaleReflectivity75Settings(MicroGlossSettings parent) : base(parent, NumberRange.Id_MicroGlossReflectivity75,
-                                                                                       Common.PhysicalDeviceDictionary.MicroGlossReflectivity75, minValueAllowed: 0, maxValueAllowed: 100, isSignedPercent: true)
+                                                                                       Common.PhysicalDeviceDictionary.MicroGlossReflectivity75, minValueAllowed: 0, maxValueAllowed: 100)
         {
         }
 

@@ -10,7 +10,7 @@ namespace Lorvenex.Data.Model.MicroGloss
         /// derive their own upper limit from.
         /// </summary>
         public MicroGlossScaleReflectivity85Settings(MicroGlossSettings parent) : base(parent, NumberRange.Id_MicroGlossReflectivity85,
-                                                                                       Common.PhysicalDeviceDictionary.MicroGlossReflectivity85, minValueAllowed: 0, maxValueAllowed: 100, isSignedPercent: true)
+                                                                                       Common.PhysicalDeviceDictionary.MicroGlossReflectivity85, minValueAllowed: 0, maxValueAllowed: 100)
         {
         }
 

@@ -1,4 +1,3 @@
-using Lorvenex.Data.Logging;
 using Lorvenex.Data.Math;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,4 @@
-using Lorvenex.Data.Model.Scale;
-using Lorvenex.Common.Property;
 using Lorvenex.Data;
-using Lorvenex.Model;
 using System;
 using System.ComponentModel;
 using System.Linq;
@@ -48,9 +45,9 @@ namespace Lorvenex.Data.Model.MicroGloss
             }
             // Defaults to microns for thickness and Gu for gloss, so gloss and micron scales are
             // the relevant ones until changed.
-            this.ThicknessUnit = AddProp(new InheritancePropertyEnum(this.PropertyCollection, new Common.Property.PropertyIdentifier(NumberRange.Id_StandardMicroGlossScaleThicknessUnit),
+            this.ThicknessUnit = AddProp(new InheritancePropertyEnum(this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_StandardMicroGlossScaleThicknessUnit),
                 ThicknessUnitEnum.Instance, ThicknessUnitEnum.Mic));
-            this.GlossUnit = AddProp(new InheritancePropertyEnum(this.PropertyCollection, new Common.Property.PropertyIdentifier(NumberRange.Id_StandardMicroGlossScaleGlossUnit),
+            this.GlossUnit = AddProp(new InheritancePropertyEnum(this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_StandardMicroGlossScaleGlossUnit),
                 GlossUnitEnum.Instance, GlossUnitEnum.Gu));
             this.CountMeasure = AddProp(new InheritancePropertyInt32(propertyCollection, new PropertyIdentifier(NumberRange.Id_StandardCountMeasureMicroGloss), 1, 1, null));
             this.UseSingleTolerance = AddProp(new InheritancePropertyBool(propertyCollection, new PropertyIdentifier(NumberRange.Id_SingleToleranceMicroGloss), true));

@@ -1,4 +1,3 @@
-using Lorvenex.ObjectModel;
 using System;
 
 namespace Lorvenex.Data.Model.Organizers {

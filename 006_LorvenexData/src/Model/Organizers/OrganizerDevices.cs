@@ -1,5 +1,3 @@
-using Lorvenex.Data.Model.BYKmac.Organizers;
-using Lorvenex.ObjectModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using Lorvenex.Data.Model.Base;
 using Lorvenex.Properties;
 
 namespace Lorvenex.Data.Model.Organizers

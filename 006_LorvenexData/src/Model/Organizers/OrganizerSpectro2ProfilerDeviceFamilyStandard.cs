@@ -62,7 +62,7 @@ namespace Lorvenex.Data.Model.Organizers
             // All properties below are stored in this collection, which chains to the family's
             // collection, so it must be created before any AddProp call. The description resource
             // is shared with another family's standard.
-            this.PropertyCollection = this.AddCollection<InheritancePropertyCollection>(new InheritancePropertyCollection((InheritanceFascadeRoot)root, parent.PropertyCollection, new PropertyCollectionIdentifier(new Func<DataValueCollectionBase<DataValueBase>, bool>(this.IsCollection), new Func<PropertyCollectionIdentifier, DataValueCollectionBase<DataValueBase>>(this.CreateCollection), NumberRangeResources.OrganizerBYKmacDeviceFamilyStandard_Description), (InheritanceFascadeBase)this));
+            this.PropertyCollection = this.AddCollection(new InheritancePropertyCollection((InheritanceFascadeRoot)root, parent.PropertyCollection, new PropertyCollectionIdentifier(new Func<DataValueCollectionBase<DataValueBase>, bool>(this.IsCollection), new Func<PropertyCollectionIdentifier, DataValueCollectionBase<DataValueBase>>(this.CreateCollection), NumberRangeResources.OrganizerBYKmacDeviceFamilyStandard_Description), (InheritanceFascadeBase)this));
             // The measure mode drives the reset logic in OnInheritancePropertyChanged. It starts
             // in difference mode, so a new standard begins with the dependent settings inherited.
             this.MeasureMode = this.AddProp<InheritancePropertyEnum>(new InheritancePropertyEnum(this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_StandardMeasureMode), MeasureModeEnum.Instance, MeasureModeEnum.DifferenceMode));

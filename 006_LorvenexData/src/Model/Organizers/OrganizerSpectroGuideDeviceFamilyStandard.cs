@@ -1,5 +1,4 @@
 using Lorvenex.Data.Common;
-using Lorvenex.Data.Facade.Common;
 using Lorvenex.Properties;
 using System;
 using System.Linq;

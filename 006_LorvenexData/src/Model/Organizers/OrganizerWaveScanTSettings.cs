@@ -2,9 +2,7 @@ using System;
 using System.Linq;
 using Lorvenex.Data.Common;
 using Lorvenex.Data.Model.WaveScan;
-using Lorvenex.Data.Logging;
 using Lorvenex.Data.Math;
-using Lorvenex.Data.Math.Enumerations;
 
 namespace Lorvenex.Data.Model.Organizers
 {

@@ -9,7 +9,7 @@ namespace Lorvenex.Data.Model.Spectro2Profiler
     public class Spectro2ProfilerAppearanceMeanLocalAmplitudeSettings : Spectro2ProfilerAppearanceScaleSettings
     {
         public Spectro2ProfilerAppearanceMeanLocalAmplitudeSettings(Spectro2ProfilerSettings parent)
-            : base(parent, NumberRange.Id_AppearanceMeanLocalAmplitude, Spectro2ProfilerAppearanceScaleType.MeanLocalAmplitude, 0, 10000)
+            : base(parent, NumberRange.Id_AppearanceMeanLocalAmplitude, Spectro2ProfilerAppearanceScaleType.MicroMeanLocalAmplitude, 0, 10000)
         {           
         }
     }

@@ -9,7 +9,7 @@ namespace Lorvenex.Data.Model.Spectro2Profiler
     public class Spectro2ProfilerAppearanceMeanPeakDistanceSettings : Spectro2ProfilerAppearanceScaleSettings
     {
         public Spectro2ProfilerAppearanceMeanPeakDistanceSettings(Spectro2ProfilerSettings parent)
-            : base(parent, NumberRange.Id_AppearanceMeanPeakDistance, Spectro2ProfilerAppearanceScaleType.MeanPeakDistance, 0, 21213)
+            : base(parent, NumberRange.Id_AppearanceMeanPeakDistance, Spectro2ProfilerAppearanceScaleType.MicroMeanPeakDistance, 0, 21213)
         {           
         }
     }

@@ -1,5 +1,4 @@
 using Lorvenex.Data.Common;
-using Lorvenex.Data.Facade;
 
 namespace Lorvenex.Data.Model.Spectro2Profiler
 {

@@ -1,8 +1,5 @@
 using System.Linq;
-using Lorvenex.Data.Facade;
 using Lorvenex.Data.Model.LorvenexMac;
-using Lorvenex.Data.Model.LorvenexMac.ColorParameterSet;
-using Lorvenex.Data.Model.Properties;
 
 namespace Lorvenex.Data.Model.Spectro2Profiler
 {

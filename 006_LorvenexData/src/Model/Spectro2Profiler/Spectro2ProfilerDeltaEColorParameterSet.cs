@@ -1,5 +1,4 @@
 using System;
-using Lorvenex.Data.Facade;
 using Lorvenex.Data.Model.LorvenexMac;
 
 namespace Lorvenex.Data.Model.Spectro2Profiler

@@ -2,7 +2,6 @@ using System;
 using Lorvenex.Data.Common;
 using Lorvenex.Data.Math;
 using Lorvenex.Data.Model.LorvenexMac;
-using Lorvenex.Data.Model.PropertyHandling;
 
 namespace Lorvenex.Data.Model.Spectro2Profiler
 {

@@ -1,6 +1,5 @@
 using System.Linq;
 using Lorvenex.Data.Common;
-using Lorvenex.Data.Model.PropertyHandling;
 
 namespace Lorvenex.Data.Model.Spectro2Profiler
 {

@@ -1,6 +1,5 @@
 using System.Linq;
 using Lorvenex.Data.Common;
-using Lorvenex.Data.Model.PropertyHandling;
 
 namespace Lorvenex.Data.Model.Spectro2Profiler
 {
@@ -17,7 +16,7 @@ namespace Lorvenex.Data.Model.Spectro2Profiler
             PassFaildLabCh = AddProp(new InheritancePropertyBool(propertyCollection, new PropertyIdentifier(NumberRange.Id_LabChPassFail), false));
             Dir45To0 = Add(new Spectro2ProfilerDeltaEStarParameterSet(StandardFascade, this, propertyCollection, 4500));
 
-            AngleChildren.AddRange(Children.OfType<DeltaEColorParameterSet>());
+            AngleChildren.AddRange(Children.OfType<LorvenexMac.DeltaEColorParameterSet>());
 
             SFactorsSettings = Add(new Spectro2ProfilerSFactorsAsyncSettings(StandardFascade, this, propertyCollection));
         }

@@ -1,5 +1,5 @@
 using Lorvenex.Data.Common;
-using Lorvenex.Data.Model.PropertyHandling;
+using Lorvenex.Data.Model.LorvenexMac;
 
 namespace Lorvenex.Data.Model.Spectro2Profiler
 {

@@ -1,5 +1,4 @@
 using Lorvenex.Data.Common;
-using Lorvenex.Data.Model.PropertyHandling;
 
 namespace Lorvenex.Data.Model.Spectro2Profiler
 {

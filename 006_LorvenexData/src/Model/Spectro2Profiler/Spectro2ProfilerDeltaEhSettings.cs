@@ -1,6 +1,5 @@
 using System.Linq;
 using Lorvenex.Data.Common;
-using Lorvenex.Data.Model.PropertyHandling;
 
 namespace Lorvenex.Data.Model.Spectro2Profiler
 {
@@ -18,7 +17,7 @@ namespace Lorvenex.Data.Model.Spectro2Profiler
             // first.
             Dir45To0 = Add(new Spectro2ProfilerDeltaEhParameterSet(StandardFascade, this, propertyCollection, 4500));
 
-            AngleChildren.AddRange(Children.OfType<DeltaEColorParameterSet>());
+            AngleChildren.AddRange(Children.OfType<LorvenexMac.DeltaEColorParameterSet>());
 
             // Uses the async S-factors settings.
             SFactorsSettings = Add(new Spectro2ProfilerSFactorsAsyncSettings(StandardFascade, this, propertyCollection));

@@ -3,25 +3,12 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Linq.Expressions;
 
-using Lorvenex.Common;
-using Lorvenex.Common.ComponentModel;
-using Lorvenex.Common.Expressions;
-using Lorvenex.Common.Export;
-using Lorvenex.Common.Logging;
 using Lorvenex.Data;
 using Lorvenex.Data.Common;
-using Lorvenex.Data.Common.SpectroGuide;
-using Lorvenex.Data.DataLoad;
-using Lorvenex.Data.Expression;
 using Lorvenex.Data.Model;
 using Lorvenex.Data.Model.Spectro2Profiler;
-using Lorvenex.Data.Model.StandardTreeItem;
-using Lorvenex.Data.Sample;
 
-using Lorvenex.Formatting;
-using Lorvenex.Macros;
 using Lorvenex.Properties;
-using Lorvenex.Utilities;
 
 using Microsoft.Extensions.Logging;
 
@@ -65,7 +52,7 @@ namespace Lorvenex.Data.Model.Spectro2Profiler
 
                 // A new MeasureValue is built from the stored one and keeps its Id, so the
                 // standard gets its own instance under the same identity.
-                sdata.Items.Add(new MeasureValue(measureValue) { Id = measureValue.Id });
+                sdata.Items.Add(MeasureValueOperations.Copy(measureValue, false));
             }
         }
 

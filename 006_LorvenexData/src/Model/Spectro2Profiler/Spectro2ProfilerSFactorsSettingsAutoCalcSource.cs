@@ -29,7 +29,7 @@ namespace Lorvenex.Data.Model.Spectro2Profiler
                 if (device == null)
                     return;
 
-                device.Items.Add(new MeasureValue(measure) {Id = measure.Id});
+                device.Items.Add(MeasureValueOperations.Copy(measure, false));
             }
         }
     }

@@ -5,23 +5,11 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Linq.Expressions;
 
-using Lorvenex.Common;
-using Lorvenex.Common.ComponentModel;
-using Lorvenex.Common.Expressions;
-using Lorvenex.Common.Export;
-using Lorvenex.Common.Logging;
 using Lorvenex.Data;
 using Lorvenex.Data.Common;
-using Lorvenex.Data.Common.SpectroGuide;
-using Lorvenex.Data.Expression;
 using Lorvenex.Data.Model;
-using Lorvenex.Data.Model.StandardTreeItem;
-using Lorvenex.Data.Sample;
 
-using Lorvenex.Formatting;
-using Lorvenex.Macros;
 using Lorvenex.Properties;
-using Lorvenex.Utilities;
 
 using Microsoft.Extensions.Logging;
 
@@ -295,7 +283,7 @@ namespace Lorvenex.Data.Model.Spectro2Profiler
     public class Spectro2ProfilerScaleWie31373Settings : Spectro2ProfilerScaleSettings
     {
         public Spectro2ProfilerScaleWie31373Settings(Spectro2ProfilerSettings parent)
-            : base(parent, NumberRange.Id_SpectroGuideScaleWIE313_73, SpectroGuideIndex.IE313_73, true)
+            : base(parent, NumberRange.Id_SpectroGuideScaleWIE313_73, SpectroGuideIndex.WIE313_73, true)
         {
         }
     }
@@ -303,35 +291,35 @@ namespace Lorvenex.Data.Model.Spectro2Profiler
     public class Spectro2ProfilerScaleWicieE313Settings : Spectro2ProfilerScaleSettings
     {
         public Spectro2ProfilerScaleWicieE313Settings(Spectro2ProfilerSettings parent)
-            : base(parent, NumberRange.Id_SpectroGuideScaleWICIE_E313, SpectroGuideIndex.CIE_E313, true)
+            : base(parent, NumberRange.Id_SpectroGuideScaleWICIE_E313, SpectroGuideIndex.WICIE_E313, true)
         {
         }
     }
     public class Spectro2ProfilerScaleYie31373Settings : Spectro2ProfilerScaleSettings
     {
         public Spectro2ProfilerScaleYie31373Settings(Spectro2ProfilerSettings parent)
-            : base(parent, NumberRange.Id_SpectroGuideScaleYIE313_73, SpectroGuideIndex.Yie31373, true)
+            : base(parent, NumberRange.Id_SpectroGuideScaleYIE313_73, SpectroGuideIndex.YIE313_73, true)
         {
         }
     }
     public class Spectro2ProfilerScaleWiBergerSettings : Spectro2ProfilerScaleSettings
     {
         public Spectro2ProfilerScaleWiBergerSettings(Spectro2ProfilerSettings parent)
-            : base(parent, NumberRange.Id_SpectroGuideScaleWIBerger, SpectroGuideIndex.WiBerger, true)
+            : base(parent, NumberRange.Id_SpectroGuideScaleWIBerger, SpectroGuideIndex.WIBerger, true)
         {
         }
     }
     public class Spectro2ProfilerScaleYiciee313Settings : Spectro2ProfilerScaleSettings
     {
         public Spectro2ProfilerScaleYiciee313Settings(Spectro2ProfilerSettings parent)
-            : base(parent, NumberRange.Id_SpectroGuideScaleYICIEE313, SpectroGuideIndex.Yiciee313, true)
+            : base(parent, NumberRange.Id_SpectroGuideScaleYICIEE313, SpectroGuideIndex.YICIE_E313, true)
         {
         }
     }
     public class Spectro2ProfilerScaleYid1925Settings : Spectro2ProfilerScaleSettings
     {
         public Spectro2ProfilerScaleYid1925Settings(Spectro2ProfilerSettings parent)
-            : base(parent, NumberRange.Id_SpectroGuideScaleYID1925, SpectroGuideIndex.Yid1925, true)
+            : base(parent, NumberRange.Id_SpectroGuideScaleYID1925, SpectroGuideIndex.YID1925, true)
         {
         }
     }
@@ -339,14 +327,14 @@ namespace Lorvenex.Data.Model.Spectro2Profiler
     public class Spectro2ProfilerScaleGsSettings : Spectro2ProfilerScaleSettings
     {
         public Spectro2ProfilerScaleGsSettings(Spectro2ProfilerSettings parent)
-            : base(parent, NumberRange.Id_SpectroGuideScaleGS, SpectroGuideIndex.Gs, false)
+            : base(parent, NumberRange.Id_SpectroGuideScaleGS, SpectroGuideIndex.GS, false)
         {
         }
     }
     public class Spectro2ProfilerScaleSsrSettings : Spectro2ProfilerScaleSettings
     {
         public Spectro2ProfilerScaleSsrSettings(Spectro2ProfilerSettings parent)
-            : base(parent, NumberRange.Id_SpectroGuideScaleSSR, SpectroGuideIndex.Ssr, false)
+            : base(parent, NumberRange.Id_SpectroGuideScaleSSR, SpectroGuideIndex.SSR, false)
         {
         }
     }
@@ -367,14 +355,14 @@ namespace Lorvenex.Data.Model.Spectro2Profiler
     public class Spectro2ProfilerScaleDmSettings : Spectro2ProfilerScaleSettings
     {
         public Spectro2ProfilerScaleDmSettings(Spectro2ProfilerSettings parent)
-            : base(parent, NumberRange.Id_SpectroGuideScaleDM, SpectroGuideIndex.Dm, false)
+            : base(parent, NumberRange.Id_SpectroGuideScaleDM, SpectroGuideIndex.dM, false)
         {
         }
     }
     public class Spectro2ProfilerScaleMiIllObsSettings : Spectro2ProfilerScaleSettings
     {
         public Spectro2ProfilerScaleMiIllObsSettings(Spectro2ProfilerSettings parent)
-            : base(parent, NumberRange.Id_SpectroGuideScaleMIIllObs, SpectroGuideIndex.MIIlluminantObserver, false)
+            : base(parent, NumberRange.Id_SpectroGuideScaleMIIllObs, SpectroGuideIndex.MI_Ill_Obs, false)
         {
         }
     }
@@ -391,14 +379,14 @@ namespace Lorvenex.Data.Model.Spectro2Profiler
     public class Spectro2ProfilerScaleApptsSettings : Spectro2ProfilerTintingStrengthScaleSettings
     {
         public Spectro2ProfilerScaleApptsSettings(Spectro2ProfilerSettings parent)
-            : base(parent, NumberRange.Id_SpectroGuideScaleAPPTS, SpectroGuideIndex.Appts)
+            : base(parent, NumberRange.Id_SpectroGuideScaleAPPTS, SpectroGuideIndex.APPTS)
         {
         }
     }
     public class Spectro2ProfilerScaleTsMaxSettings : Spectro2ProfilerTintingStrengthScaleSettings
     {
         public Spectro2ProfilerScaleTsMaxSettings(Spectro2ProfilerSettings parent)
-            : base(parent, NumberRange.Id_SpectroGuideScaleTSMax, SpectroGuideIndex.TsMax)
+            : base(parent, NumberRange.Id_SpectroGuideScaleTSMax, SpectroGuideIndex.TSMax)
         {
         }
     }
@@ -409,7 +397,7 @@ namespace Lorvenex.Data.Model.Spectro2Profiler
     public class Spectro2ProfilerScaleTsSettings : Spectro2ProfilerTintingStrengthScaleSettings
     {
         public Spectro2ProfilerScaleTsSettings(Spectro2ProfilerSettings parent)
-            : base(parent, NumberRange.Id_SpectroGuideScaleTS, SpectroGuideIndex.Ts)
+            : base(parent, NumberRange.Id_SpectroGuideScaleTS, SpectroGuideIndex.TS)
         {
             this.Wavelength = this.AddProp(new InheritancePropertyInt32(this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_LorvenexMacTintingStrengthWavelength), 400));
             // Offered wavelengths are 400 to 700 in steps of 10, giving 31 values; the stored

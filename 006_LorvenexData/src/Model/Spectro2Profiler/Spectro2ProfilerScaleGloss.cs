@@ -4,22 +4,10 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Linq.Expressions;
 
-using Lorvenex.Common;
-using Lorvenex.Common.ComponentModel;
-using Lorvenex.Common.Expressions;
-using Lorvenex.Common.Export;
-using Lorvenex.Common.Logging;
 using Lorvenex.Data;
 using Lorvenex.Data.Common;
-using Lorvenex.Data.Common.SpectroGuide;
-using Lorvenex.Data.Expression;
 using Lorvenex.Data.Model;
-using Lorvenex.Data.Model.StandardTreeItem;
-using Lorvenex.Data.Sample;
 
-using Lorvenex.Formatting;
-using Lorvenex.Macros;
-using Lorvenex.Utilities;
 
 using Microsoft.Extensions.Logging;
 

@@ -310,7 +310,7 @@ namespace Lorvenex.Data.Model.Spectro2Profiler
 			}
 			set
 			{
-				this.ChangeChild<Spectro2ProfilerDeltaEColorSettings>(this.toleranceSettings, value);
+				this.ChangeChild(this.toleranceSettings, value);
 				this.toleranceSettings = value;
 				base.RaisePropertyChanged<Spectro2ProfilerDeltaEColorSettings>(() => this.ToleranceSettings);
 			}

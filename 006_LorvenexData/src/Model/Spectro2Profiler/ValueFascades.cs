@@ -192,7 +192,7 @@ namespace Lorvenex.Data.Model.Spectro2Profiler
                 var group = new ValueToleranceGroup(ToleranceGroup.Guid);
                 // Each value is copied with the MeasureValue constructor, so the standard gets its
                 // own instances rather than the ones being edited.
-                group.Items.AddRange(collection.MeasureValues.Select(m => new MeasureValue(m)));
+                group.Items.AddRange(collection.MeasureValues.Select(m => MeasureValueOperations.Copy(m, false)));
 
                 spectro2ProfilerValues.Items.Add(group);
             }

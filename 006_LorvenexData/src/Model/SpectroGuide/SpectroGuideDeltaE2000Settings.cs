@@ -10,7 +10,7 @@ namespace Lorvenex.Data.Model.SpectroGuide
     public class SpectroGuideDeltaE2000Settings : SpectroGuideDeltaEColorSettings
     {
         public SpectroGuideDeltaE2000Settings(StandardFascade standardFascade, InheritancePropertyCollection propertyCollection)
-            : base(standardFascade, propertyCollection, hasDeltaESyncScaleToleranceMode: true, hasPassFailScaleSettings: true, hasDeltaESyncTarget: true, hasJCHolder: true)
+            : base(standardFascade, propertyCollection)
         {
             PassFaildE = AddProp(new InheritancePropertyBool(propertyCollection, new PropertyIdentifier(NumberRange.Id_dEPassFail), true));
             PassFaildLabCh = AddProp(new InheritancePropertyBool(propertyCollection, new PropertyIdentifier(NumberRange.Id_LabChPassFail), false));
@@ -21,7 +21,7 @@ namespace Lorvenex.Data.Model.SpectroGuide
             // AngleChildren takes only the parameter sets already added. That is why
             // SFactorsSettings is added after this line, so it stays out of the list.
             AngleChildren.AddRange(Children.OfType<DeltaEColorParameterSet>());
-            SFactorsSettings = Add(new SpectroGuideSFactorsSettings(StandardFascade, this, propertyCollection, isAngleChild: true));
+            SFactorsSettings = Add(new SpectroGuideSFactorsSettings(StandardFascade, this, propertyCollection));
         }
     }
 }

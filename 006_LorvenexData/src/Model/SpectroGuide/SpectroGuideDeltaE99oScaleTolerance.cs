@@ -11,7 +11,7 @@ namespace Lorvenex.Data.Model.SpectroGuide
         public SpectroGuideDeltaEColorParameterSet ParameterSet { get; private set; }
 
         public SpectroGuideDeltaE99oScaleTolerance(SpectroGuideDeltaEColorParameterSet parent, PropertyIdentifier identifier, ScaleTolerance defaultValue)
-            : base(parent.PropertyCollection, identifier, defaultValue, hasIsSymmetric: true, hasMinRange: true, hasMaxRange: true,  hasMode: true)
+            : base(parent.PropertyCollection, identifier, defaultValue)
         {
             ParameterSet = parent;
         }

@@ -10,7 +10,7 @@ namespace Lorvenex.Data.Model.SpectroGuide
     public class SpectroGuideDeltaE99oSettings : SpectroGuideDeltaEColorSettings
     {
         public SpectroGuideDeltaE99oSettings(StandardFascade standardFascade, InheritancePropertyCollection propertyCollection)
-            : base(standardFascade, propertyCollection, hasDeltaESyncScaleToleranceMode: true, hasPassFailScaleSettings: true, hasDeltaESyncTarget: true, hasJCHolder: true)
+            : base(standardFascade, propertyCollection)
         {
             PassFaildE = AddProp(new InheritancePropertyBool(propertyCollection, new PropertyIdentifier(NumberRange.Id_dEPassFail), true));
             PassFaildLabCh = AddProp(new InheritancePropertyBool(propertyCollection, new PropertyIdentifier(NumberRange.Id_LabChPassFail), false));

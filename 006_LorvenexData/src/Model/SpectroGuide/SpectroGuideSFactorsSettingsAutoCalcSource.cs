@@ -25,7 +25,7 @@ namespace Lorvenex.Data.Model.SpectroGuide
 					return;
 				}
 
-				familySettings.Items.Add(new MeasureValue(referenceMeasureValue) { Id = referenceMeasureValue.Id });
+				familySettings.Items.Add(MeasureValueOperations.Copy(referenceMeasureValue, false));
 			}
 		}
 	}

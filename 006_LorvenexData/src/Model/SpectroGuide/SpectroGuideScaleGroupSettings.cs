@@ -20,7 +20,7 @@ namespace Lorvenex.Data.Model.SpectroGuide
             D8Spin = AddProp(new InheritancePropertyScaleTolerance(PropertyCollection, new PropertyIdentifier(NumberRange.Id_SpectroGuideScaleGroupD8Spin), parent.GetDefaultTolerance(NumberRange.Id_SpectroGuideScaleGroupD8Spin.Id, toleranceGroup, ToleranceScaleSettingsFascade.DefaultToleranceType.Data)));
             D8Spex = AddProp(new InheritancePropertyScaleTolerance(PropertyCollection, new PropertyIdentifier(NumberRange.Id_SpectroGuideScaleGroupD8Spex), parent.GetDefaultTolerance(NumberRange.Id_SpectroGuideScaleGroupD8Spex.Id, toleranceGroup, ToleranceScaleSettingsFascade.DefaultToleranceType.Data)));
             Dir45To0 = AddProp(new InheritancePropertyScaleTolerance(PropertyCollection, new PropertyIdentifier(NumberRange.Id_SpectroGuideScaleGroupDir45To0), parent.GetDefaultTolerance(NumberRange.Id_SpectroGuideScaleGroupDir45To0.Id, toleranceGroup, ToleranceScaleSettingsFascade.DefaultToleranceType.Data)));
-            Caption = Resources.All;
+            Caption = Lorvenex.Properties.Resources.All;
         }
 
         public InheritancePropertyScaleTolerance D8Spin { get; }

@@ -252,56 +252,56 @@ namespace Lorvenex.Data.Model.SpectroGuide
 
     public class SpectroGuideScaleWIE313_73Settings : SpectroGuideScaleSettings
     {
-        public SpectroGuideScaleWIE313_73Settings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleWIE313_73, SpectroGuideIndex.WiE313_73, true)
+        public SpectroGuideScaleWIE313_73Settings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleWIE313_73, SpectroGuideIndex.WIE313_73, true)
         {
         }
     }
 
     public class SpectroGuideScaleWICIE_E313Settings : SpectroGuideScaleSettings
     {
-        public SpectroGuideScaleWICIE_E313Settings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleWICIE_E313, SpectroGuideIndex.WiCiE313, true)
+        public SpectroGuideScaleWICIE_E313Settings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleWICIE_E313, SpectroGuideIndex.WICIE_E313, true)
         {
         }
     }
 
     public class SpectroGuideScaleYIE313_73Settings : SpectroGuideScaleSettings
     {
-        public SpectroGuideScaleYIE313_73Settings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleYIE313_73, SpectroGuideIndex.YiE313_73, true)
+        public SpectroGuideScaleYIE313_73Settings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleYIE313_73, SpectroGuideIndex.YIE313_73, true)
         {
         }
     }
 
     public class SpectroGuideScaleWIBergerSettings : SpectroGuideScaleSettings
     {
-        public SpectroGuideScaleWIBergerSettings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleWIBerger, SpectroGuideIndex.WiBerger, true)
+        public SpectroGuideScaleWIBergerSettings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleWIBerger, SpectroGuideIndex.WIBerger, true)
         {
         }
     }
 
     public class SpectroGuideScaleYICIEE313Settings : SpectroGuideScaleSettings
     {
-        public SpectroGuideScaleYICIEE313Settings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleYICIEE313, SpectroGuideIndex.YiCiE313, true)
+        public SpectroGuideScaleYICIEE313Settings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleYICIEE313, SpectroGuideIndex.YICIE_E313, true)
         {
         }
     }
 
     public class SpectroGuideScaleYID1925Settings : SpectroGuideScaleSettings
     {
-        public SpectroGuideScaleYID1925Settings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleYID1925, SpectroGuideIndex.YiD1925, true)
+        public SpectroGuideScaleYID1925Settings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleYID1925, SpectroGuideIndex.YID1925, true)
         {
         }
     }
 
     public class SpectroGuideScaleGSSettings : SpectroGuideScaleSettings
     {
-        public SpectroGuideScaleGSSettings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleGS, SpectroGuideIndex.Gs, false)
+        public SpectroGuideScaleGSSettings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleGS, SpectroGuideIndex.GS, false)
         {
         }
     }
 
     public class SpectroGuideScaleSsrSettings : SpectroGuideScaleSettings
     {
-        public SpectroGuideScaleSsrSettings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleSSR, SpectroGuideIndex.Ssr, false)
+        public SpectroGuideScaleSsrSettings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleSSR, SpectroGuideIndex.SSR, false)
         {
         }
     }
@@ -322,14 +322,14 @@ namespace Lorvenex.Data.Model.SpectroGuide
 
     public class SpectroGuideScaleDMSettings : SpectroGuideScaleSettings
     {
-        public SpectroGuideScaleDMSettings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleDM, SpectroGuideIndex.Dm, false)
+        public SpectroGuideScaleDMSettings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleDM, SpectroGuideIndex.dM, false)
         {
         }
     }
 
     public class SpectroGuideScaleMIIllObsSettings : SpectroGuideScaleSettings
     {
-        public SpectroGuideScaleMIIllObsSettings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleMIIllObs, SpectroGuideIndex.IllumI, false)
+        public SpectroGuideScaleMIIllObsSettings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleMIIllObs, SpectroGuideIndex.MI_Ill_Obs, false)
         {
         }
     }
@@ -406,21 +406,21 @@ namespace Lorvenex.Data.Model.SpectroGuide
 
     public class SpectroGuideScaleAPPTSSettings : SpectroGuideTintingStrengthScaleSettings
     {
-        public SpectroGuideScaleAPPTSSettings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleAPPTS, SpectroGuideIndex.Apts)
+        public SpectroGuideScaleAPPTSSettings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleAPPTS, SpectroGuideIndex.APPTS)
         {
         }
     }
 
     public class SpectroGuideScaleTSMaxSettings : SpectroGuideTintingStrengthScaleSettings
     {
-        public SpectroGuideScaleTSMaxSettings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleTSMax, SpectroGuideIndex.TsMax)
+        public SpectroGuideScaleTSMaxSettings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleTSMax, SpectroGuideIndex.TSMax)
         {
         }
     }
 
     public class SpectroGuideScaleTSSettings : SpectroGuideTintingStrengthScaleSettings
     {
-        public SpectroGuideScaleTSSettings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleTS, SpectroGuideIndex.Ts)
+        public SpectroGuideScaleTSSettings(SpectroGuideSettings parent) : base(parent, NumberRange.Id_SpectroGuideScaleTS, SpectroGuideIndex.TS)
         {
             Wavelength = AddProp(new InheritancePropertyInt32(PropertyCollection, new PropertyIdentifier(NumberRange.Id_LorvenexMacTintingStrengthWavelength), 400));
 

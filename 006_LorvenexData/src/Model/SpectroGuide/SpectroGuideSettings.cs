@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lorvenex.Data.Facade.Common;
 
 namespace Lorvenex.Data.Model.SpectroGuide
 {
@@ -521,35 +520,35 @@ namespace Lorvenex.Data.Model.SpectroGuide
             SpectroGuideDeltaEColorSettings settings = null;
             if (value.Id == SpectroGuideToleranceMethodeEnum.dEStar.Id)
             {
-                settings = new SpectroGuideDeltaEStarSettings(this.Root, this.PropertyCollection);
+                settings = new SpectroGuideDeltaEStarSettings((StandardFascade)this.Root, this.PropertyCollection);
             }
             else if (value.Id == SpectroGuideToleranceMethodeEnum.dEcmc.Id)
             {
-                settings = new SpectroGuideDeltaECmcSettings(this.Root, this.PropertyCollection);
+                settings = new SpectroGuideDeltaECmcSettings((StandardFascade)this.Root, this.PropertyCollection);
             }
             else if (value.Id == SpectroGuideToleranceMethodeEnum.dEStar94.Id)
             {
-                settings = new SpectroGuideDeltaEStar94Settings(this.Root, this.PropertyCollection);
+                settings = new SpectroGuideDeltaEStar94Settings((StandardFascade)this.Root, this.PropertyCollection);
             }
             else if (value.Id == SpectroGuideToleranceMethodeEnum.dE2000.Id)
             {
-                settings = new SpectroGuideDeltaE2000Settings(this.Root, this.PropertyCollection);
+                settings = new SpectroGuideDeltaE2000Settings((StandardFascade)this.Root, this.PropertyCollection);
             }
             else if (value.Id == SpectroGuideToleranceMethodeEnum.dEh.Id)
             {
-                settings = new SpectroGuideDeltaEhSettings(this.Root, this.PropertyCollection);
+                settings = new SpectroGuideDeltaEhSettings((StandardFascade)this.Root, this.PropertyCollection);
             }
             else if (value.Id == SpectroGuideToleranceMethodeEnum.dE99.Id)
             {
-                settings = new SpectroGuideDeltaE99Settings(this.Root, this.PropertyCollection);
+                settings = new SpectroGuideDeltaE99Settings((StandardFascade)this.Root, this.PropertyCollection);
             }
             else if (value.Id == SpectroGuideToleranceMethodeEnum.dE99o.Id)
             {
-                settings = new SpectroGuideDeltaE99oSettings(this.Root, this.PropertyCollection);
+                settings = new SpectroGuideDeltaE99oSettings((StandardFascade)this.Root, this.PropertyCollection);
             }
             else if (value.Id == SpectroGuideToleranceMethodeEnum.Xyz.Id)
             {
-                settings = new SpectroGuideDeltaEXyzSettings(this.Root, this.PropertyCollection);
+                settings = new SpectroGuideDeltaEXyzSettings((StandardFascade)this.Root, this.PropertyCollection);
             }
 
             if (settings != null)

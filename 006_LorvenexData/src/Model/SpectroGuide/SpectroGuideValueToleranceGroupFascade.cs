@@ -134,7 +134,7 @@ namespace Lorvenex.Data.Model.SpectroGuide
             if (data != null && valueSettings != null && data.MeasureValues.Any())
             {
                 var group = new ValueToleranceGroup(this.ToleranceGroup.Guid);
-                group.Items.AddRange(data.MeasureValues.Select(m => new MeasureValue(m)));
+                group.Items.AddRange(data.MeasureValues.Select(m => MeasureValueOperations.Copy(m, false)));
                 valueSettings.Items.Add(group);
             }
         }

@@ -9,7 +9,7 @@ namespace Lorvenex.Data.Model.WaveScan
     public class WaveScanScaleGSettings : WaveScanScaleSettings
     {
         public WaveScanScaleGSettings(WaveScanSettings parent)
-            : base(parent, NumberRange.Id_WaveScanTG, PhysicalDeviceDictionary.WaveScanTG, withLow: true, withHigh: true, withNeutral: true, isActive: true)
+            : base(parent, NumberRange.Id_WaveScanTG, PhysicalDeviceDictionary.WaveScanTG)
         {
             IsWaveScanTSetting = true;
         }

@@ -9,7 +9,7 @@ namespace Lorvenex.Data.Model.WaveScan
     public class WaveScanScalemHSettings : WaveScanScaleSettings
     {
         public WaveScanScalemHSettings(WaveScanSettings parent)
-            : base(parent, NumberRange.Id_WaveScanTmH, PhysicalDeviceDictionary.WaveScanTmH, withLow: true, withHigh: true, withNeutral: true, isActive: true)
+            : base(parent, NumberRange.Id_WaveScanTmH, PhysicalDeviceDictionary.WaveScanTmH)
         {
             IsWaveScanTSetting = true;
         }

@@ -9,7 +9,7 @@ namespace Lorvenex.Data.Model.WaveScan
     public class WaveScanScalemTSettings : WaveScanScaleSettings
     {
         public WaveScanScalemTSettings(WaveScanSettings parent)
-            : base(parent, NumberRange.Id_WaveScanTmT, PhysicalDeviceDictionary.WaveScanTmT, withLow: true, withHigh: true, withNeutral: true, isActive: true)
+            : base(parent, NumberRange.Id_WaveScanTmT, PhysicalDeviceDictionary.WaveScanTmT)
         {
             IsWaveScanTSetting = true;
         }

@@ -186,14 +186,14 @@ namespace Lorvenex.Data.Xml.Conversion
             std.Parameter = par; 
             if (standard.CountMeasureStandard != null)
             {
-                std.CountMeasureStd = (int)standard.CountMeasureStandard;
+                std.CountMeasureStd = standard.CountMeasureStandard.Value;
             }
             if (standard.CountMeasure != null)
             {
-                std.CountMeasure = (int)standard.CountMeasure;
+                std.CountMeasure = standard.CountMeasure.Value;
                 // CountMeasure is also copied into the settings, narrowed to short; values above
                 // 32767 would wrap.
-                std.Settings.defCountMeasure = (short)standard.CountMeasure;
+                std.Settings.defCountMeasure = (short)standard.CountMeasure.Value;
             }
             MeasureValue sfactorsSource = null;
             if (standard.ToleranceSettings?.SFactorsSettings?.AutoCalcSFactorsSource != null)
