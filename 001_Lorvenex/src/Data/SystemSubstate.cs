@@ -24,6 +24,9 @@ namespace Lorvenex.Data
         [EnumUserTypeValue("Edit")]
         Edit = 4,
         [EnumUserTypeValue("Sync")]
-        Sync = 5
+        Sync = 5,
+        // Reported by instruments that have no substate to tell, such as the PELT gauges.
+        [EnumUserTypeValue("Unknown")]
+        Unknown = 6
     }
 }

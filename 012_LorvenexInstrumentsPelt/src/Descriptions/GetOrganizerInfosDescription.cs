@@ -26,7 +26,7 @@ namespace Lorvenex.Instruments.Pelt.Descriptions
                 FirstModelName = item.GetValueString("FirstModelName"),
                 DisplayName = item.GetValueString("DisplayName"),
                 Index = InstrumentXmlCommandOperations.GetValueInt32WithCheck(item, "Index"),
-                Id = InstrumentXmlCommandOperations.GetValueGuidWithCheck(item, null, "Id"),
+                Id = InstrumentXmlCommandOperations.GetValueGuidWithCheck(item, (InstrumentCommand)null, "Id"),
                 Timestamp = InstrumentXmlCommandOperations.GetValueDateTimeWithCheck(item, "Timestamp")
             };
 

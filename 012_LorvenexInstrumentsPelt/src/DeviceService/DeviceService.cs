@@ -36,6 +36,8 @@ namespace Lorvenex.Instruments.Pelt.DeviceService
         public DeviceService()
         {
             Logger = LoggerManager.CreateLogger(GetType());
+            // PELT_DEBUG_GAUGE=1 adds the gauge at 127.0.0.1, such as the gauge stand-in.
+            debugMode = Environment.GetEnvironmentVariable("PELT_DEBUG_GAUGE") == "1";
         }
 
         protected ILogger Logger { get; }

@@ -588,9 +588,9 @@ namespace Lorvenex.Instruments.Pelt.Native
 
         public void UpdateFirmware(byte[] firmwareFile)
         {
-            // Firmware upload uses a connection opened with upgrade set, unlike all other
+            // Firmware upload uses a connection opened with the privileged login, unlike all other
             // operations.
-            using var connection = PeltFtpHelper.GetConnection(IpAddress, logger, upgrade: true);
+            using var connection = PeltFtpHelper.GetConnection(IpAddress, logger, usePrivileged: true);
             if (connection == null)
             {
                 throw new LORVENEXCommunicationException(ReturnCodes.ERR_CONNECT.Code);

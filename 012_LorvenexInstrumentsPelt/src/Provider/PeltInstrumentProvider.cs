@@ -385,7 +385,7 @@ namespace Lorvenex.Instruments.Pelt.Provider {
                             catch (PeltCommunicationException ce) {
                                 return GetLorvenexComExceptionXml(cmd, ce);
                             }
-                            catch (InstrumentException ie) {
+                            catch (Pelt.DeviceService.InstrumentException ie) {
                                 var errorCommandResult = new DataCommandResult(cmd.CommandId, cmd.Name);
                                 errorCommandResult.Error = new DataCommandError(ie.ExceptionId, ie.Message);
                                 return XmlDocumentOperations.ToXml(errorCommandResult);
@@ -548,7 +548,7 @@ namespace Lorvenex.Instruments.Pelt.Provider {
                 Identifier = deviceInfo.DeviceName,
                 CatalogNumber = Convert.ToInt32(deviceInfo.CatalogNo),
                 InternalNumber = BkCom.Src_SpecificDevice,
-                LinkType = LinkType.Usb,
+                LinkType = LinkType.USB,
                 Name = deviceInfo.DeviceName,
                 SerialNumber = deviceInfo.SerialNo,
                 FamilyType = (int)deviceInfo.InstType,
