@@ -9,7 +9,9 @@ using Lorvenex.Windows;
 using Lorvenex.Windows.Modularity;
 using Microsoft.Extensions.Logging;
 using Ninject;
+using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
@@ -50,6 +52,11 @@ namespace Lorvenex.PeltFirmwareUpdater {
         protected override void OnInitContainer(StandardKernel kernel) {
             // local provider services
             kernel.Bind<LocalInstrumentProvider>().ToSelf().InSingletonScope();
+
+            // The updater's PELT_DEBUG_GAUGE setting (App.config) turns on the debug gauge of the
+            // Pelt device service, which reads it from the environment when the provider runs.
+            if (ConfigurationManager.AppSettings["PELT_DEBUG_GAUGE"] == "1")
+                Environment.SetEnvironmentVariable("PELT_DEBUG_GAUGE", "1");
 
             // pelt provider services
             kernel.Bind<PeltInstrumentProvider>().ToSelf().InSingletonScope();

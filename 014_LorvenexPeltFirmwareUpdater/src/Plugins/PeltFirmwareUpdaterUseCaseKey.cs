@@ -1,0 +1,10 @@
+namespace Lorvenex.PeltFirmwareUpdater.Plugins
+{
+    /// <summary>
+    /// Keys of the use cases that the firmware-update module adds.
+    /// </summary>
+    public enum PeltFirmwareUpdaterUseCaseKey
+    {
+        FirmwareUpdate
+    }
+}
