@@ -32,14 +32,35 @@ namespace Lorvenex.Tests
         }
 
         [Fact]
-        public void AChangedByteFailsTheCrc()
+        public void XmlFrameEndsOnlyWithItsLastElement()
         {
-            var frame = DCLWrapperProtocolData.CreateLorvenex3Message(new byte[] { 1, 2, 3, 4, 5 }, 0x55u, 17u, false);
-            frame[33] ^= 0x40;
+            var frame = DCLWrapperProtocolData.CreateLorvenex3Message("<a><b/></a>"u8.ToArray(), 0x55u, 17u, true);
+            var message = new Lorvenex3ProtocolPartialMessage();
+            message.Process(frame.AsMemory(0, 32));
+            message.Process(frame.AsMemory(32, 7));
+            Assert.Equal(Lorvenex3ProtocolPartialMessage.State.ReadingData, message.CurrentState);
+            message.Process(frame.AsMemory(39, 4));
+            message.Process(frame.AsMemory(43));
 
-            var message = Read(frame);
+            Assert.Equal(Lorvenex3ProtocolPartialMessage.State.Finished, message.CurrentState);
+            Assert.Equal("<a><b/></a>", System.Text.Encoding.UTF8.GetString(message.GetLorvenex3Message().Data.Span));
+        }
 
-            Assert.Equal((Lorvenex3ProtocolPartialMessage.State.Error, Lorvenex3ProtocolPartialMessage.ErrorState.InvalidCrc), (message.CurrentState, message.Error));
+        [Fact]
+        public void BadFramesEndInTheirError()
+        {
+            byte[] Frame() => DCLWrapperProtocolData.CreateLorvenex3Message(new byte[] { 1, 2, 3, 4, 5 }, 0x55u, 17u, false);
+            var crc = Frame();
+            crc[33] ^= 0x40;
+            var magic = Frame();
+            magic[0] ^= 0x01;
+            var tooLong = new Lorvenex3ProtocolPartialMessage();
+            tooLong.Process(Frame().AsMemory(0, 32));
+            tooLong.Process(new byte[6]);
+
+            Assert.Equal(Lorvenex3ProtocolPartialMessage.ErrorState.InvalidCrc, Read(crc).Error);
+            Assert.Equal(Lorvenex3ProtocolPartialMessage.ErrorState.InvalidHeader, Read(magic).Error);
+            Assert.Equal((Lorvenex3ProtocolPartialMessage.State.Error, Lorvenex3ProtocolPartialMessage.ErrorState.InvalidData), (tooLong.CurrentState, tooLong.Error));
         }
     }
 }

@@ -48,5 +48,12 @@ namespace Lorvenex.Tests
             var isConnected = RemoteEnvelopOperations.ParseRemoteCommandResult(RemoteEnvelopOperations.ToRemoteCommandResultForIsConnected(true));
             Assert.True(isConnected.BoolReturn);
         }
+
+        [Fact]
+        public void AReplyThatIsNoCommandResultIsRejected()
+        {
+            // a server error page or another reply must not pass as Send's bare acknowledgement
+            Assert.Throws<FormatException>(() => RemoteEnvelopOperations.ParseRemoteCommandResult("<Error IsBinary=\"false\">failed</Error>"));
+        }
     }
 }
