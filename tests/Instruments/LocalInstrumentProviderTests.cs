@@ -15,14 +15,88 @@ namespace Lorvenex.Tests
     [Collection("LorvenexCommunication")]
     public class LocalInstrumentProviderTests
     {
-        // Test-only exports of the stand-in: the licence check and what is connected.
+        [Fact]
+        public void ConnectedEfxIsAnEntryOfFamily24AndASetSettingReadsBack()
+        {
+            DriverStandIn.Run("efx", (provider, manager) =>
+            {
+                Assert.True(manager.WaitForInstrument(TimeSpan.FromSeconds(5)));
+                var entry = manager.InstrumentEntries.First();
+                Assert.Equal((int)FamilyTypes.MiniEFX.Id, (int)entry.InstrumentInfo.FamilyType);
+
+                using var instrument = new Instrument(manager, entry);
+                instrument.SetCommonSettings(new CommonSettings { InstrumentName = "Line 3" });
+                Assert.Equal("Line 3", instrument.GetCommonSettings().InstrumentName);
+            });
+        }
+
+        [Fact]
+        public void WithNothingConnectedWaitForInstrumentAnswersFalse()
+        {
+            DriverStandIn.Run("none", (provider, manager) => Assert.False(manager.WaitForInstrument(TimeSpan.FromSeconds(1))));
+        }
+
+        [Fact]
+        public void AnUnpluggedInstrumentLeavesTheManager()
+        {
+            DriverStandIn.Run("efx", (provider, manager) =>
+            {
+                Assert.True(manager.WaitForInstrument(TimeSpan.FromSeconds(5)));
+                using var removed = new ManualResetEventSlim();
+                manager.InstrumentEntryRemoved += (s, e) => removed.Set();
+                DriverStandIn.StubSetInstrument("none");
+                Assert.True(removed.Wait(TimeSpan.FromSeconds(5)));
+                Assert.Empty(manager.InstrumentEntries);
+            });
+        }
+
+        [Fact]
+        public void ACommandTheInstrumentRejectsThrows()
+        {
+            DriverStandIn.Run("efx", (provider, manager) =>
+            {
+                Assert.True(manager.WaitForInstrument(TimeSpan.FromSeconds(5)));
+                using var instrument = new Instrument(manager, manager.InstrumentEntries.First());
+                Assert.Throws<InstrumentCommandException>(() => instrument.GetSystemState());
+            });
+        }
+
+        [Fact]
+        public void AReplyLargerThanTheReceiveBufferIsReadAfterTheBufferGrows()
+        {
+            DriverStandIn.Run("efx", (provider, manager) =>
+            {
+                Assert.True(manager.WaitForInstrument(TimeSpan.FromSeconds(5)));
+                using var instrument = new Instrument(manager, manager.InstrumentEntries.First());
+                LORVENEXCommunicationAPIWrapper.SetBufferSize(64);
+                try { Assert.NotEmpty(instrument.GetCommonSettings().InstrumentName); }
+                finally { LORVENEXCommunicationAPIWrapper.SetBufferSize(); }
+            });
+        }
+
+        [Fact]
+        public void InitWithoutTheTestExportFailsTheLicenceCheck()
+        {
+            DriverStandIn.StubAllowInit(0);
+            using var provider = new LocalInstrumentProvider();
+            var e = Assert.Throws<LORVENEXCommunicationException>(() => provider.Run("MiniEFXIxrizaInstruments", "<PROVIDER_KEY>"));
+            Assert.Equal(ReturnCodes.RCI_ERR_INIT.Code, e.ErrorCode);
+        }
+    }
+
+    /// <summary>
+    /// The stand-in's test-only exports (the licence check and what is connected), and a run of the
+    /// local provider behind the check, shared by the tests of 001 and 011.
+    /// </summary>
+    internal static class DriverStandIn
+    {
         [DllImport("LORVENEXCommunicationX64.dll")]
-        private static extern int StubAllowInit(int allow);
+        internal static extern int StubAllowInit(int allow);
 
         [DllImport("LORVENEXCommunicationX64.dll")]
-        private static extern int StubSetInstrument(string value);
+        internal static extern int StubSetInstrument(string value);
 
-        private static void Run(string connected, Action<LocalInstrumentProvider, InstrumentManager> test)
+        internal static void Run(string connected, Action<LocalInstrumentProvider, InstrumentManager> test)
         {
             StubAllowInit(1);
             StubSetInstrument(connected);
@@ -41,61 +115,6 @@ namespace Lorvenex.Tests
                 StubAllowInit(0);
                 StubSetInstrument(null);
             }
-        }
-
-        [Fact]
-        public void ConnectedEfxIsAnEntryOfFamily24AndASetSettingReadsBack()
-        {
-            Run("efx", (provider, manager) =>
-            {
-                Assert.True(manager.WaitForInstrument(TimeSpan.FromSeconds(5)));
-                var entry = manager.InstrumentEntries.First();
-                Assert.Equal((int)FamilyTypes.MiniEFX.Id, (int)entry.InstrumentInfo.FamilyType);
-
-                using var instrument = new Instrument(manager, entry);
-                instrument.SetCommonSettings(new CommonSettings { InstrumentName = "Line 3" });
-                Assert.Equal("Line 3", instrument.GetCommonSettings().InstrumentName);
-            });
-        }
-
-        [Fact]
-        public void WithNothingConnectedWaitForInstrumentAnswersFalse()
-        {
-            Run("none", (provider, manager) => Assert.False(manager.WaitForInstrument(TimeSpan.FromSeconds(1))));
-        }
-
-        [Fact]
-        public void AnUnpluggedInstrumentLeavesTheManager()
-        {
-            Run("efx", (provider, manager) =>
-            {
-                Assert.True(manager.WaitForInstrument(TimeSpan.FromSeconds(5)));
-                using var removed = new ManualResetEventSlim();
-                manager.InstrumentEntryRemoved += (s, e) => removed.Set();
-                StubSetInstrument("none");
-                Assert.True(removed.Wait(TimeSpan.FromSeconds(5)));
-                Assert.Empty(manager.InstrumentEntries);
-            });
-        }
-
-        [Fact]
-        public void ACommandTheInstrumentRejectsThrows()
-        {
-            Run("efx", (provider, manager) =>
-            {
-                Assert.True(manager.WaitForInstrument(TimeSpan.FromSeconds(5)));
-                using var instrument = new Instrument(manager, manager.InstrumentEntries.First());
-                Assert.Throws<InstrumentCommandException>(() => instrument.GetSystemState());
-            });
-        }
-
-        [Fact]
-        public void InitWithoutTheTestExportFailsTheLicenceCheck()
-        {
-            StubAllowInit(0);
-            using var provider = new LocalInstrumentProvider();
-            var e = Assert.Throws<LORVENEXCommunicationException>(() => provider.Run("MiniEFXIxrizaInstruments", "<PROVIDER_KEY>"));
-            Assert.Equal(ReturnCodes.RCI_ERR_INIT.Code, e.ErrorCode);
         }
     }
 }

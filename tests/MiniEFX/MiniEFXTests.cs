@@ -1,4 +1,3 @@
-using System.Runtime.InteropServices;
 using Lorvenex.Data;
 using Lorvenex.Instruments;
 using Xunit;
@@ -13,17 +12,11 @@ namespace Lorvenex.Tests
     [Collection("LorvenexCommunication")]
     public class MiniEFXTests
     {
-        [DllImport("LORVENEXCommunicationX64.dll")]
-        private static extern int StubAllowInit(int allow);
-
-        [DllImport("LORVENEXCommunicationX64.dll")]
-        private static extern int StubSetInstrument(string kind);
-
         private static string RunProgram(string connected)
         {
             var output = new StringWriter();
-            StubAllowInit(1);
-            StubSetInstrument(connected);
+            DriverStandIn.StubAllowInit(1);
+            DriverStandIn.StubSetInstrument(connected);
             try
             {
                 Console.SetIn(new StringReader("\n\n"));
@@ -34,34 +27,18 @@ namespace Lorvenex.Tests
             {
                 Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
                 Console.SetIn(new StreamReader(Console.OpenStandardInput()));
-                StubSetInstrument(null);
-                StubAllowInit(0);
+                DriverStandIn.StubSetInstrument(null);
+                DriverStandIn.StubAllowInit(0);
             }
             return output.ToString();
         }
 
-        private static void WithEfx(Action<MiniEFXInstrument> test)
+        private static void WithEfx(Action<MiniEFXInstrument> test) => DriverStandIn.Run("efx", (provider, manager) =>
         {
-            StubAllowInit(1);
-            StubSetInstrument("efx");
-            var provider = new LocalInstrumentProvider();
-            var manager = new InstrumentManager();
-            try
-            {
-                manager.RegisterProvider(provider);
-                provider.Run("MiniEFXIxrizaInstruments", "<PROVIDER_KEY>");
-                Assert.True(manager.WaitForInstrument(TimeSpan.FromSeconds(5)));
-                using var instrument = new MiniEFXInstrument(manager, manager.InstrumentEntries.First());
-                test(instrument);
-            }
-            finally
-            {
-                provider.Dispose();
-                manager.Dispose();
-                StubSetInstrument(null);
-                StubAllowInit(0);
-            }
-        }
+            Assert.True(manager.WaitForInstrument(TimeSpan.FromSeconds(5)));
+            using var instrument = new MiniEFXInstrument(manager, manager.InstrumentEntries.First());
+            test(instrument);
+        });
 
         [Fact]
         public void PatchWritesBothIntervalsToTheConnectedEfx()

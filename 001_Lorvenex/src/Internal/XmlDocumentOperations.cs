@@ -88,10 +88,10 @@ namespace Lorvenex.Internal
 	        var option = XmlOption.None;
 
 	        // Any null link in the instrument chain keeps the default option, so a null instrument
-	        // is accepted. Automatchic Vision and haze-gard i get numbers without exponent.
+	        // is accepted.
 	        var familyType = entry?.InstrumentInfo?.FamilyType;
 	        if (familyType != null && (familyType == Hardware.FamilyTypes.AutomatchicVision.Id || familyType == Hardware.FamilyTypes.HazeGard_I.Id))
-		        option = XmlOption.DisableScientificFormat;
+		        option = XmlOption.ISensScience;
 
 	        string description = null;
 	        UserTypeCollection userTypes = null;
@@ -114,7 +114,7 @@ namespace Lorvenex.Internal
 	        try
 	        {
 		        var writer = (SerializerRegistry == null) ? new XmlElementWriter() : new XmlElementWriter(SerializerRegistry);
-		        xml = writer.ToXml(item, option, FormatOption.Full, false);
+		        xml = writer.ToXml(item, option, FormatOption.WhiteSpace, false);
 	        }
 	        finally
 	        {
