@@ -41,7 +41,7 @@ namespace Lorvenex.Tests
 
         public string Pelt => Path.Combine(Root, "Storage Card", "PELT");
 
-        public PeltGaugeServer Gauge { get; }
+        public PeltGaugeServer Gauge { get; set; }
 
         public InstrumentManager Manager { get; }
 

@@ -2,9 +2,12 @@ using System.Text;
 using Lorvenex.Data;
 using Lorvenex.Data.Model;
 using Lorvenex.Data.Model.Organizers;
+using Lorvenex.Instruments;
+using Lorvenex.Instruments.Core.Wrapper;
 using Lorvenex.Instruments.Pelt;
 using Lorvenex.Instruments.Pelt.Native;
 using Lorvenex.Instruments.Pelt.Native.Parser;
+using PeltGauge;
 using Xunit;
 
 namespace Lorvenex.Tests
@@ -80,6 +83,12 @@ namespace Lorvenex.Tests
                 new Wv3Parser().Write(wv3, file, new DefaultIdEncoder());
             }
 
+            // A series file without records (the gauge keeps such files) is not listed.
+            using (var file = File.Create(Path.Combine(gauge.Pelt, "jobs", "Meta.wv3")))
+            {
+                new Wv3Parser().Write(new Wv3(), file, new DefaultIdEncoder());
+            }
+
             var infos = Pelt.GetMeasureSeriesInfos();
             Assert.Equal(new[] { "S1", "S2", "S3" }, infos.Select(i => i.Name).OrderBy(n => n));
             Assert.Equal(2, Pelt.GetMeasureSeries(infos[0]).Items.OfType<MeasureValue>().Count());
@@ -89,6 +98,35 @@ namespace Lorvenex.Tests
             Pelt.DeleteMeasureSeries(infos.Skip(1).ToList());
             Assert.Empty(Pelt.GetMeasureSeriesInfos());
             Pelt.DeleteStandard("SeriesStd");
+        }
+
+        [Fact]
+        public void Errors_ComeBackAsInstrumentCommandExceptions()
+        {
+            // A series whose standard is not on the gauge cannot be read.
+            var wv3 = PeltToDeviceCommandConverter.ToDeviceMeasureSeries(StandardFascade.GetDefaultIndividualFascade(CreateStandard("NotOnGauge")),
+                new List<MeasureValue> { CreateMeasurement() });
+            var series = Path.Combine(gauge.Pelt, "jobs", "NoStd.wv3");
+            using (var file = File.Create(series))
+            {
+                new Wv3Parser().Write(wv3, file, new DefaultIdEncoder());
+            }
+
+            var e = Assert.Throws<InstrumentCommandException>(() => Pelt.GetMeasureSeries(Pelt.GetMeasureSeriesInfos().Single(i => i.Name == "NoStd")));
+            Assert.Contains(new LORVENEXCommunicationException(ReturnCodes.RCI_ERR_INTERNAL.Code).Message, e.Message);
+            File.Delete(series);
+
+            // No gauge reachable.
+            gauge.Gauge.Dispose();
+            try
+            {
+                e = Assert.Throws<InstrumentCommandException>(() => Pelt.GetStandardInfos());
+                Assert.Contains(new LORVENEXCommunicationException(ReturnCodes.ERR_CONNECT.Code).Message, e.Message);
+            }
+            finally
+            {
+                gauge.Gauge = PeltGaugeServer.Start(gauge.Root);
+            }
         }
 
         [Fact]

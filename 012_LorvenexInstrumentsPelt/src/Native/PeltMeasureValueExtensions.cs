@@ -8,7 +8,7 @@ namespace Lorvenex.Instruments.Pelt.Native
     /// <summary>
     /// The gauge's own data on a measure value: the caliper (marker) positions of its layers, the
     /// gain, the pulser's serial number and the calibration expiry date. Each is kept as an item of
-    /// the measure value under its own id, next to the measure value items 75000-75003.
+    /// the measure value under its own id, after the measure value items from 75000 (NumberRange).
     /// </summary>
     public static class PeltMeasureValueExtensions
     {
