@@ -39,7 +39,6 @@ namespace Lorvenex.Data
         Symmetrical,
         SymmetricalRange1,
         Target,
-        TargetMaxMin,
         Tolerance,
         Upper,
         Value,

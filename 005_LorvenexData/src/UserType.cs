@@ -34,6 +34,11 @@ namespace Lorvenex.Data
 
         public List<UserTypeValue> Values { get; }
 
+        /// <summary>
+        /// The member a new setting starts with; the enumerations that have one override it.
+        /// </summary>
+        public virtual UserTypeValue Default => null;
+
         public void AddValue(UserTypeValue value)
         {
             Values.Add(value);

@@ -63,7 +63,7 @@ namespace Lorvenex.Data
             get { return m_instance; }
         }
 
-        public UserTypeValue Default
+        public override UserTypeValue Default
         {
             // Nothing is the fallback kind, so a filter with no date kind set applies no date
             // restriction.

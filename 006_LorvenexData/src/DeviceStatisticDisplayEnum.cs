@@ -50,7 +50,7 @@ namespace Lorvenex.Data
         }
 
 
-        public UserTypeValue Default
+        public override UserTypeValue Default
         {
             // Delta, with id 1, is the default display mode.
             get { return Delta; }

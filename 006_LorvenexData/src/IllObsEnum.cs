@@ -234,7 +234,7 @@ namespace Lorvenex.Data
 		/// <summary>
 		/// D65/10 is the default. It is in Values and LorvenexMacValues, but not at position 0.
 		/// </summary>
-		public UserTypeValue Default => D65_10;
+		public override UserTypeValue Default => D65_10;
 
 		private static IllObsEnum m_instance;
 	}

@@ -34,7 +34,7 @@ namespace Lorvenex.Data
 		/// <summary>
 		/// The default is LabCh*, the first value.
 		/// </summary>
-		public UserTypeValue Default => LabChStar;
+		public override UserTypeValue Default => LabChStar;
 
 		static LabColorSystemEnum	m_instance;
 	}

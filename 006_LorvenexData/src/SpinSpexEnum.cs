@@ -61,7 +61,7 @@ namespace Lorvenex.Data
         /// <summary>
         /// Gets the default value.
         /// </summary>
-        public UserTypeValue Default
+        public override UserTypeValue Default
         {
             get
             {

@@ -120,7 +120,7 @@ namespace Lorvenex.Data
         /// <summary>
         /// Average is the default even for lists that also contain Off.
         /// </summary>
-        public UserTypeValue Default
+        public override UserTypeValue Default
         {
             get
             {

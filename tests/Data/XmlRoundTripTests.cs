@@ -1,3 +1,4 @@
+using System.Runtime.Serialization;
 using System.Xml.Linq;
 using Lorvenex.Data;
 using Lorvenex.Data.Communication;
@@ -45,6 +46,16 @@ namespace Lorvenex.Tests
 
             Assert.Equal((119, "Buffer too small"), (result.Error.Code, result.Error.Text));
             Assert.Null(result.Data);
+        }
+
+        [Fact]
+        public void UnknownElementThrowsOnlyWhenAsked_UnsupportedVersionAlways()
+        {
+            const string xml = "<Instruments><Bogus /><Instrument Name=\"EFX\" /></Instruments>";
+
+            Assert.Throws<SerializationException>(() => Parse(xml));
+            Assert.Single((InstrumentInfoCollection)new XmlElementParser().ParseXml(xml, false));
+            Assert.Throws<InvalidDataException>(() => Parse("<MeasureSeries Version=\"9.0\" />"));
         }
     }
 }

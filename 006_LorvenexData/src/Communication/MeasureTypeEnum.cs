@@ -47,7 +47,7 @@ namespace Lorvenex.Data.Communication
 			get { return m_instance; }
 		}
 
-		public Data.UserTypeValue Default
+		public override Data.UserTypeValue Default
 		{
 			get { return None; }
 		}

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Linq.Expressions;
+using System.Runtime.CompilerServices;
 
 namespace Lorvenex.Data.Util
 {
@@ -45,6 +46,11 @@ namespace Lorvenex.Data.Util
         {
             property = value;
             this.RaisePropertyChanged(propertyExpression);
+        }
+
+        protected void RaiseThisPropertyChanged([CallerMemberName] string name = null)
+        {
+            this.RaisePropertyChanged(name);
         }
 
         /// <summary>

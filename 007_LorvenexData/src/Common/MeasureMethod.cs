@@ -32,7 +32,6 @@ namespace Lorvenex.Data.Common
         Airbus,
         AirbusCheck,
         Bgw,
-        BKMSAccordingDIN67530,
         Bratavik,
         CMC,
         Cmc,
@@ -58,7 +57,6 @@ namespace Lorvenex.Data.Common
         Saic,
         SAIC_Check,
         Sbr,
-        Undefined,
         Valvivia,
     }
 }

@@ -243,9 +243,7 @@ namespace Lorvenex.Data.Common
             WaveScanTmT = new DeviceScaleParameter(61) { ShortName = "mT", LongName = "mT", PropName = "mT", Value = ScaleMeasureValue.WaveScan };
             // AOP and D-OP are measured against a reference; they take the free ids after FGD.
             WaveScanAOP = new DeviceScaleParameter(88) { ShortName = "AOP", LongName = "AOP", PropName = "AOP", Value = ScaleMeasureValue.WaveScan, NeedsReference = true };
-            WaveScanCOP = new DeviceScaleParameter(89) { ShortName = "COP", LongName = "COP", PropName = "COP", Value = ScaleMeasureValue.WaveScan };
             WaveScandOP = new DeviceScaleParameter(90) { ShortName = "dOP", LongName = "D-OP", PropName = "dOP", Value = ScaleMeasureValue.WaveScan, NeedsReference = true };
-            WaveScanHada = new DeviceScaleParameter(91) { ShortName = "Hada", LongName = "Hada", PropName = "Hada", Value = ScaleMeasureValue.WaveScan };
         }
     }
 }

@@ -205,9 +205,7 @@ namespace Lorvenex.Data.Common
         public static readonly DeviceScaleParameter WaveScanTmH;
         public static readonly DeviceScaleParameter WaveScanTmT;
         public static readonly DeviceScaleParameter WaveScanAOP;
-        public static readonly DeviceScaleParameter WaveScanCOP;
         public static readonly DeviceScaleParameter WaveScandOP;
-        public static readonly DeviceScaleParameter WaveScanHada;
 
         /// <summary>
         /// Each scale set is created once in the constructor and exposed through a get-only

@@ -29,7 +29,7 @@ namespace Lorvenex.Data.Model.FilmThickness {
       get { return GetModel().ColorName; }
       set {
         GetModel().ColorName = value;
-        RaisePropertyChanged("ColorName");
+        RaiseThisPropertyChanged("ColorName");
       }
     }
 
@@ -37,7 +37,7 @@ namespace Lorvenex.Data.Model.FilmThickness {
       get { return GetModel().Code; }
       set {
         GetModel().Code = value;
-        RaisePropertyChanged("Code");
+        RaiseThisPropertyChanged("Code");
       }
     }
 
@@ -45,7 +45,7 @@ namespace Lorvenex.Data.Model.FilmThickness {
       get { return GetModel().Vendor; }
       set {
         GetModel().Vendor = value;
-        RaisePropertyChanged("Vendor");
+        RaiseThisPropertyChanged("Vendor");
       }
     }
 
@@ -53,7 +53,7 @@ namespace Lorvenex.Data.Model.FilmThickness {
       get { return GetModel().Velocity; }
       set {
         GetModel().Velocity = value;
-        RaisePropertyChanged("Velocity");
+        RaiseThisPropertyChanged("Velocity");
       }
     }
 
@@ -74,7 +74,7 @@ namespace Lorvenex.Data.Model.FilmThickness {
           // into a loop.
           if (value.HasValue && item != this && item.Scale == value) { item.Scale = null; }
         }
-        RaisePropertyChanged("Scale");
+        RaiseThisPropertyChanged("Scale");
         //invoke property changed event, because Reset ProjectDataCache requied
         root.OnPropertyChanged(new InheritancePropertyInt32(PropertyCollection, PropertyIdentifier.Empty, 0), "Scale");
       }

@@ -227,7 +227,7 @@ namespace Lorvenex.Data.Model.FilmThickness
             if (c != null && valueSettings != null && c.MeasureValues.Any())
             {
                 var tol = new ValueToleranceGroup(this.ToleranceGroup.Guid);
-                // Each value is copied through the MeasureValue constructor rather than added by
+                // Each value is copied through MeasureValueOperations.Copy rather than added by
                 // reference, so the merged standard gets its own instances.
                 tol.Items.AddRange(c.MeasureValues.Select(m => MeasureValueOperations.Copy(m, false)));
                 valueSettings.Items.Add(tol);

@@ -117,7 +117,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
             {
                 ValueToleranceGroup newValueToleranceGroup = new ValueToleranceGroup(this.ToleranceGroup.Guid);
 
-                // Each measurement is copied through the MeasureValue constructor, so the merged
+                // Each measurement is copied through MeasureValueOperations.Copy, so the merged
                 // group holds its own MeasureValue objects, not the instances in this group.
                 newValueToleranceGroup.Items.AddRange(valueToleranceGroup.MeasureValues.Select(m => MeasureValueOperations.Copy(m, false)));
 

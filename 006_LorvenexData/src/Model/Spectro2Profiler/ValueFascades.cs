@@ -190,7 +190,7 @@ namespace Lorvenex.Data.Model.Spectro2Profiler
             if (collection != null && spectro2ProfilerValues != null && collection.MeasureValues.Any())
             {
                 var group = new ValueToleranceGroup(ToleranceGroup.Guid);
-                // Each value is copied with the MeasureValue constructor, so the standard gets its
+                // Each value is copied with MeasureValueOperations.Copy, so the standard gets its
                 // own instances rather than the ones being edited.
                 group.Items.AddRange(collection.MeasureValues.Select(m => MeasureValueOperations.Copy(m, false)));
 
