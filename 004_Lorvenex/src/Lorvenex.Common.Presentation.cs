@@ -546,6 +546,8 @@ namespace Lorvenex.Windows
         protected virtual void InitLogging()
         {
             SerilogLoggerManager.Configure();
+            // The use cases and regions of This log through the same loggers.
+            This.Logging.LoggerManagerFacade.RegisterFactory(new LoggerFacadeFactory());
             Logger = LoggerManager.CreateLogger(typeof(MainApplication<T>));
         }
 

@@ -30,9 +30,6 @@ namespace ICSharpCode.AvalonEdit.Document
         /// <summary>Raised after each change, with what changed.</summary>
         public event EventHandler<DocumentChangeEventArgs> Changed;
 
-        /// <summary>Raised after each change.</summary>
-        public event EventHandler TextChanged;
-
         public string Text
         {
             get => cachedText ??= text.ToString();
@@ -58,7 +55,6 @@ namespace ICSharpCode.AvalonEdit.Document
             this.text.Insert(offset, text);
             cachedText = null;
             Changed?.Invoke(this, new DocumentChangeEventArgs(offset, length, text));
-            TextChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 }

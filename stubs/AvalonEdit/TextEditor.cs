@@ -55,17 +55,6 @@ namespace ICSharpCode.AvalonEdit
             set => SetValue(DocumentProperty, value);
         }
 
-        public string Text
-        {
-            get => Document?.Text ?? string.Empty;
-            set
-            {
-                if (Document == null)
-                    Document = new TextDocument();
-                Document.Text = value;
-            }
-        }
-
         public void ScrollToEnd()
         {
             TextArea.ScrollToEnd();

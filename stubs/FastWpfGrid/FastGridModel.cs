@@ -19,8 +19,6 @@ namespace FastWpfGrid
     /// <summary>A cell (or header) made of blocks.</summary>
     public interface IFastGridCell
     {
-        int BlockCount { get; }
-
         /// <summary>The block at that index, or null when the cell has fewer blocks.</summary>
         IFastGridCellBlock GetBlock(int blockIndex);
     }
@@ -48,8 +46,6 @@ namespace FastWpfGrid
     public class FastGridCellImpl : IFastGridCell
     {
         public List<FastGridBlockImpl> Blocks { get; } = new List<FastGridBlockImpl>();
-
-        public int BlockCount => Blocks.Count;
 
         public IFastGridCellBlock GetBlock(int blockIndex)
         {

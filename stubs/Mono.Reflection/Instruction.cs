@@ -22,18 +22,5 @@ namespace Mono.Reflection
         public OpCode OpCode { get; }
 
         public object Operand { get; internal set; }
-
-        public override string ToString()
-        {
-            string operand;
-            switch (Operand)
-            {
-                case null: return $"IL_{Offset:x4}: {OpCode.Name}";
-                case Instruction target: operand = $"IL_{target.Offset:x4}"; break;
-                case Instruction[] targets: operand = string.Join(", ", System.Array.ConvertAll(targets, t => $"IL_{t.Offset:x4}")); break;
-                default: operand = Operand.ToString(); break;
-            }
-            return $"IL_{Offset:x4}: {OpCode.Name} {operand}";
-        }
     }
 }
