@@ -1,4 +1,5 @@
 using System.Linq;
+using Lorvenex.Common.Settings;
 using Lorvenex.Data.Model.Spectro2Profiler;
 using Lorvenex.Data.Common;
 
@@ -292,7 +293,7 @@ namespace Lorvenex.Data.Model.SpectroGuide {
   /// Gloss 20 scale whose limits switch between relative (around a target) and absolute (factor)
   /// mode.
   /// </summary>
-  public class SpectroGuideScaleGloss20Settings : SpectroGuideGlossScaleSettings, IToleranceGroupedScaleSettingsWithPassFailFlag {
+  public class SpectroGuideScaleGloss20Settings : SpectroGuideGlossScaleSettings, Common.Settings.IToleranceGroupedScaleSettingsWithPassFailFlag {
     private bool isRelative;
     public bool IsRelative {
       get { return isRelative; }
