@@ -688,6 +688,8 @@ typedef void (*event_callback)(uint32_t, const char *, uint32_t);
 static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
 static pthread_cond_t wake = PTHREAD_COND_INITIALIZER;
 static int allow_init, initialized, cancelled;
+/* Counts init, deInit and cancel: a waiter ends once the generation it began in is over. */
+static unsigned generation;
 static char *kind_override;
 static reply *replies;
 static uint32_t events[16];
@@ -744,6 +746,7 @@ static int do_init(void)
         if (!dev.factory_loaded) load_factory();
         initialized = 1;
         cancelled = 0;
+        generation++;
         nevents = 0;
         kind = -1;
         update_kind();
@@ -799,6 +802,7 @@ EXPORT int CALL deInit(void)
     int rc = initialized ? RCI_NO_ERROR : RCI_ERR_NOTINITIALIZED;
     initialized = 0;
     cancelled = 1;
+    generation++;
     clear_replies();
     pthread_cond_broadcast(&wake);
     pthread_mutex_unlock(&lock);
@@ -920,13 +924,15 @@ EXPORT int CALL SendReceiveBin(const char *iface, const uint8_t *src, uint32_t s
 
 /* ---------------------------------------------------------------- events */
 
-/* Blocks until an instrument event arrives; after cancelWaitForEvent or deInit it returns event 0. */
-static int wait_event(uint32_t *received, char *identifier, uint32_t idlen, uint32_t *param)
+/* Blocks until an instrument event arrives; once cancelWaitForEvent, deInit or init has ended the
+ * generation it began in (gen, or the current one for NULL) it returns event 0. */
+static int wait_event(const unsigned *gen, uint32_t *received, char *identifier, uint32_t idlen, uint32_t *param)
 {
     pthread_mutex_lock(&lock);
-    while (initialized && !cancelled && nevents == 0) pthread_cond_wait(&wake, &lock);
+    unsigned began = gen ? *gen : generation;
+    while (began == generation && initialized && !cancelled && nevents == 0) pthread_cond_wait(&wake, &lock);
     uint32_t ev = 0;
-    if (initialized && !cancelled && nevents > 0) {
+    if (began == generation && initialized && !cancelled && nevents > 0) {
         ev = events[0];
         memmove(events, events + 1, sizeof(uint32_t) * --nevents);
     }
@@ -940,13 +946,13 @@ static int wait_event(uint32_t *received, char *identifier, uint32_t idlen, uint
 EXPORT int CALL waitForEvent(uint32_t wait, uint32_t *received)
 {
     (void)wait;
-    return wait_event(received, NULL, 0, NULL);
+    return wait_event(NULL, received, NULL, 0, NULL);
 }
 
 EXPORT int CALL waitForEventEx(uint32_t wait, uint32_t *received, const char *identifier, uint32_t idlen, uint32_t *param)
 {
     (void)wait; (void)identifier; (void)idlen;
-    return wait_event(received, NULL, 0, param);
+    return wait_event(NULL, received, NULL, 0, param);
 }
 
 EXPORT int CALL waitForEventDataEx(uint32_t wait, uint32_t *received, char *identifier, uint32_t idlen, uint32_t *param,
@@ -954,26 +960,32 @@ EXPORT int CALL waitForEventDataEx(uint32_t wait, uint32_t *received, char *iden
 {
     (void)wait; (void)data; (void)datalen;
     if (received_len) *received_len = 0;
-    return wait_event(received, identifier, idlen, param);
+    return wait_event(NULL, received, identifier, idlen, param);
 }
 
 EXPORT int CALL cancelWaitForEvent(void)
 {
     pthread_mutex_lock(&lock);
     cancelled = 1;
+    generation++;
     pthread_cond_broadcast(&wake);
     pthread_mutex_unlock(&lock);
     return RCI_NO_ERROR;
 }
 
-/* The asynchronous mode hands each event to the callback on a thread of its own. */
+/* The asynchronous mode hands each event to the callback on a thread of its own, until the
+ * generation it was started in is over. */
+typedef struct { event_callback cb; unsigned gen; } async_start;
+
 static void *async_loop(void *arg)
 {
-    event_callback cb = (event_callback)arg;
+    async_start start = *(async_start *)arg;
+    event_callback cb = start.cb;
     char identifier[64];
     uint32_t ev, param;
+    free(arg);
     for (;;) {
-        wait_event(&ev, identifier, sizeof identifier, &param);
+        wait_event(&start.gen, &ev, identifier, sizeof identifier, &param);
         pthread_mutex_lock(&lock);
         int current = callback == cb;
         pthread_mutex_unlock(&lock);
@@ -985,14 +997,17 @@ static void *async_loop(void *arg)
 EXPORT int CALL startWaitForEventAsync(event_callback cb)
 {
     pthread_t t;
+    async_start *start = malloc(sizeof *start);
     pthread_mutex_lock(&lock);
     int rc = !initialized ? RCI_ERR_NOTINITIALIZED : !cb ? RCI_ERR_PARAM : RCI_NO_ERROR;
     if (rc == RCI_NO_ERROR) {
         callback = cb;
         cancelled = 0;
+        *start = (async_start){ cb, generation };
     }
     pthread_mutex_unlock(&lock);
-    if (rc == RCI_NO_ERROR && pthread_create(&t, NULL, async_loop, (void *)cb) == 0) pthread_detach(t);
+    if (rc == RCI_NO_ERROR && pthread_create(&t, NULL, async_loop, start) == 0) pthread_detach(t);
+    else free(start);
     return rc;
 }
 

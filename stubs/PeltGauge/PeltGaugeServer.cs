@@ -90,8 +90,8 @@ namespace PeltGauge
 
         /// <summary>
         /// The folders the gauge's storage holds, the bootscreen file PeltFtpHelper.GetPeltInstrumentInfo
-        /// reads and the settings dump NativePeltInstrument.GetDateTime reads; everything else is written
-        /// by the project's own code.
+        /// reads, the settings dump NativePeltInstrument.GetDateTime reads and the calibration records
+        /// SetStandard and DeleteStandard read; everything else is written by the project's own code.
         /// </summary>
         private static void Seed(string rootFolder)
         {
@@ -112,6 +112,8 @@ namespace PeltGauge
             File.WriteAllText(Path.Combine(pelt, "settings", "GaugeSettings.xml"),
                 "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<ArrayOfGaugeSettings>\r\n  <GaugeSettings>\r\n    <Name>Timezone</Name>\r\n    <Value>UTC00:00</Value>\r\n  </GaugeSettings>\r\n</ArrayOfGaugeSettings>\r\n",
                 new UTF8Encoding(false));
+            // No calibration records yet: an entry count of 0 in the layout 012's Ca2Parser reads.
+            File.WriteAllBytes(Path.Combine(pelt, "settings", "CalRecords.blob"), BitConverter.GetBytes(0));
         }
 
         /// <summary>Lets in the privileged account; the anonymous login is FubarDev's own provider.</summary>

@@ -57,7 +57,7 @@ namespace Lorvenex.Tests
 
         /// <summary>
         /// The gauge keeps its calibration records in settings/CalRecords.blob, which SetStandard
-        /// reads first; an empty one is laid down when there is none.
+        /// reads first; the stand-in seeds an empty one, and after a Reset deleted it this lays it again.
         /// </summary>
         public void EnsureCalRecords()
         {

@@ -158,7 +158,6 @@ namespace Lorvenex.Tests
         [Fact]
         public void Reset_EmptiesJobsStandardsPanelsAndCalibrationRecords()
         {
-            gauge.EnsureCalRecords();
             foreach (var file in new[] { "jobs/a.wv3", "cal/sc-a.sc", "panels/a.PNL" })
             {
                 File.WriteAllText(Path.Combine(gauge.Pelt, file), "x");
@@ -169,6 +168,7 @@ namespace Lorvenex.Tests
             Assert.All(new[] { "jobs", "cal", "panels" }, d => Assert.Empty(Directory.GetFiles(Path.Combine(gauge.Pelt, d))));
             Assert.False(File.Exists(Path.Combine(gauge.Pelt, "settings", "CalRecords.blob")));
             Assert.True(File.Exists(Path.Combine(gauge.Pelt, "settings", "GaugeSettings.xml")));
+            gauge.EnsureCalRecords();
         }
 
         [Fact]
@@ -188,7 +188,6 @@ namespace Lorvenex.Tests
 
         private Standard CreateStandard(string name)
         {
-            gauge.EnsureCalRecords();
             var standard = StandardOperations.CreateDefaultIndividualStandard(name, new[] { DeviceFamily.FilmThicknessFamily });
             var layer = StandardFascade.GetDefaultIndividualFascade(standard).FilmThicknessSettings.LayerSettings.AddLayerSetting();
             layer.ColorName = "Clear";
