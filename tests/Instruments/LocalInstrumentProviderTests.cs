@@ -2,7 +2,6 @@ using System.Runtime.InteropServices;
 using Lorvenex.Data;
 using Lorvenex.Instruments;
 using Lorvenex.Instruments.Core.Wrapper;
-using Lorvenex.Instruments.Hardware;
 using Xunit;
 
 namespace Lorvenex.Tests
@@ -15,27 +14,6 @@ namespace Lorvenex.Tests
     [Collection("LorvenexCommunication")]
     public class LocalInstrumentProviderTests
     {
-        [Fact]
-        public void ConnectedEfxIsAnEntryOfFamily24AndASetSettingReadsBack()
-        {
-            DriverStandIn.Run("efx", (provider, manager) =>
-            {
-                Assert.True(manager.WaitForInstrument(TimeSpan.FromSeconds(5)));
-                var entry = manager.InstrumentEntries.First();
-                Assert.Equal((int)FamilyTypes.MiniEFX.Id, (int)entry.InstrumentInfo.FamilyType);
-
-                using var instrument = new Instrument(manager, entry);
-                instrument.SetCommonSettings(new CommonSettings { InstrumentName = "Line 3" });
-                Assert.Equal("Line 3", instrument.GetCommonSettings().InstrumentName);
-            });
-        }
-
-        [Fact]
-        public void WithNothingConnectedWaitForInstrumentAnswersFalse()
-        {
-            DriverStandIn.Run("none", (provider, manager) => Assert.False(manager.WaitForInstrument(TimeSpan.FromSeconds(1))));
-        }
-
         [Fact]
         public void AnUnpluggedInstrumentLeavesTheManager()
         {

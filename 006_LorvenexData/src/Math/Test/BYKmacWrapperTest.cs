@@ -192,7 +192,7 @@ namespace Lorvenex.Data.Math.Test
 
             FillSpectrum(ref spectrum, BYKmac23mm);
 
-            BYKmacWrapper.CalcSFactors(ref spectrum, TIlluminationObserver.D65_10, TToleranceMethode.dEpDIN_mod);
+            BYKmacWrapper.CalcSFactors(ref spectrum, TIlluminationObserver.D65_10, TToleranceMethode.dEpDIN_mod, 1f, 1f, 1f);
         }
 
         private static void RunColorITest()
