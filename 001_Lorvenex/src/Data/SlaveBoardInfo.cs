@@ -39,6 +39,16 @@ namespace Lorvenex.Data
             return Id == other.Id;
         }
 
+        public override bool Equals(object obj)
+        {
+            return Equals(obj as SlaveBoardInfo);
+        }
+
+        public override int GetHashCode()
+        {
+            return Id.GetHashCode();
+        }
+
 
         public override string ToString()
         {
