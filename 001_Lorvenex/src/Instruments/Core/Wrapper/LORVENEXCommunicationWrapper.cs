@@ -315,7 +315,7 @@ namespace Lorvenex.Instruments.Core.Wrapper
                 if (!IsConnected(info,isUSBAutoConnect))
                     return;
                 // Auto-connected links are managed by the driver and are never closed here.
-                if(isUSBAutoConnect)
+                if(isUSBAutoConnect && info.LinkType != LinkType.TCPIP)
                 {
                     return;
                 }
@@ -541,7 +541,6 @@ namespace Lorvenex.Instruments.Core.Wrapper
             catch (Exception ex)
             {
                 Logger.LogError(ex, "send receive on '{0}' failed", identifier);
-                throw;
             }
         }
 
