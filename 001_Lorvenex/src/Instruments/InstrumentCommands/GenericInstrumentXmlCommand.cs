@@ -94,6 +94,10 @@ namespace Lorvenex.Instruments.InstrumentCommands
                 // whatever Data the described command already holds.
                 if(data != null && IsDataRequired)
                 {
+                    if(!RequiredDataType.IsInstanceOfType(data))
+                    {
+                        throw new InstrumentCommandException(this, string.Format("Command required data with type '{0}'.", RequiredDataType));
+                    }
                     this.DataCommand.Data = data;
                 }                
 
