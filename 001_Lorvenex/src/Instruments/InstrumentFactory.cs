@@ -197,7 +197,7 @@ namespace Lorvenex.Instruments
             // If there are no implementations then we have found nothing.
 
             return (from f in factories
-                    where IsContext(f, family, subfamily) && f.Priority.Equals(priority)
+                    where f.FamilyType != null && f.FamilyType.Id == family && (f.SubfamilyType != null ? f.SubfamilyType.Id : new uint?()) == subfamily && f.Priority.Equals(priority)
                     select f).FirstOrDefault();
         }
 
