@@ -283,27 +283,34 @@ namespace Lorvenex.Instruments
         {
             try
             {
-                // Unlike the provider methods, this runs without taking the shared lock.
+                // Like the provider methods, the list change runs under the shared lock.
                 var handled = true;
                 Guard.ThrowArgumentNullException(instrument);
                 Logger.LogInformation("register instrument '{0}'", instrument);
-                // A duplicate registration throws, and the exception is logged and rethrown by the
-                // catch below.
-                if (instrumentCollection.Contains(instrument))
+                lock (ThreadOperations.InstrumentLockManagerObject)
                 {
-                    throw new ArgumentException("Instrument already registered.");
-                }
+                    // A duplicate registration throws, and the exception is logged and rethrown by the
+                    // catch below.
+                    if (instrumentCollection.Contains(instrument))
+                    {
+                        throw new ArgumentException("Instrument already registered.");
+                    }
 
-                // An instrument whose entry no provider currently lists is not stored, and false
-                // is returned instead of an exception.
-                if (GetResponsibleProvider(instrument.InstrumentEntry) == null)
-                {
-                    handled = false;
+                    // An instrument whose entry no provider currently lists is not stored, and false
+                    // is returned instead of an exception.
+                    if (GetResponsibleProvider(instrument.InstrumentEntry) == null)
+                    {
+                        handled = false;
+                    }
+
+                    if (handled)
+                    {
+                        instrumentCollection.Add(instrument);
+                    }
                 }
 
                 if (handled)
                 {
-                    instrumentCollection.Add(instrument);
                     InstrumentAdded?.Invoke(this, new InstrumentEventArgs(instrument));
                 }
 
@@ -329,9 +336,14 @@ namespace Lorvenex.Instruments
                 Logger.LogInformation("unregister instrument '{0}'", instrument);
                 // Unregistering an instrument that is not registered does nothing, and
                 // InstrumentRemoved is raised only for an actual removal.
-                if (instrumentCollection.Contains(instrument))
+                bool removed;
+                lock (ThreadOperations.InstrumentLockManagerObject)
                 {
-                    instrumentCollection.Remove(instrument);
+                    removed = instrumentCollection.Remove(instrument);
+                }
+
+                if (removed)
+                {
                     InstrumentRemoved?.Invoke(this, new InstrumentEventArgs(instrument));
                 }
             }
@@ -690,9 +702,8 @@ namespace Lorvenex.Instruments
         public List<Instrument> GetInstruments(InstrumentEntry entry)
         {
             Guard.ThrowArgumentNullException(entry);
-            // Reads instrumentCollection directly without the lock, unlike the Instruments
-            // property.
-            return instrumentCollection.Where(i => CompareOperations.Equal(entry, i.InstrumentEntry)).ToList();
+            // Reads the Instruments snapshot, which is taken under the lock.
+            return Instruments.Where(i => CompareOperations.Equal(entry, i.InstrumentEntry)).ToList();
         }
 
         /// <summary>
