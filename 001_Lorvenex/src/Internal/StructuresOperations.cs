@@ -59,9 +59,9 @@ namespace Lorvenex.Internal
             // The buffer size is the marshalled size, which can differ from the managed size.
             var marshalSize = Marshal.SizeOf(typeof(T));
             var memory = Marshal.AllocHGlobal(marshalSize);
-            // fDeleteOld is true while the memory is uninitialized, so the earlier contents are
-            // treated as an old structure to be destroyed.
-            Marshal.StructureToPtr(item, memory, true);
+            // fDeleteOld is false because the memory is uninitialized, so there is no earlier
+            // structure to destroy.
+            Marshal.StructureToPtr(item, memory, false);
             var data = new Byte[marshalSize];
             Marshal.Copy(memory, data, 0, marshalSize);
             // If an exception is thrown earlier, this free is skipped.
