@@ -107,11 +107,21 @@ namespace Lorvenex.Internal
             {
                 return this.listImplementation[index];
             }
-            // The indexer's setter inserts and does not replace, so the list grows by one, and it
-            // fails if the same type is already present.
+            // The indexer's setter replaces the item at the index, and it fails if the same type is
+            // already present at another index.
             set
             {
-                this.Insert(index, value);
+                if (value == null)
+                {
+                    throw new ArgumentNullException("value");
+                }
+
+                if (this.listImplementation.Where((c, i) => i != index).Any(c => value.GetType() == c.GetType()))
+                {
+                    throw new ArgumentException(string.Format("Command of type {0} already added.", value.GetType()));
+                }
+
+                this.listImplementation[index] = value;
             }
         }
 
