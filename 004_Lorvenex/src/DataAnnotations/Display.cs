@@ -84,7 +84,7 @@ namespace Lorvenex.DataAnnotations
 			// SingleOrDefault expects at most one DisplayAttribute per field.
 			customAttribute = type
 								.GetMember(enumeration.ToString())?
-								.First(member => member.MemberType == MemberTypes.Field)?
+								.FirstOrDefault(member => member.MemberType == MemberTypes.Field)?
 								.GetCustomAttributes(typeof(DisplayAttribute), false)?
 								.Cast<DisplayAttribute>()?
 								.SingleOrDefault();
