@@ -279,6 +279,7 @@ namespace Lorvenex.Security
                     manager.Roles.Where(
                         r => !string.IsNullOrWhiteSpace(r.Name)).Select(r => new XElement("Role",
                             new XAttribute("Name", r.Name),
+                            new XAttribute("IsAdmin", r.IsAdmin),
                             new XAttribute("IsDefault", r.IsDefault),
                             new XAttribute("Password", r.Password ?? string.Empty),
                             r.Capabilities.Where(c => !string.IsNullOrWhiteSpace(c)).Select(c =>
