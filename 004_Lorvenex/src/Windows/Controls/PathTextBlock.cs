@@ -26,7 +26,7 @@ namespace Lorvenex.Windows.Controls
         {
             // The parent is captured once on load. A PathTextBlock with no parent throws here,
             // because trimming measures against the parent's width.
-            container = (FrameworkElement)Parent ?? throw new InvalidOperationException("Container required.");
+            container = (FrameworkElement)(Parent ?? VisualTreeHelper.GetParent(this)) ?? throw new InvalidOperationException("Container required.");
             container.SizeChanged += HandleContainerSizeChanged;
             // Path can be set before the control is loaded, so the text is recomputed once the
             // parent is known.
@@ -101,10 +101,10 @@ namespace Lorvenex.Windows.Controls
 
             var builder = new System.Text.StringBuilder();
             var parts = Path.Split('\\').ToList();
-            // The last segment, usually the file name, is always kept whole. Remove drops the
-            // first equal segment, so a path like "a\b\a" loses "a" from the front, not the end.
+            // The last segment, usually the file name, is always kept whole. It is removed by
+            // position, so a path like "a\b\a" keeps its earlier "a" segment.
             var last = parts.Last();
-            parts.Remove(last);
+            parts.RemoveAt(parts.Count - 1);
             var appendLeft = true;
 
             if (ExpandFromEnd)
