@@ -133,8 +133,8 @@ namespace Lorvenex.Windows.Controls
         {
             UpdateComputedValues(constraint);
 
-            // Under an infinite width, columns and rows are 0, so this division gives infinite
-            // cell constraints instead of throwing.
+            // Under an infinite width, this division gives an infinite cell width constraint
+            // instead of throwing.
             var childConstraint = new Size(constraint.Width / columns, constraint.Height / rows);
             double maxWidth = 0;
             double maxHeight = 0;
@@ -194,12 +194,11 @@ namespace Lorvenex.Windows.Controls
 
         private void UpdateComputedValues(Size constraint)
         {
-            // With no finite width, both counts are left at 0 so that measure and arrange use
-            // infinite sizes.
+            // With no finite width, the children are laid out in one row, capped by MaxColumns.
             if (double.IsInfinity(constraint.Width))
             {
-                columns = 0;
-                rows = 0;
+                columns = Math.Max(1, Math.Min(MaxColumns, InternalChildren.Count));
+                rows = Math.Max(1, (InternalChildren.Count + columns - 1) / columns);
                 return;
             }
 
