@@ -94,7 +94,7 @@ namespace Lorvenex.Windows.DataForms
             {
                 get
                 {
-                    return array.Length;
+                    return array?.Length ?? 0;
                 }
             }
 
