@@ -34,9 +34,8 @@ namespace Lorvenex.Windows.DataForms
             this.Values = new ObjectExtensionCollection();
             this.Values.ForType<object>().ExtendsWithProperty(nameof(ValueDescriptionExtension.Header), GetHeader);
 
-            // A null values list leaves baseCollection null, and setting a non-empty InputText
-            // would then throw.
-            this.baseCollection = values == null ? null : new ObservableCollection<object>(values);
+            // A null values list starts an empty collection, so typed values can still be added.
+            this.baseCollection = values == null ? new ObservableCollection<object>() : new ObservableCollection<object>(values);
             this.Values.ItemsSource = this.baseCollection;
 
             // Seeds the input text from the current value, so a value missing from the list is
