@@ -121,9 +121,8 @@ namespace Lorvenex.Windows.Modularity
             {
                 var assemblies = AssemblyUtils.GetAssemblies();
 
-                // Every exported class assignable to TImplementation is bound, including abstract
-                // classes, which the kernel cannot activate later.
-                var modules = AssemblyUtils.GetExportedTypes(assemblies).Where(t => t.IsClass && typeof(TImplementation).IsAssignableFrom(t));
+                // Every exported non-abstract class assignable to TImplementation is bound.
+                var modules = AssemblyUtils.GetExportedTypes(assemblies).Where(t => t.IsClass && !t.IsAbstract && typeof(TImplementation).IsAssignableFrom(t));
 
 
                 foreach (var module in modules)
