@@ -164,9 +164,10 @@ namespace Lorvenex.Data.Xml
 
                 string name = element.Name.LocalName;
 
-                // The cache key uses major version 1 when no version is set, so an unversioned
-                // lookup and a version-1 lookup share one cache entry.
-                var cacheKey = new Tuple<string, int, bool>(name, context.TopLevelVersion != null ? context.TopLevelVersion.Major : 1, defaultToHighest);
+                // The cache key combines the element name with the top-level type and whether a
+                // version is set, so lookups under different contexts keep separate cache entries.
+                var cacheName = name + "|" + (context.TopLevelElement != null ? context.TopLevelElement.AssemblyQualifiedName : string.Empty) + "|" + (context.TopLevelVersion != null ? "v" : string.Empty);
+                var cacheKey = new Tuple<string, int, bool>(cacheName, context.TopLevelVersion != null ? context.TopLevelVersion.Major : 1, defaultToHighest);
                 XmlElementSerializer deserializer;
                 if (this.SerializerByElementName.TryGetValue(cacheKey, out deserializer))
                 {
