@@ -24,14 +24,16 @@ namespace Lorvenex.Data.Xml
         public override IEnumerable WriteElement(XElement xmlElement, object element, XmlOption xmlOption, FormatOption formatOption)
         {
             var layerSetting = (LayerSetting)element;
-            // With full documentation the object's own Description is overwritten before the base
-            // write, so the note lands in the output and also stays on the object afterwards.
-            if (formatOption == FormatOption.FullDocumented)
+            // With full documentation an empty Description gets a note for the base write, and the
+            // object's own value is put back afterwards.
+            var description = layerSetting.Description;
+            if (formatOption == FormatOption.FullDocumented && string.IsNullOrEmpty(description))
                 layerSetting.Description = "Layer Setting";
 
             // The base write runs first, and the layer attributes are added to the same element
             // after it.
             var baseElement = base.WriteElement(xmlElement, element, xmlOption, formatOption);
+            layerSetting.Description = description;
 
             WriteAttributeString(xmlElement, "ColorName", layerSetting.ColorName);
             WriteAttributeString(xmlElement, "Vendor", layerSetting.Vendor);
