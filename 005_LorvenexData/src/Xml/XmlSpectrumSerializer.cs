@@ -68,12 +68,12 @@ namespace Lorvenex.Data.Xml
         }
 
         /// <summary>
-        /// An empty attribute splits to one empty entry, which XmlConvert.ToSingle rejects with a
-        /// FormatException.
+        /// Empty entries are skipped, since XmlConvert.ToSingle rejects them with a
+        /// FormatException; an empty attribute adds no values.
         /// </summary>
         private void LoadValuesAttribute(Spectrum spectrum, string content)
         {
-            var values = content.Split(';').Select(f => XmlConvert.ToSingle(f));
+            var values = content.Split(new[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries).Select(f => XmlConvert.ToSingle(f));
             foreach (var value in values)
             {
                 spectrum.AddValue(value);
