@@ -547,11 +547,9 @@ namespace This
 						if (item != null
 							&& type.IsAssignableFrom(item.GetType()))
 						{
-							// Convert.ChangeType is used on an item already assignable to TType,
-							// and it runs twice for the predicate and selector.
-							if (predicate((TType)Convert.ChangeType(item, typeof(TType))))
+							if (predicate((TType)item))
 							{
-								current = selector((TType)Convert.ChangeType(item, typeof(TType)));
+								current = selector((TType)item);
 							}
 							else
 								continue;

@@ -325,10 +325,8 @@ namespace Lorvenex
                         var value = enumerator.Current;
                         if (value != null && typeof(TType).IsAssignableFrom(value.GetType()))
                         {
-                            // Convert.ChangeType needs the value to implement IConvertible unless
-                            // its type already equals TType. Otherwise it throws, even though the
-                            // assignability check passed.
-                            current = (object)selector(((TType)Convert.ChangeType(value, typeof(TType))));
+                            // The assignability check above guarantees the direct cast succeeds.
+                            current = (object)selector((TType)value);
                         }
                         else
                         {
@@ -345,9 +343,9 @@ namespace Lorvenex
                         var value = enumerator.Current;
                         if (value != null && typeof(TType).IsAssignableFrom(value.GetType()))
                         {
-                            if (predicate(((TType)Convert.ChangeType(value, typeof(TType)))))
+                            if (predicate((TType)value))
                             {
-                                current = (object)selector(((TType)Convert.ChangeType(value, typeof(TType))));
+                                current = (object)selector((TType)value);
                                 return true;
                             }
                         }
@@ -406,7 +404,7 @@ namespace Lorvenex
                     var value = enumerator.Current;
                     // Short-circuit order matters: the predicate runs only for non-null TType
                     // values, so it never sees null or another type.
-                    if (value == null || !typeof(TType).IsAssignableFrom(value.GetType()) || predicate(((TType)Convert.ChangeType(value, typeof(TType)))))
+                    if (value == null || !typeof(TType).IsAssignableFrom(value.GetType()) || predicate((TType)value))
                     {
                         current = value;
                         return true;
