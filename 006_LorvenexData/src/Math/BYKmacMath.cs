@@ -820,7 +820,7 @@ namespace Lorvenex.Data.Math
             var settings = BYKmacConversion.ConvertSettings(standard);
             if(doWeighted != null)
             {
-                settings.calcWeighted = doWeighted.Value ? TEnumCalcWeighted.cwOff : TEnumCalcWeighted.cwOn;
+                settings.calcWeighted = doWeighted.Value ? TEnumCalcWeighted.cwOn : TEnumCalcWeighted.cwOff;
             }
 
             var parameter = BYKmacConversion.ConvertParameter(standard);
