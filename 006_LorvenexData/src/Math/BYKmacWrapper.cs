@@ -237,13 +237,20 @@ namespace Lorvenex.Data.Math
         }
 
         /// <summary>
-        /// The status code from the library is not checked here, so the returned values are
-        /// whatever the call wrote into x, y and z.
+        /// A nonzero status code from the library is logged and turned into
+        /// InvalidOperationException, like the other wrappers.
         /// </summary>
         public static Tuple<float, float, float> CalcXYZFromSpectrum(ref TSpectrum spectrumCEm, TIlluminationObserver illObs)
         {
             float x, y, z;
-            CalcXYZFromSpectrum(ref spectrumCEm, illObs, out x, out y, out z);
+            int ret = CalcXYZFromSpectrum(ref spectrumCEm, illObs, out x, out y, out z);
+
+            if (ret != 0)
+            {
+                BYKmacMathGuard.LogWrapperFunctionFailed("CalcXYZFromSpectrum", ret);
+                throw new InvalidOperationException("BYKmacWrapper::CalcXYZFromSpectrum failed");
+            }
+
             return new Tuple<float, float, float>(x,y,z);
         }
 
