@@ -338,9 +338,9 @@ namespace Lorvenex.Data.Math.SpectroGuide
                     }
                 }
 
-                // The switch matches the exact base angles only. Non-base angles leave calc,
-                // calcZero and calcFl null, so CalcValue returns NaN for them in this loop.
-                switch (rParams.Angle)
+                // The switch matches on the base angle, so zero and fl angles read the
+                // calculations of their own geometry.
+                switch (rParams.Angle.GetBaseAngle())
                 {
                     case ScaleAngle.SpinBase:
                         calc = maths.Spin?.Calc;
@@ -660,8 +660,8 @@ namespace Lorvenex.Data.Math.SpectroGuide
 
             foreach (var index in diffList)
             {
-                // The delta is the template value minus the zone value, read from the same
-                // illuminant slot. This sign is the reverse of the gloss difference. The delta's
+                // The delta is the zone value minus the template value, read from the same
+                // illuminant slot. This sign matches the gloss difference. The delta's
                 // spread comes from the zone. A delta is only written when both sides have the
                 // absolute value.
                 var rParam = dictionary.GetIndex(index.Item1, index.Item2.Angle, false);
@@ -669,10 +669,10 @@ namespace Lorvenex.Data.Math.SpectroGuide
                 var zoneValue = zone.GetMeasureValueForIllObs(useIllObsNumber)?.GetScaleValue(rParam.Id);
                 if (tempValue != null && zoneValue != null)
                 {
-                    var dvalue = new ScaleValue(index.Item2.Id, tempValue.Value - zoneValue.Value)
+                    var dvalue = new ScaleValue(index.Item2.Id, zoneValue.Value - tempValue.Value)
                     {
-                        MaxValue = tempValue.MaxValue - zoneValue.MaxValue,
-                        MinValue = tempValue.MinValue - zoneValue.MinValue,
+                        MaxValue = zoneValue.MaxValue - tempValue.Value,
+                        MinValue = zoneValue.MinValue - tempValue.Value,
                         StdDev = zoneValue.StdDev
                     };
 
@@ -891,9 +891,13 @@ namespace Lorvenex.Data.Math.SpectroGuide
                 {
                     if (solidColorSettings.IllObs2PassFail?.Value == true)
                     {
-                        // A slot that is enabled with pass/fail set but has no value would throw
-                        // here, even though the loop above skips a missing slot.
-                        states.Add( value.GetMeasureValueForIllObs(2).State);
+                        // A slot that is enabled with pass/fail set but has no value is skipped
+                        // here, as in the loop above.
+                        var valueIllObs2 = value.GetMeasureValueForIllObs(2);
+                        if (valueIllObs2 != null)
+                        {
+                            states.Add( valueIllObs2.State);
+                        }
                     }
                 }
                 
@@ -901,7 +905,11 @@ namespace Lorvenex.Data.Math.SpectroGuide
                 {
                     if (solidColorSettings.IllObs3PassFail?.Value == true)
                     {
-                        states.Add( value.GetMeasureValueForIllObs(3).State);
+                        var valueIllObs3 = value.GetMeasureValueForIllObs(3);
+                        if (valueIllObs3 != null)
+                        {
+                            states.Add( valueIllObs3.State);
+                        }
                     }
                 }
                 
