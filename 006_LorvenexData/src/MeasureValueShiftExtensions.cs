@@ -283,7 +283,7 @@ namespace Lorvenex.Data
                 foreach (var m in measureValue.GetMeasurementsFromSample().Concat(new[] { measureValue }))
                 {
                     // SpectroProfiler unshift:
-                    var defaultSpectrum = measureValue.GetDefaultSolidColorSpectrum(angle.GetZeroAngle(), null);
+                    var defaultSpectrum = m.GetDefaultSolidColorSpectrum(angle.GetZeroAngle(), null);
                     // Each band is the default value minus the shift difference, stored under the
                     // pre-shifted id. Zip stops at the shorter sequence, so a shorter difference
                     // list shortens the spectrum. For example, a default of [50, 60] with a
