@@ -44,7 +44,7 @@ namespace Lorvenex.Data.Model.HazeGard
             yield return NumberRange.Id_HazeGardTransmittanceASTMC;
             yield return NumberRange.Id_HazeGardHazeASTMC;
             yield return NumberRange.Id_HazeGardTransmittanceASTMA;
-            yield return NumberRange.Id_HazeGardHazeASTMAProperty;
+            yield return NumberRange.Id_HazeGardHazeASTMA;
             yield return NumberRange.Id_HazeGardTransmittanceISO;
             yield return NumberRange.Id_HazeGardHazeISO;
             yield return NumberRange.Id_HazeGardClarity;
