@@ -22,6 +22,8 @@ namespace Lorvenex.Data.Model.LorvenexMac
 
         public ScaleSettingsLimit dSTotal { get; }
 
+        private UserTypeValue _previousToleranceSubMethode;
+
         public EffectSettings(StandardFascade standardFascade)
             : base(standardFascade)
         {
@@ -223,9 +225,8 @@ namespace Lorvenex.Data.Model.LorvenexMac
 
         /// <summary>
         /// Rescales the current grade fail limit and graininess weighting for the new sub-method.
-        /// Switching to C multiplies by 0.9 and switching away divides by 0.9. A move between two
-        /// non-C sub-methods still divides, so the values are only right when C is entered and left
-        /// in turn.
+        /// Switching to C multiplies by 0.9 and switching away divides by 0.9. Once an earlier change
+        /// has been seen, a move between two non-C sub-methods leaves the values as they are.
         /// </summary>
         public void OnToleranceSubMethodeChanged(UserTypeValue newValue)
         {
@@ -237,7 +238,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
 
                 Graininess.WeightedBy.Value *= 0.9f;
             }
-            else
+            else if (_previousToleranceSubMethode == null || ReferenceEquals(_previousToleranceSubMethode, ToleranceSubMethodeEnum.C))
             {
                 //from 0.9 to 1  (e.g. 90%  to 100%)
                 float powBk = 1 / 0.9f;
@@ -248,6 +249,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
 
                 Graininess.WeightedBy.Value *= powBk;
             }
+            _previousToleranceSubMethode = newValue;
         }
 
         /// <summary>
