@@ -499,7 +499,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
             if (standard == null)
                 return;
             StandardFascade fascade = StandardFascade;
-            if (fascade?.ToleranceMethode != null && fascade.ToleranceMethode.Value != ToleranceMethodeEnum.dEComb && fascade.ToleranceMethode.Value != ToleranceMethodeEnum.dE94met && fascade.ToleranceMethode.Value != ToleranceMethodeEnum.dEDIN2019)
+            if (fascade?.ToleranceMethode == null || (fascade.ToleranceMethode.Value != ToleranceMethodeEnum.dEComb && fascade.ToleranceMethode.Value != ToleranceMethodeEnum.dE94met && fascade.ToleranceMethode.Value != ToleranceMethodeEnum.dEDIN2019))
                 return;
             MeasureValue measureValue = FindCalcSource(standard);
             if (measureValue == null)
