@@ -113,6 +113,11 @@ namespace Lorvenex.Data.Model.Organizers
                 throw new System.IndexOutOfRangeException();
             }
 
+            if (oldTag == toTag)
+            {
+                return;
+            }
+
             if (oldTag != null)
             {
                 current.Items.Remove(oldTag);
