@@ -118,6 +118,10 @@ namespace Lorvenex.Data.Model.Organizers
             {
                 throw new System.IndexOutOfRangeException();
             }
+            if (oldStandard == toStandard)
+            {
+                return;
+            }
 
             if (oldStandard != null)
             {
