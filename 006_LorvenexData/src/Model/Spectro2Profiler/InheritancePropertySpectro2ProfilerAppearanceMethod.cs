@@ -45,7 +45,7 @@ namespace Lorvenex.Data.Model.Spectro2Profiler
                 // The new value is stored and announced before the scales are switched, so
                 // listeners see the new method while the scale states are still the old ones.
                 base.Value = value;
-                root.OnPropertyChanged(StandardFascadeChangeGuids.Spectro2ProfilerToleranceMethodChanged);
+                root.OnPropertyChanged(StandardFascadeChangeGuids.Spectro2ProfilerAppearanceMethodChanged);
 
                 // disable all former Scales
                 root.Spectro2ProfilerSettings.AppearanceScaleSettings.ForEach(m => m.Deactivate());
