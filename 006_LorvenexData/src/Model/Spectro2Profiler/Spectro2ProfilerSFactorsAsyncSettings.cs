@@ -46,7 +46,7 @@ namespace Lorvenex.Data.Model.Spectro2Profiler
         {
             base.EndEdit(value);
             ColorSettings.Children.OfType<DeltaEColorParameterSet>().ForEach(c => c.DeltaE.Target = null);
-            ColorSettings.Children.OfType<DeltaEColorParameterSet>().ForEach(c => c.DeltaL.IsSymmetric = null);
+            ColorSettings.Children.OfType<DeltaEColorParameterSet>().ForEach(c => GetScales(c).ForEach(p => p.IsSymmetric = null));
             ColorSettings.Children.OfType<DeltaEColorParameterSet>().ForEach(c => GetScales(c).ForEach(p => p.MinFailed = null));
         }
     }
