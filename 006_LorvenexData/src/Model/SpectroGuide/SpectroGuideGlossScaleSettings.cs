@@ -19,14 +19,14 @@ namespace Lorvenex.Data.Model.SpectroGuide
         public SpectroGuideGlossScaleSettings(SpectroGuideSettings parent, NumberRange.NumberRangeId id, DeviceScaleParameter scaleParameter, bool canSetMinFailed = true, bool canSetMinWarning = true, bool canSetMaxWarning = true, bool canSetMaxFailed = true, float? minValueAllowed = null, float? maxValueAllowed = null, bool canSetTarget = true)
             : base(parent.Root, parent, id)
         {
-            // canSetTarget is not passed on here, so the groups always use their default of true.
-            var horizontal = new SpectroGuideGlossScaleGroupSettings(this, ToleranceGroup.Horizontal, parent.WithTolerances, canSetMinFailed, canSetMinWarning, canSetMaxWarning, canSetMaxFailed, minValueAllowed, maxValueAllowed);
+            // canSetTarget is passed on to both groups.
+            var horizontal = new SpectroGuideGlossScaleGroupSettings(this, ToleranceGroup.Horizontal, parent.WithTolerances, canSetMinFailed, canSetMinWarning, canSetMaxWarning, canSetMaxFailed, minValueAllowed, maxValueAllowed, canSetTarget: canSetTarget);
             Add(horizontal);
             // Subscribed after Add; both groups feed the same handler, which tells them apart by
             // sender.
             horizontal.ToleranceChanged += HandleToleranceChanged;
 
-            var vertical = new SpectroGuideGlossScaleGroupSettings(this, ToleranceGroup.Vertical, parent.WithTolerances, canSetMinFailed, canSetMinWarning, canSetMaxWarning, canSetMaxFailed, minValueAllowed, maxValueAllowed);
+            var vertical = new SpectroGuideGlossScaleGroupSettings(this, ToleranceGroup.Vertical, parent.WithTolerances, canSetMinFailed, canSetMinWarning, canSetMaxWarning, canSetMaxFailed, minValueAllowed, maxValueAllowed, canSetTarget: canSetTarget);
             Add(vertical);
             vertical.ToleranceChanged += HandleToleranceChanged;
 
