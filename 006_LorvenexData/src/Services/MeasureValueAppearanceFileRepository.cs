@@ -30,10 +30,12 @@ namespace Lorvenex.Data.Services
         public void StoreRelevantFilesFromSource(IAppearanceFileRepository sourceRepository)
         {
             // Copied to a list first because storing adds items to the measure value while
-            // iterating. Files missing from the source are skipped, and existing ids are not
-            // checked here.
+            // iterating. Files missing from the source and ids already stored are
+            // skipped.
             foreach (var appearanceFileInformation in MeasureValue.GetAppearanceFileInformations().ToList())
             {
+                if (GetApperanceCollection(appearanceFileInformation.Guid) != null)
+                    continue;
                 using (var appearanceFile = sourceRepository.RetrieveAppearanceFile(appearanceFileInformation.Guid))
                 {
                     if(appearanceFile != null)
