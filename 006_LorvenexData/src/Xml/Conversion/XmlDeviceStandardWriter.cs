@@ -178,11 +178,10 @@ namespace Lorvenex.Data.Xml.Conversion
             // All float fields start as float-null so that values not filled by ConvertParameter
             // count as unset and are skipped when written.
             par.MakeFloatNull();
-            // The third argument assigns true to deviceFormat, so parameters are always converted
-            // in device form here and deviceFormat stays true for the rest of this method,
-            // including the ToXmlElement call at the end; the caller's plain-format request has no
-            // effect on this path.
-            BYKmacConversion.ConvertParameter(standard, ref par, deviceFormat = true) ; 
+            // Parameters are always converted in device form here; deviceFormat keeps the
+            // caller's value for the rest of this method, including the ToXmlElement call at the
+            // end.
+            BYKmacConversion.ConvertParameter(standard, ref par, true) ; 
             std.Parameter = par; 
             if (standard.CountMeasureStandard != null)
             {
