@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
@@ -116,9 +117,9 @@ namespace Lorvenex.Data.Xml.Conversion
             if (!string.IsNullOrEmpty(s6))
             {
                 float result;
-                // Parsed with the current culture, so a decimal separator that differs from it can
-                // misread or drop the limit; a failed parse leaves it unset.
-                if (float.TryParse(s6, out result))
+                // Parsed with the invariant culture, independent of the process culture; a failed
+                // parse leaves it unset.
+                if (float.TryParse(s6, NumberStyles.Float, CultureInfo.InvariantCulture, out result))
                 {
                     measureSeries.SetFluoroLimit(result); 
                 }
