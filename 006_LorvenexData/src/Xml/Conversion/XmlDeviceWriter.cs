@@ -347,7 +347,7 @@ namespace Lorvenex.Data.Xml.Conversion
         private DateTime GetDateTime(IList<XElement> xPathElements)
         {
             return (from e in (from e in xPathElements
-                               where GetScaleId(e) == 94
+                               where (e.Attribute("id") != null || e.Attribute(XmlScaleId) != null) && GetScaleId(e) == 94
                                select e).Select(delegate(XElement e)
                                {
                                    var result = e.Element(XmlAvg);
