@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
@@ -110,7 +111,7 @@ namespace Lorvenex.Data.Xml.Conversion
 
                     // float.TryParse uses the current culture, so a decimal separator that differs
                     // from the writing machine's may leave the value stored as a string.
-                    if (float.TryParse(value, out floatSettingValue))
+                    if (float.TryParse(value, NumberStyles.Float, CultureInfo.CurrentCulture, out floatSettingValue))
                     {
                         model.Settings.SetSetting(projectSetting.Attribute(Xmlname).Value, floatSettingValue);
                     }
