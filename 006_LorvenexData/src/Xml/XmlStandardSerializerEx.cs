@@ -210,9 +210,9 @@ namespace Lorvenex.Data.Xml {
                     // standard and only skips the M3-M7 loop, not the M2 reset above it.
                     if (nonM3DirectWarning == false) {
                         for (int id = 3; id < 8; id++) {
-                            // There is no type check here, so every scale settings in range must
-                            // hold tolerances 3 to 7, or the access fails on null.
-                            var tolerance = scaleSettings.GetItem<ScaleTolerance>(id);
+                            // Tolerances 3 to 7 that a scale settings in range does not hold are
+                            // skipped.
+                            if (!(scaleSettings.GetItem<ScaleTolerance>(id) is ScaleTolerance tolerance)) continue;
                             tolerance.Factor = null;
                             tolerance.MaxWarning = l * tolerance.MaxFailed / f;
                             if (tolerance.IsSymmetric == false) {
@@ -259,9 +259,9 @@ namespace Lorvenex.Data.Xml {
             // zunächst alle scaleSettings holen für die wir Anpassungen vornehmen müssen
             foreach (var scaleSettings in spectroGuideSettings.Items.OfType<ScaleSettings>().Where(i => new[] { 108, 92, 4500 }.Contains(i.Id ?? 0))) {
                 for (int id = 3; id < 8; id++) {
-                    // As in the LorvenexMac group variant, tolerances 3 to 7 must all exist for
-                    // every matching scale.
-                    var tolerance = scaleSettings.GetItem<ScaleTolerance>(id);
+                    // As in the LorvenexMac group variant, tolerances 3 to 7 that a matching
+                    // scale does not hold are skipped.
+                    if (!(scaleSettings.GetItem<ScaleTolerance>(id) is ScaleTolerance tolerance)) continue;
                     tolerance.Factor = null;
                     tolerance.MaxWarning = l * tolerance.MaxFailed / f;
                     if (tolerance.IsSymmetric == false) {
