@@ -70,7 +70,7 @@ namespace Lorvenex.Data.Common
                     throw new ArgumentOutOfRangeException(nameof(measureValue), measureValue, null);
             }
 
-            // LabCh99o is not handled here and throws, even though GetDefaultLabCHColorSpace can
+            // LabCh99o is handled here as well, since GetDefaultLabCHColorSpace can
             // return it.
             switch (colorSpace)
             {
@@ -79,6 +79,9 @@ namespace Lorvenex.Data.Common
                     break;
                 case ColorSpace.LabCh99:
                     unsignedName += "99";
+                    break;
+                case ColorSpace.LabCh99o:
+                    unsignedName += "99o";
                     break;
                 case ColorSpace.LabHunter:
                     unsignedName += "(h)";
