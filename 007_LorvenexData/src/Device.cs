@@ -283,7 +283,7 @@ namespace Lorvenex.Data
             Devices = new List<Device>
                 {
                     BYKmac, BYKmacColor, WaveDual, WaveII, WaveMicro, Wave3, Wave3Dual, CloudRunner, HazeGard, WaveIIT, WaveMicroT, MicroGloss, SpectroGuide2Sphere,
-                    FilmThickness, Spectro2Profiler
+                    FilmThickness, Spectro2Profiler, SpectroGuide2Dir45To0, SpectroGuide2ProDir45To0, Spectro2GoSphere, Spectro2GoDir45To0
                 };
 
         }
