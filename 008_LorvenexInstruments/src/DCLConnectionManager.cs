@@ -78,9 +78,22 @@ namespace Lorvenex.Instruments
                     connectionStatus[entry.InstrumentInfo.Identifier] = instrument;
                 }
                 instrument.RegisterEventMessage(eventId);
-                var task = instrument.WebSocket.Connect();
-                task.ConfigureAwait(false);
-                task.GetAwaiter().GetResult();
+                try
+                {
+                    var task = instrument.WebSocket.Connect();
+                    task.ConfigureAwait(false);
+                    task.GetAwaiter().GetResult();
+                }
+                catch
+                {
+                    instrument.UnregisterEventMessage(eventId);
+                    if (instrument.HasRegisteredEvents == false)
+                    {
+                        connectionStatus.Remove(entry.InstrumentInfo.Identifier);
+                        instrument.WebSocket.Disconnect();
+                    }
+                    throw;
+                }
             }
         }
 
