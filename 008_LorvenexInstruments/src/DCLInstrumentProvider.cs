@@ -136,19 +136,25 @@ namespace Lorvenex.Instruments // do not change namespace
         protected override Task<byte[]> OnSendReceiveAsync(InstrumentEntry entry, uint commandId, byte[] input, uint destinationId)
         {
             ThrowNoRunningOrNull(entry);
-            lock (GetEntryLock(entry))
+            return Task.Run(() =>
             {
-                return wrapper!.SendReceiveBinaryAsync(entry.InstrumentInfo.Identifier, commandId, input, destinationId);
-            }
+                lock (GetEntryLock(entry))
+                {
+                    return wrapper!.SendReceiveBinaryAsync(entry.InstrumentInfo.Identifier, commandId, input, destinationId).GetAwaiter().GetResult();
+                }
+            });
         }
 
         protected override Task<string> OnSendReceiveAsync(InstrumentEntry entry, DataCommand data)
         {
             ThrowNoRunningOrNull(entry);
-            lock(GetEntryLock(entry))
+            return Task.Run(() =>
             {
-                return wrapper!.SendReceiveXmlAsync(entry.InstrumentInfo.Identifier, data);
-            }
+                lock (GetEntryLock(entry))
+                {
+                    return wrapper!.SendReceiveXmlAsync(entry.InstrumentInfo.Identifier, data).GetAwaiter().GetResult();
+                }
+            });
         }
 
         protected override void OnSend(InstrumentEntry entry, DataCommand data)
