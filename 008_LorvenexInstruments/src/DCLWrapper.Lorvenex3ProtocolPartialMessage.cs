@@ -64,7 +64,7 @@ namespace Lorvenex.Instruments
                         CurrentState = State.Error;
                         Error = ErrorState.InvalidData;
                     }
-                    else if (!header.IsXml && dataLength > header.DataClassification)
+                    else if (!header.IsXml && dataLength > header.DataLength)
                     {
                         CurrentState = State.Error;
                         Error = ErrorState.InvalidData;
@@ -142,7 +142,7 @@ namespace Lorvenex.Instruments
                 }
                 return success && openElems == 0;
             }
-            return dataLength == header.DataClassification;
+            return dataLength == header.DataLength;
         }
 
         private void EnsureBufferSize(int requiredSize)
