@@ -58,7 +58,7 @@ internal class DCLWrapperWebsocket
             }
         }
 
-        taskCompletionSource.SetException(new LORVENEXCommunicationException((int)lorvenex3Message.Header.Status, error)
+        taskCompletionSource.TrySetException(new LORVENEXCommunicationException((int)lorvenex3Message.Header.Status, error)
         {
             IsUserError = true
         });
@@ -107,7 +107,10 @@ internal class DCLWrapperWebsocket
         var tcs = new TaskCompletionSource<string>();
         var cts = new CancellationTokenSource(commandTimeout);
         cts.Token.Register(() => { tcs.TrySetCanceled(); });
-        pendingXmlRequests[(uint)dataCommand.Id.Value] = tcs;
+        lock (pendingXmlRequests)
+        {
+            pendingXmlRequests[(uint)dataCommand.Id.Value] = tcs;
+        }
 
         ThreadPool.QueueUserWorkItem(async x =>
         {
@@ -119,7 +122,7 @@ internal class DCLWrapperWebsocket
             }
             catch (System.Exception ex)
             {
-                tcs.SetException(ex);
+                tcs.TrySetException(ex);
             }
         });
 
@@ -132,7 +135,10 @@ internal class DCLWrapperWebsocket
         var tcs = new TaskCompletionSource<byte[]>();
         var cts = new CancellationTokenSource(commandTimeout);
         cts.Token.Register(() => { tcs.TrySetCanceled(); });
-        pendingBinaryRequests[commandId] = tcs;
+        lock (pendingBinaryRequests)
+        {
+            pendingBinaryRequests[commandId] = tcs;
+        }
 
         ThreadPool.QueueUserWorkItem(async x =>
         {
@@ -145,7 +151,7 @@ internal class DCLWrapperWebsocket
             }
             catch (System.Exception ex)
             {
-                tcs.SetException(ex);
+                tcs.TrySetException(ex);
             }
         });
 
@@ -217,10 +223,20 @@ internal class DCLWrapperWebsocket
         {
             logger.LogInformation("Reconnecting websocket for {instrument}", entry.InstrumentInfo.Identifier);
             isReconnecting = true;
-            await Task.Delay(TimeSpan.FromSeconds(3));
-            webSocket?.Dispose();
-            await OpenConnection();
-            isReconnecting = false;
+            try
+            {
+                await Task.Delay(TimeSpan.FromSeconds(3));
+                webSocket?.Dispose();
+                await OpenConnection();
+            }
+            catch (Exception ex)
+            {
+                logger.LogError(ex, "Error while reconnecting websocket {wsUri}", wsUri);
+            }
+            finally
+            {
+                isReconnecting = false;
+            }
         }
     }
 
@@ -236,7 +252,10 @@ internal class DCLWrapperWebsocket
                 var cancellationToken = CancellationTokenSource.CreateLinkedTokenSource(cancellationTokenSource.Token, cts.Token);
                 await webSocket.ConnectAsync(new Uri(wsUri), cancellationToken.Token);
                 logger.LogInformation("Opened websocket connection to {wsUri}", wsUri);
-                listenTask = Listen(cancellationTokenSource.Token);
+                if (listenTask == null || listenTask.IsCompleted)
+                {
+                    listenTask = Listen(cancellationTokenSource.Token);
+                }
             }
         }
     }
@@ -338,23 +357,19 @@ internal class DCLWrapperWebsocket
 
             if (lorvenex3Message.Header.HasErrorFlag)
             {
-                if (pendingXmlRequests.Any())
+                if (TryRemoveFirst(pendingXmlRequests, out var pendingXmlRequest))
                 {
-                    var pendingXmlRequest = pendingXmlRequests.First();
-                    pendingXmlRequests.Remove(pendingXmlRequest.Key);
-                    SetException(pendingXmlRequest.Value, lorvenex3Message);
+                    SetException(pendingXmlRequest, lorvenex3Message);
                     return;
                 }
-                else if (pendingBinaryRequests.Any())
+                else if (TryRemoveFirst(pendingBinaryRequests, out var pendingBinaryRequest))
                 {
-                    var pendingBinaryRequest = pendingBinaryRequests.First();
-                    pendingBinaryRequests.Remove(pendingBinaryRequest.Key);
-                    SetException(pendingBinaryRequest.Value, lorvenex3Message);
+                    SetException(pendingBinaryRequest, lorvenex3Message);
                     return;
                 }
             }
 
-            if (pendingBinaryRequests.Remove(lorvenex3Message.Header.CommandId, out var binaryTaskCompletionSource))
+            if (TryRemovePending(pendingBinaryRequests, lorvenex3Message.Header.CommandId, out var binaryTaskCompletionSource))
             {
                 if (!binaryTaskCompletionSource.TrySetResult(lorvenex3Message.Data.ToArray()))
                 {
@@ -364,7 +379,7 @@ internal class DCLWrapperWebsocket
                         entry.InstrumentInfo.Identifier);
                 }
             }
-            else if (pendingXmlRequests.Remove(lorvenex3Message.Header.CommandId, out var xmlTaskCompletionSource))
+            else if (TryRemovePending(pendingXmlRequests, lorvenex3Message.Header.CommandId, out var xmlTaskCompletionSource))
             {
                 if (!xmlTaskCompletionSource.TrySetResult(Encoding.UTF8.GetString(lorvenex3Message.Data.ToArray())))
                 {
@@ -387,6 +402,23 @@ internal class DCLWrapperWebsocket
             InstrumentEvent?.Invoke(this,
                 new DclWrapperInstrumentEventParameterEventArgs(entry.InstrumentInfo,
                     ToInstrumentEventParameter(lorvenex3Message)));
+        }
+    }
+
+    private static bool TryRemovePending<T>(Dictionary<uint, T> requests, uint id, out T value)
+    {
+        lock (requests)
+        {
+            return requests.Remove(id, out value);
+        }
+    }
+
+    private static bool TryRemoveFirst<T>(Dictionary<uint, T> requests, out T value)
+    {
+        lock (requests)
+        {
+            value = default!;
+            return requests.Count > 0 && requests.Remove(requests.Keys.First(), out value!);
         }
     }
 
