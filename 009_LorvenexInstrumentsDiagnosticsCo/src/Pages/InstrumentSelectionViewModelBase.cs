@@ -241,9 +241,8 @@ namespace Lorvenex.Instruments.Diagnostics.Common.Pages
                 return;
 
             actualDetails.Where(u => !u.Key.Equals(key)).ForEach(u => u.Deactivate());
-            // The detail receives the first item of the selector, which is not necessarily the
-            // selected entry.
-            actualDetails.FirstOrDefault(u => u.Key.Equals(key))?.Activate(instrumentInfoSelector.Items.FirstOrDefault());
+            // The detail receives the currently selected entry.
+            actualDetails.FirstOrDefault(u => u.Key.Equals(key))?.Activate(selectedInstrumentEntry);
         }
 
         private void OnInstrumentEntrySelectionChanged(SelectionArgs<InstrumentEntry> selection)
@@ -340,7 +339,7 @@ namespace Lorvenex.Instruments.Diagnostics.Common.Pages
                 return;
             }
 
-            if (!BootloaderModeService.IsFrozen)
+            if (entry != null && !BootloaderModeService.IsFrozen)
             {
                 // Families outside the checked range return null, and that leaves the mode
                 // unchanged.
