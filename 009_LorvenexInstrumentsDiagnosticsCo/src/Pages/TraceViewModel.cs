@@ -269,6 +269,8 @@ namespace Lorvenex.Instruments.Diagnostics.Common.Pages
         {
             base.OnActivate(part);
 
+            instrumentSources.Clear();
+            instrumentEntrySources.Clear();
             foreach (var item in InstrumentManager.Instruments)
             {
                 instrumentSources.Add(item);
