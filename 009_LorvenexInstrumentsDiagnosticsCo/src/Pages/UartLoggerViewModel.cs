@@ -178,7 +178,7 @@ namespace Lorvenex.Instruments.Diagnostics.Common.Pages
                 StringBuilder builder = new StringBuilder();
                 bool isFirst = true;
 
-                foreach (string message in this.Messages)
+                foreach (string message in this.Messages.Where(ViewModel.IsShown))
                 {
                     if (!isFirst)
                         builder.AppendLine();
@@ -482,7 +482,7 @@ namespace Lorvenex.Instruments.Diagnostics.Common.Pages
             {
                 // The name picks the text for the log file name. The same port always maps to the
                 // same fixed file, which keeps appending across sessions.
-                string name = !string.IsNullOrEmpty(Config.Name) ? Port.PortName : Config.Name;
+                string name = !string.IsNullOrEmpty(Config.Name) ? Config.Name : Port?.PortName;
 
                 if (real)
                     return Path.Combine(path, $"Port {name}.log");
@@ -651,6 +651,7 @@ namespace Lorvenex.Instruments.Diagnostics.Common.Pages
             // ItemsSource is assigned before the configs are added, so the collection sees every
             // item. The port views are attached only after every config has its connection.
             this.Ports.ItemsSource = portSource;
+            this.portSource.Clear();
             this.portSource.AddRange(this.portService.GetAllPortConfigs());
 
             foreach (SerialPortConfig config in this.portSource)
@@ -685,6 +686,11 @@ namespace Lorvenex.Instruments.Diagnostics.Common.Pages
             foreach (ITextHolder holder in this.portViewSource.OfType<ITextHolder>())
             {
                 holder.Stop();
+            }
+
+            foreach (SerialPortConnection connection in this.portViewSource.OfType<SerialPortConnection>().ToList())
+            {
+                this.portViewSource.Remove(connection);
             }
         }
 
