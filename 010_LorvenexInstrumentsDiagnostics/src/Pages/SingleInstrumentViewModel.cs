@@ -91,7 +91,7 @@ public class SingleInstrumentViewModel : ViewModelBase
             Details.Refresh();
             // Reset is needed only if the refresh added or removed details; e.g. old {A,B} and new
             // {A,B} give 2 distinct, equal to 2, so the selection is kept.
-            resetSelectionRequired = Details.ToList().Concat(oldDetails).Distinct().Count() != oldDetails.Count;
+            resetSelectionRequired = Details.ToList().Concat(oldDetails).Distinct().Count() != oldDetails.Count || Details.Count() != oldDetails.Count;
         }
         else
         {
@@ -140,7 +140,7 @@ public class SingleInstrumentViewModel : ViewModelBase
 
         // Others are deactivated before the selected one is activated, so only one page is active
         // at a time.
-        allchildren.Where(u => !Equals(u.Key, key))
+        children.Where(u => !Equals(u.Key, key))
                    .ForEach(u => u.Deactivate());
 
         // activate selecte detail
