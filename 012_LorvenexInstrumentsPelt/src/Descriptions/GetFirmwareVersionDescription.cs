@@ -17,13 +17,19 @@ namespace Lorvenex.Instruments.Pelt.Descriptions
         }
 
         /// <summary>
-        /// The four parts are looked up by name, not position; a Version built from them throws if
-        /// any part is negative.
+        /// The four parts are looked up by name, not position; a negative build or revision part
+        /// is treated as unset.
         /// </summary>
         public override Version ParseResult(InstrumentCommand command, DataValueInt32Collection data)
         {
+            int build = data.GetItem("BuildVersion").Value;
+            int revision = data.GetItem("RevisionVersion").Value;
+            if (build < 0)
+                return new Version(data.GetItem("MainVersion").Value, data.GetItem("SubVersion").Value);
+            if (revision < 0)
+                return new Version(data.GetItem("MainVersion").Value, data.GetItem("SubVersion").Value, build);
             return new Version(data.GetItem("MainVersion").Value, data.GetItem("SubVersion").Value,
-                data.GetItem("BuildVersion").Value, data.GetItem("RevisionVersion").Value);
+                build, revision);
         }
 
         /// <summary>
