@@ -484,7 +484,8 @@ namespace Lorvenex.Instruments.Pelt.Native
             using var ms = new MemoryStream(calByteArray);
             var calRecords = new Ca2Parser().ParseCalRecords(ms).ToList();
             // Records.Single requires the converted device standard to hold exactly one record.
-            // The new record is appended to the existing list.
+            // Any record with the same name is replaced by the new one, appended to the list.
+            calRecords.RemoveAll(r => r.Name == standard.Name);
             calRecords.Add((standard.Name, standard.Timestamp.UtcDateTime, PeltToDeviceCommandConverter.ToDeviceStandard(standard).Records.Single()));
 
             // Serialize
