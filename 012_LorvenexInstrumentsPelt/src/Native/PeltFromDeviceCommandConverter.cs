@@ -184,7 +184,7 @@ namespace Lorvenex.Instruments.Pelt.Native
                 if (record.TemperatureInTenthCelsius != 0)
                 {
                     var temperatureScaleValue = measureValue.GetOrCreateScaleValue(92);
-                    temperatureScaleValue.Value = record.TemperatureInTenthCelsius * 10;
+                    temperatureScaleValue.Value = record.TemperatureInTenthCelsius / 10f;
                 }
 
                 RecalculateMeasureValues(measureValue, record, standard);
