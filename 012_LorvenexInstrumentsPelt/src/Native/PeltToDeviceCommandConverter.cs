@@ -368,9 +368,9 @@ public static class PeltToDeviceCommandConverter
 
             ScaleValue? scaleValue = single.GetScaleValue(92);
 
-            // A missing temperature reading becomes 0; otherwise the float is divided by 10 and
+            // A missing temperature reading becomes 0; otherwise the float is multiplied by 10 and
             // truncated toward zero by the short cast.
-            peltwv3.TemperatureInTenthCelsius = scaleValue == null ? (short)0 : (short)(((DataValueFloat)scaleValue).Value / 10f);
+            peltwv3.TemperatureInTenthCelsius = scaleValue == null ? (short)0 : (short)(((DataValueFloat)scaleValue).Value * 10f);
 
             peltwv3.CalibrationSerialNumber = string.Empty;
 
@@ -450,7 +450,7 @@ public static class PeltToDeviceCommandConverter
 
     /// <summary>
     /// Appends one record for the standard: header, its layers, then one guide per reference
-    /// measurement, or a single built-in guide when there are none.
+    /// measurement with a waveform spectrum, or a single built-in guide when there are none.
     /// </summary>
     private static void AddStandardToCa2(StandardFascade standardFascade, Ca2 ca2)
     {
@@ -480,9 +480,12 @@ public static class PeltToDeviceCommandConverter
 
             var ca2RecordGuide = new Ca2RecordGuide();
 
-            // The spectrum result is used without a null check, so every reference measurement
-            // needs a waveform spectrum here.
+            // A reference measurement without a waveform spectrum adds no guide.
             var spectrum = value.GetSpectrum(Id_PeltWaveFormSpectrum.Id);
+            if (spectrum == null)
+            {
+                continue;
+            }
 
             ca2RecordGuide.WaveFormData = spectrum.GetValues().Select(v => (short)v).ToList();
             ca2RecordGuide.DeltaInSeconds = spectrum.Resolution * 0.000000001 / ca2RecordGuide.WaveFormData.Count;
@@ -505,9 +508,9 @@ public static class PeltToDeviceCommandConverter
             ca2Record.Guides.Add(ca2RecordGuide);
         }
 
-        // Checked after the loop: the default guide is added only when the tolerance group holds
-        // no reference measurements.
-        if (values.Count == 0)
+        // Checked after the loop: the default guide is added only when no reference measurement
+        // produced a guide.
+        if (ca2Record.Guides.Count == 0)
         {
             var ca2RecordGuideDefault = new Ca2RecordGuide();
 
