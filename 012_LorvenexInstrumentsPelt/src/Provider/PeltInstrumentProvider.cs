@@ -502,7 +502,7 @@ namespace Lorvenex.Instruments.Pelt.Provider {
 
             var types = AssemblyUtils.GetExportedTypes(AssemblyUtils.GetAssemblies()).ToList();
 
-            var additions = types.Where(t => t.IsInterface == false && typeof(IPeltInstrumentProviderAddition).IsAssignableFrom(t));
+            var additions = types.Where(t => t.IsInterface == false && t.IsAbstract == false && typeof(IPeltInstrumentProviderAddition).IsAssignableFrom(t));
 
             foreach (var type in additions) {
                 var c = (IPeltInstrumentProviderAddition)Activator.CreateInstance(type, true);
