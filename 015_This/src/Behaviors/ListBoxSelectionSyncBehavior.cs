@@ -136,14 +136,14 @@ namespace This.Behaviors
                 // applied afterwards.
                 if (e.Action == NotifyCollectionChangedAction.Reset)
                 {
-                    AssociatedObject.SelectedItems.Clear();
+                    (AssociatedObject ?? target).SelectedItems.Clear();
                 }
 
                 if (e.OldItems != null)
                 {
                     foreach (var item in e.OldItems)
                     {
-                        AssociatedObject.SelectedItems.Remove(item);
+                        (AssociatedObject ?? target).SelectedItems.Remove(item);
                     }
                 }
 
@@ -151,7 +151,7 @@ namespace This.Behaviors
                 {
                     foreach (var item in e.NewItems)
                     {
-                        AssociatedObject.SelectedItems.Add(item);
+                        (AssociatedObject ?? target).SelectedItems.Add(item);
                     }
                 }
             }
