@@ -567,7 +567,7 @@ namespace This
 						if (item != null
 							&& typeof(TType).IsAssignableFrom(item.GetType()))
 						{
-							current = selector((TType)Convert.ChangeType(item, typeof(TType)));
+							current = selector((TType)item);
 						}
 						else
 							current = item;
@@ -624,7 +624,7 @@ namespace This
 					if (item != null
 						&& type.IsAssignableFrom(item.GetType()))
 					{
-						if (predicate((TType)Convert.ChangeType(item, typeof(TType))))
+						if (predicate((TType)item))
 						{
 							current = item;
 						}
