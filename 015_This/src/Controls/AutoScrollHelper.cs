@@ -169,7 +169,7 @@ namespace This.Controls
 
             // scroll horizontal
             if (this.HorizontalScrollAmount > 0 && this.scrollViewer.HorizontalOffset < this.scrollViewer.ScrollableWidth ||
-                this.HorizontalScrollAmount < 0 && this.scrollViewer.HorizontalOffset >= 0)
+                this.HorizontalScrollAmount < 0 && this.scrollViewer.HorizontalOffset > 0)
             {
                 // Distance is amount × elapsed ms × SpeedFactor, e.g. 0.2 × 50 × 1 = 10 units for
                 // a 50 ms tick.
@@ -179,7 +179,7 @@ namespace This.Controls
             }
             // scroll vertical
             if (this.VerticalScrollAmount > 0 && this.scrollViewer.VerticalOffset < this.scrollViewer.ScrollableHeight ||
-                this.VerticalScrollAmount < 0 && this.scrollViewer.VerticalOffset >= 0)
+                this.VerticalScrollAmount < 0 && this.scrollViewer.VerticalOffset > 0)
             {
                 this.scrollViewer.ScrollToVerticalOffset(this.scrollViewer.VerticalOffset + this.VerticalScrollAmount * interval * this.SpeedFactor);
                 vertical = this.VerticalScrollAmount * interval * this.SpeedFactor;
