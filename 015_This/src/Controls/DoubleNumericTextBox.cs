@@ -119,6 +119,8 @@ namespace This.Controls
 
         private bool isDirty;
 
+        private bool isUpdatingText;
+
         public static readonly DependencyProperty UpdateOnTextChangedProperty
             = DependencyProperty.Register("UpdateOnTextChanged", typeof(bool),
                 typeof(DoubleNumericTextBox),
@@ -345,6 +347,7 @@ namespace This.Controls
             SelectionLength = 0;
             // The caret is hidden when focus is lost and shown again in OnGotFocus.
             CaretBrush = System.Windows.Media.Brushes.Transparent;
+            base.OnLostFocus(e);
         }
 
         /// <summary>
@@ -361,6 +364,7 @@ namespace This.Controls
             }
 
             CaretBrush = System.Windows.Media.Brushes.Black;
+            base.OnGotFocus(e);
         }
 
         /// <summary>
@@ -575,9 +579,9 @@ namespace This.Controls
 
                 if (IsPercentage)
                 {
-                    // The limits are checked against the typed percentage before it is divided.
-                    // With MaxValue 100, typing 150 stores 1.0.
-                    newNumericValue = EnsureMinMaxLimits(formattedValue) / 100;
+                    // The limits are checked against the fraction after the typed percentage is
+                    // divided. With MaxValue 1, typing 150 stores 1.0.
+                    newNumericValue = EnsureMinMaxLimits(formattedValue / 100);
                 }
                 else
                 {
@@ -595,9 +599,8 @@ namespace This.Controls
                 NumericValue = newNumericValue;
             }
 
-            // The flag is cleared only after NumericValue has been set. Setting it calls
-            // UpdateTextFromNumericValue, which changes Text and sets the flag again through
-            // OnTextChanged.
+            // The flag is cleared only after NumericValue has been set, once the text has been
+            // parsed.
             isDirty = false;
         }
 
@@ -609,6 +612,7 @@ namespace This.Controls
             // The caret position is saved before Text is replaced, because replacing Text moves
             // the caret.
             int cachedCaretIndex = CaretIndex;
+            isUpdatingText = true;
             if (NumericValue == null || double.IsNaN(NumericValue.Value))
             {
                 Text = string.Empty;
@@ -627,6 +631,7 @@ namespace This.Controls
                     Text = GetValueAsString(NumericValue.Value);
                 }
             }
+            isUpdatingText = false;
 
             // When a zero value is shown as "0" and EmptyValue is also 0, the whole text is
             // selected so the next keystroke replaces it. Otherwise the saved caret is clamped to
@@ -716,8 +721,9 @@ namespace This.Controls
         protected override void OnTextChanged(TextChangedEventArgs e)
         {
             base.OnTextChanged(e);
-            // Each text change, including one made by the control itself, marks the text as
+            // Each text change, except one made by the control itself, marks the text as
             // needing to be parsed.
+            if (isUpdatingText) return;
             isDirty = true;
 
             // With live updates on, each keystroke pushes its value. Reformatting still waits
