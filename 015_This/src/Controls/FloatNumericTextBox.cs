@@ -124,9 +124,11 @@ public class FloatNumericTextBox : TextBox
     }
 
     /// <summary>
-    /// Set by every text change and cleared only after a commit.
+    /// Set by every text change and cleared after a commit or after the text is redisplayed from NumericValue.
     /// </summary>
     private bool isDirty;
+
+    private bool isUpdatingText;
 
     public static readonly DependencyProperty UpdateOnTextChangedProperty = DependencyProperty.Register(
         "UpdateOnTextChanged",
@@ -260,6 +262,7 @@ public class FloatNumericTextBox : TextBox
         SelectionStart = 0;
         SelectionLength = 0;
         CaretBrush = Brushes.Transparent;
+        base.OnLostFocus(e);
     }
 
     /// <summary>
@@ -275,6 +278,7 @@ public class FloatNumericTextBox : TextBox
         }
 
         CaretBrush = Brushes.Black;
+        base.OnGotFocus(e);
     }
 
     /// <summary>
@@ -453,12 +457,12 @@ public class FloatNumericTextBox : TextBox
             // WORKAROUND - round the user input to the maxDecimalPlaces to account for floating point conversion errors.  The user won't see this...
             float fUserInput = float.Parse(GetValueAsString(userInput));
 
-            // In percentage mode the limits are applied to the typed percentage before dividing.
-            // For example, typing 50 is checked against MinValue and MaxValue as 50, then stored
+            // In percentage mode the limits are applied to the fraction after dividing.
+            // For example, typing 50 is stored as 0.5 and checked against MinValue and MaxValue
             // as 0.5.
             if (IsPercentage)
             {
-                newValue = EnsureMinMaxLimits(fUserInput) / 100.0f; // Convert percentage back to 0.0 to 1.0 range
+                newValue = EnsureMinMaxLimits(fUserInput / 100.0f); // Convert percentage back to 0.0 to 1.0 range
             }
             else
             {
@@ -492,6 +496,7 @@ public class FloatNumericTextBox : TextBox
         // The caret position is saved before Text is replaced, because replacing the text resets
         // it.
         int caretIndex = CaretIndex;
+        isUpdatingText = true;
 
         if (!NumericValue.HasValue || float.IsNaN(NumericValue.Value))
         {
@@ -510,6 +515,9 @@ public class FloatNumericTextBox : TextBox
                 Text = GetValueAsString(NumericValue.Value);
             }
         }
+
+        isUpdatingText = false;
+        isDirty = false;
 
         // A plain zero that equals EmptyValue is selected entirely, so the next keystroke replaces
         // it instead of appending.
@@ -564,13 +572,14 @@ public class FloatNumericTextBox : TextBox
         => ((FloatNumericTextBox)d).OnRoundToSignificantDigitsChanged(e);
 
     /// <summary>
-    /// Any text change marks the control dirty. With UpdateOnTextChanged set, the text is also
+    /// Any text change except the control's own marks it dirty. With UpdateOnTextChanged set, the text is also
     /// committed on every keystroke instead of waiting for Enter or loss of focus.
     /// </summary>
     protected override void OnTextChanged(TextChangedEventArgs e)
     {
         base.OnTextChanged(e);
 
+        if (isUpdatingText) return;
         isDirty = true;
 
         if (UpdateOnTextChanged)
