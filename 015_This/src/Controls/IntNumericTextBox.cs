@@ -250,6 +250,7 @@ namespace This.Controls
             SelectionLength = 0;
             // Hiding the caret while unfocused; OnGotFocus makes it visible again.
             CaretBrush = System.Windows.Media.Brushes.Transparent;
+            base.OnLostFocus(e);
         }
 
         protected override void OnGotFocus(RoutedEventArgs e)
@@ -262,6 +263,7 @@ namespace This.Controls
             }
 
             CaretBrush = System.Windows.Media.Brushes.Black;
+            base.OnGotFocus(e);
         }
 
         /// <summary>
