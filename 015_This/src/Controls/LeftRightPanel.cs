@@ -116,7 +116,7 @@ public class LeftRightPanel : Panel
                 var desired =
                     DoubleUtil.GreaterThan(left.Width + vMargin + right.Width, availableSize.Width)
                         ? new Size(availableSize.Width, left.Height + hMargin + right.Height)
-                        : new Size(availableSize.Width, Math.Max(left.Height, right.Height));
+                        : new Size(double.IsInfinity(availableSize.Width) ? left.Width + vMargin + right.Width : availableSize.Width, Math.Max(left.Height, right.Height));
 
                 return new(
                     Math.Min(desired.Width, double.MaxValue),
