@@ -303,6 +303,8 @@ namespace This.Controls
             }
             else
             {
+                if (dragContext.SourceCell != null)
+                    CreateNewCell(dragContext.SourceCell.Content, dragContext.SourceLocation);
                 EndProcessDrop();
             }
         }
