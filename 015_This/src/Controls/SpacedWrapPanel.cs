@@ -361,7 +361,7 @@ namespace This.Controls {
 					// on its own line.
 					if (DoubleUtil.GreaterThan(childSize.U, uvConstraint.U)) { //UV bigger than UVContstraint, also arrange the new row out
 
-						arrangeLine(accumulatedV, childSize.V, i, ++i, useItemU, itemU);
+						arrangeLine(accumulatedV, childSize.V, i, i + 1, useItemU, itemU);
 						accumulatedV += childSize.V + blockMargin;
 						curLineSize = new UVSize(Orientation);
 						hasLineElement = false;
@@ -369,7 +369,7 @@ namespace This.Controls {
 						hasLineElement = true;
 					}
 
-					firstInLine = i;
+					firstInLine = hasLineElement ? i : i + 1;
 				} else { //continue to accumulate a row
 					curLineSize.U += childSize.U;
 					curLineSize.V = Math.Max(childSize.V, curLineSize.V);
@@ -412,7 +412,8 @@ namespace This.Controls {
 
 			// Example: viewport 500, ItemWidth 150, InnerMargin 10, MaxColumns 4, 5 visible
 			// children. Columns = min((int)(500/150), 4) = 3, so itemWidth = (500 - 10*2)/3 = 160.
-			if (Mode.HasFlag(SpacedWrapPanelMode.Adaptive) && context.itemWidthSet && maxColumns < int.MaxValue && maxColumns > 0) {
+			if (Mode.HasFlag(SpacedWrapPanelMode.Adaptive) && context.itemWidthSet && maxColumns < int.MaxValue && maxColumns > 0
+				&& !Double.IsInfinity(viewport.Width) && context.itemWidth > 0) {
 				var widthAvailable = viewport.Width;
 				var itemWidth = Math.Min(viewport.Width, context.itemWidth);
 
@@ -470,6 +471,7 @@ namespace This.Controls {
 		/// </summary>
 		private void arrangeLine(double v, double lineV, int start, int end, bool useItemU, double itemU) {
 			double u = 0;
+			bool hasLineElement = false;
 			bool isHorizontal = (this.Orientation == Orientation.Horizontal);
 			var children = InternalChildren;
 
@@ -488,6 +490,10 @@ namespace This.Controls {
 
 				double layoutSlotU = useItemU ? itemU : childSize.U;
 
+				if (hasLineElement) {
+					u += innerMargin;
+				}
+
 				child.Arrange(new Rect(
 					isHorizontal ? u : v,
 					isHorizontal ? v : u,
@@ -496,12 +502,7 @@ namespace This.Controls {
 				));
 
 				u += layoutSlotU;
-
-				if (i == end - 1) {
-					continue;
-				}
-
-				u += innerMargin;
+				hasLineElement = true;
 			}
 		}
 
