@@ -240,6 +240,8 @@ namespace This.Controls
             SelectionLength = 0;
             // The caret is hidden while unfocused and restored as black in OnGotFocus.
             CaretBrush = Brushes.Transparent;
+
+            base.OnLostFocus(e);
         }
 
         /// <summary>
@@ -256,6 +258,8 @@ namespace This.Controls
             }
 
             CaretBrush = Brushes.Black;
+
+            base.OnGotFocus(e);
         }
 
         /// <summary>
