@@ -84,12 +84,11 @@ namespace This.Data
         {
             // Errors from all validators are grouped by property name, so several validators
             // failing the same property give one merged ValidationResult. Object-level errors may
-            // have a null PropertyName, and GroupBy keeps them as their own group. ToDictionary
-            // would then throw on the null key.
+            // have a null PropertyName, and they are grouped under an empty key.
             return this.Descriptor.Validators
                                       .SelectMany(v => v.Validate(this.Origin).Errors)
                                       .ToList()
-                                      .GroupBy(e => e.PropertyName)
+                                      .GroupBy(e => e.PropertyName ?? string.Empty)
                                       .ToDictionary(e => e.Key, e => new ValidationResult(e));
         }
 
@@ -137,9 +136,7 @@ namespace This.Data
         public void RefreshProperties()
         {
             // A null property name tells WPF bindings that every property changed. The cached
-            // values are dropped after the event, not before it.
-            this.RaisePropertyChanged(null);
-
+            // values are dropped before the event, not after it.
             foreach (var descriptor in this.GetDescriptorInternal().GetExtensibleDescriptors())
             {
                 if (descriptor.CacheValue)
@@ -150,6 +147,8 @@ namespace This.Data
                     }
                 }
             }
+
+            this.RaisePropertyChanged(null);
         }
 
         /// <summary>
@@ -159,8 +158,6 @@ namespace This.Data
         /// <returns></returns>
         public void RefreshProperty(string name)
         {
-            this.RaisePropertyChanged(name);
-
             // ToList takes a snapshot of the matching descriptors before any cached entry is
             // removed.
             foreach (var descriptor in this.GetDescriptorInternal().GetExtensibleDescriptors().Where(d => d.Name == name).ToList())
@@ -173,6 +170,8 @@ namespace This.Data
                     }
                 }
             }
+
+            this.RaisePropertyChanged(name);
         }
 
         /// <summary>
@@ -600,11 +599,9 @@ namespace This.Data
 
         private void OnOriginPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // With no subscribers, dependent cached values are not dropped either. They stay until
-            // a refresh while something is listening.
-            if (this.PropertyChanged != null)
+            // Dependent cached values are dropped whether or not anything is subscribed.
             {
-                this.PropertyChanged(this, e);
+                this.PropertyChanged?.Invoke(this, e);
 
                 //通知链接到本数据的属性的数据变化
                 var dependencies = this.GetDescriptorInternal().GetDependencies(e.PropertyName);
@@ -621,7 +618,7 @@ namespace This.Data
                         }
                     }
 
-                    this.PropertyChanged(this, new PropertyChangedEventArgs(dependency.Name));
+                    this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(dependency.Name));
                 }
             }
         }
@@ -842,7 +839,7 @@ namespace This.Data
 
                     this.validationErrorsForProperties[propertyName] = error;
                 }
-                else
+                else if (this.validationErrorsForProperties != null)
                 {
                     //如果没有错误
                     if (this.validationErrorsForProperties.ContainsKey(propertyName))
