@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Text;
 using This.Internal;
 
@@ -15,11 +16,9 @@ namespace This.Data
     {
         /// <summary>
         /// Holds a value that a rejecting validator refused, so the screen keeps showing what the
-        /// user typed. It is kept per descriptor, not per component, so every component of this
-        /// property shares it.
+        /// user typed. It is kept per component, so each component of this property keeps its own.
         /// </summary>
-        private object invalidedValue;
-        private bool hasInvalidedValue;
+        private readonly ConditionalWeakTable<object, StrongBox<object>> invalidedValues = new ConditionalWeakTable<object, StrongBox<object>>();
 
         public PropertyDescriptor Origin { get; private set; }
 
@@ -69,7 +68,8 @@ namespace This.Data
         {
             // A rejected value, once stored, is returned in place of the real value until the next
             // SetValue or ResetValue clears it.
-            object outValue = hasInvalidedValue ? invalidedValue : Origin.GetValue(GetOrigin(component));
+            StrongBox<object> invalided;
+            object outValue = invalidedValues.TryGetValue(component, out invalided) ? invalided.Value : Origin.GetValue(GetOrigin(component));
             if (PropertyValueBehavior != null && PropertyValueBehavior.ValueConverter != null)
             {
                 outValue = PropertyValueBehavior.ValueConverter.Convert(outValue);
@@ -81,8 +81,7 @@ namespace This.Data
         {
             Origin.ResetValue(GetOrigin(component));
             // Resetting discards any rejected value and clears the error for this property.
-            hasInvalidedValue = false;
-            invalidedValue = null;
+            invalidedValues.Remove(component);
             GetExtension(component).SetValidationError(this, Name, null);
         }
 
@@ -97,8 +96,7 @@ namespace This.Data
             var extension = GetExtension(component);
             var origin = extension.Origin;
             // Any earlier rejected value is dropped before the new value is validated.
-            invalidedValue = null;
-            hasInvalidedValue = false;
+            invalidedValues.Remove(component);
             if (PropertyValueBehavior != null && PropertyValueBehavior.HasValidatorsWithReject)
             {
                 var result = new ValidationResult(PropertyValueBehavior.ValidatorsWithReject.Select((v) => v.Validate(origin, value, Origin)));
@@ -111,8 +109,7 @@ namespace This.Data
                 extension.SetValidationError(this, Name, result, true);
                 if (result != null && !result.IsValid)
                 {
-                    invalidedValue = value;
-                    hasInvalidedValue = true;
+                    invalidedValues.Add(component, new StrongBox<object>(value));
                     // A rejected value never reaches the original object, and no change callbacks
                     // or PropertyChanged are raised.
                     return;
