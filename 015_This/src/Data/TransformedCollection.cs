@@ -393,9 +393,9 @@ namespace This.Data
 
 			transformedItems.RemoveAt(index);
 
-			// Only HasFilter is checked, so with sort alone the removal event carries the
-			// transformedItems index rather than the view index.
-			if (HasFilter)
+			// With a filter or sort the item is removed from the view and the event carries the
+			// view index rather than the transformedItems index.
+			if (HasFilter || HasSort)
 			{
 				RemoveTargetItem(item, deleted);
 			}
@@ -560,7 +560,7 @@ namespace This.Data
 				case NotifyCollectionChangedAction.Replace:
 					throw new NotSupportedException();
 				case NotifyCollectionChangedAction.Reset:
-					ResetItems();
+					ResetItems(ItemsSource != null ? TransformCollection(ItemsSource) : null);
 					break;
 				case NotifyCollectionChangedAction.Move:
 					throw new NotSupportedException();
