@@ -1205,7 +1205,7 @@ namespace This.Modularity.Diagnostics
 	        // their type name.
 	        if (binding is Binding databinding)
 	        {
-		        return databinding.Path.Path;
+		        return databinding.Path?.Path;
 	        }
 	        
 	        return binding.GetType().Name;
