@@ -78,7 +78,7 @@ namespace This.Modularity.Diagnostics {
             if (binding != null) {
                 // A path of "(0)" refers to a property given by index rather than a named member,
                 // so it is excluded from the list.
-                if (binding.Path.Path == "(0)")
+                if (binding.Path == null || binding.Path.Path == "(0)")
                     return false;
                 if (string.IsNullOrWhiteSpace(binding.Path.Path))
                     return false;
