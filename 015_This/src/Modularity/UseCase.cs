@@ -451,7 +451,7 @@ namespace This.Modularity
                 Scope = new UseCaseScope(Parent ?? (object)Manager);
 			// Registers part views with the region manager when there is one, then recurses
 			// through the children.
-			if (Manager.RegionManager != null)
+			if (Manager != null && Manager.RegionManager != null)
 				parts.ForEach(p => p.RegisterView(Manager.RegionManager, this));
 			foreach (UseCase u in Children)
 				((IUseCaseInternal)u).SetManager(manager);
