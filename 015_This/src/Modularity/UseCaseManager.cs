@@ -206,7 +206,7 @@ namespace This.Modularity
                 .Select(t => new { t, attributes = t.GetCustomAttributes(typeof(UseCasePartAttribute), true) })
                 .Where(a => a.attributes != null && a.attributes.Length > 0)
                 .SelectMany(a => a.attributes.Cast<UseCasePartAttribute>(), (a, i) => new { a, i })
-                .Select(a => new { a, UseCase = a.i.UseCaseKey != null ? filter.FirstOrDefault(f => KeyOperations.IsKeyEqual(f.Key, a.i.UseCaseKey)) : null})
+                .SelectMany(a => a.i.UseCaseKey != null ? filter.Where(f => KeyOperations.IsKeyEqual(f.Key, a.i.UseCaseKey) && a.i.IsFor(f)) : Enumerable.Empty<UseCase>(), (a, u) => new { a, UseCase = u })
                 .Where(a => a.UseCase != null)
                 .Select(a => new { Type = a.a.a.t, Attribute = a.a.i, a.UseCase }))
             {
