@@ -22,12 +22,15 @@ namespace Lorvenex.Data.Xml
         public override IEnumerable WriteElement(XElement xmlElement, object element, XmlOption xmlOption, FormatOption formatOption)
         {
             var velocityScaleSettings = (LayerSettings)element;
-            // With full documentation the Description on the collection itself is replaced, so the
-            // change outlives this call.
-            if (formatOption == FormatOption.FullDocumented)
+            // With full documentation an empty Description gets a note for the base write, and the
+            // collection's own value is put back afterwards.
+            var description = velocityScaleSettings.Description;
+            if (formatOption == FormatOption.FullDocumented && string.IsNullOrEmpty(description))
                 velocityScaleSettings.Description = "Layer Settings";
 
-            return base.WriteElement(xmlElement, element, xmlOption, formatOption);
+            var baseElement = base.WriteElement(xmlElement, element, xmlOption, formatOption);
+            velocityScaleSettings.Description = description;
+            return baseElement;
         }
 
         /// <summary>
