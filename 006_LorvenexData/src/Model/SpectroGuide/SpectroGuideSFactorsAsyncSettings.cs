@@ -40,7 +40,7 @@ namespace Lorvenex.Data.Model.SpectroGuide
 
 			ColorSettings.Children.OfType<DeltaEColorParameterSet>().ForEach(c =>
 			{
-				c.DeltaL.IsSymmetric = null;
+				GetScales(c).ForEach(p => p.IsSymmetric = null);
 			});
 
 			ColorSettings.Children.OfType<DeltaEColorParameterSet>().ForEach(c => {
