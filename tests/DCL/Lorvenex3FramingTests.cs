@@ -32,6 +32,21 @@ namespace Lorvenex.Tests
         }
 
         [Fact]
+        public void FrameWithTopBitInDataClassificationEndsAtItsDataLength()
+        {
+            var frame = DCLWrapperProtocolData.CreateLorvenex3Message(new byte[] { 1, 2, 3 }, 0x55u, 17u, false);
+            frame[31] |= 0x80;
+            var crc = CrcUtil.Crc16XModem(frame.Take(frame.Length - 2));
+            frame[^2] = (byte)(crc >> 8);
+            frame[^1] = (byte)(crc & 0xFF);
+
+            var message = Read(frame);
+
+            Assert.Equal(Lorvenex3ProtocolPartialMessage.State.Finished, message.CurrentState);
+            Assert.Equal(new byte[] { 1, 2, 3 }, message.GetLorvenex3Message().Data.ToArray());
+        }
+
+        [Fact]
         public void XmlFrameEndsOnlyWithItsLastElement()
         {
             var frame = DCLWrapperProtocolData.CreateLorvenex3Message("<a><b/></a>"u8.ToArray(), 0x55u, 17u, true);

@@ -49,6 +49,25 @@ namespace Lorvenex.Tests
         }
 
         [Fact]
+        public void DeviceTestSeriesFluoroLimitIsReadWithPointUnderAnyCulture()
+        {
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var document = XDocument.Parse("<Testserie><Settings><Setting name=\"Fluoro Limit\">0.5</Setting></Settings><Checkzones><Checkzone /></Checkzones></Testserie>");
+
+                var series = Lorvenex.Data.Xml.Conversion.XmlDeviceTestSeriesReader.Load(DeviceFamily.SpectroGuideFamily, document).ToMeasureSeries();
+
+                Assert.Equal(0.5f, series.GetFluoroLimit());
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void UnknownElementThrowsOnlyWhenAsked_UnsupportedVersionAlways()
         {
             const string xml = "<Instruments><Bogus /><Instrument Name=\"EFX\" /></Instruments>";

@@ -2,6 +2,7 @@ using System.Runtime.InteropServices;
 using Lorvenex.Data;
 using Lorvenex.Instruments;
 using Lorvenex.Instruments.Core.Wrapper;
+using Lorvenex.Instruments.Hardware;
 using Xunit;
 
 namespace Lorvenex.Tests
@@ -59,6 +60,15 @@ namespace Lorvenex.Tests
             using var provider = new LocalInstrumentProvider();
             var e = Assert.Throws<LORVENEXCommunicationException>(() => provider.Run("MiniEFXIxrizaInstruments", "<PROVIDER_KEY>"));
             Assert.Equal(ReturnCodes.RCI_ERR_INIT.Code, e.ErrorCode);
+        }
+
+        [Fact]
+        public void ASubfamilyConstructorCanFollowTheFamilyWideOne()
+        {
+            var factory = new InstrumentFactory();
+            factory.RegisterInstrumentConstructor<Instrument>(FamilyTypes.MiniEFX, (m, e) => null);
+            factory.RegisterInstrumentConstructor<Instrument>(FamilyTypes.MiniEFX, MiniEFXFamilyType.MiniEFX, (m, e) => null);
+            Assert.Equal(2, factory.RegisteredInstrumentTypes.Count());
         }
     }
 

@@ -33,6 +33,34 @@ namespace Lorvenex.Tests
         }
 
         [Fact]
+        public void Spectro2ProfilerXyzSFactorsEdit_EndsWithoutError()
+        {
+            var standard = StandardOperations.CreateDefaultIndividualStandard("Xyz", new[] { DeviceFamily.SpectroProfilerFamily });
+            var settings = StandardFascade.GetDefaultIndividualFascade(standard).Spectro2ProfilerSettings;
+            settings.ToleranceMethode.Value = SpectroGuideToleranceMethodeEnum.Xyz;
+            var sFactors = settings.ToleranceSettings.SFactorsSettings;
+
+            sFactors.IsEdit = true;
+            sFactors.IsEdit = false;
+
+            Assert.False(sFactors.IsEdit);
+        }
+
+        [Fact]
+        public void SpectroGuideXyzSFactorsEdit_EndsWithoutError()
+        {
+            var standard = StandardOperations.CreateDefaultIndividualStandard("Xyz", new[] { DeviceFamily.SpectroGuideFamily });
+            var settings = StandardFascade.GetDefaultIndividualFascade(standard).SpectroGuideSettings;
+            settings.ToleranceMethode.Value = SpectroGuideToleranceMethodeEnum.Xyz;
+            var sFactors = settings.ToleranceSettings.SFactorsSettings;
+
+            sFactors.IsEdit = true;
+            sFactors.IsEdit = false;
+
+            Assert.False(sFactors.IsEdit);
+        }
+
+        [Fact]
         public void PeltThickness_IsHalfTheEchoPathOfEachLayer()
         {
             // 100 samples over 100 ns: 1 ns a sample. 2540 m/s over 20 ns, halved: 25.4 µm = 1 mil.

@@ -71,6 +71,45 @@ namespace Lorvenex.Tests
         }
 
         [Fact]
+        public void Standards_SetAgainReplacesTheCalibrationRecord()
+        {
+            var standard = CreateStandard("Std2");
+            Pelt.SetStandard(standard, null, null);
+            Pelt.SetStandard(standard, null, null);
+
+            Assert.Single(ReadCalRecords(), r => r.Name == "Std2");
+            Pelt.DeleteStandard("Std2");
+        }
+
+        [Fact]
+        public void MeasureSeries_TemperatureIsReadInCelsius()
+        {
+            var standard = CreateStandard("TempStd");
+            Pelt.SetStandard(standard, null, null);
+            var measurement = CreateMeasurement();
+            measurement.GetOrCreateScaleValue(92).Value = 21.5f;
+            var wv3 = PeltToDeviceCommandConverter.ToDeviceMeasureSeries(StandardFascade.GetDefaultIndividualFascade(standard),
+                new List<MeasureValue> { measurement });
+            Assert.Equal(215, Assert.Single(wv3.Records).TemperatureInTenthCelsius);
+            var series = Path.Combine(gauge.Pelt, "jobs", "Temp.wv3");
+            using (var file = File.Create(series))
+            {
+                new Wv3Parser().Write(wv3, file, new DefaultIdEncoder());
+            }
+
+            try
+            {
+                var read = Pelt.GetMeasureSeries(Pelt.GetMeasureSeriesInfos().Single(i => i.Name == "Temp"));
+                Assert.Equal(21.5f, Assert.Single(read.Items.OfType<MeasureValue>()).GetScaleValue(92).Value);
+            }
+            finally
+            {
+                File.Delete(series);
+                Pelt.DeleteStandard("TempStd");
+            }
+        }
+
+        [Fact]
         public void MeasureSeries_ListGetDeleteOneDeleteList()
         {
             var standard = CreateStandard("SeriesStd");
