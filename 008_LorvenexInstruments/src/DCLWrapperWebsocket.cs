@@ -417,8 +417,13 @@ internal class DCLWrapperWebsocket
     {
         lock (requests)
         {
-            value = default!;
-            return requests.Count > 0 && requests.Remove(requests.Keys.First(), out value!);
+            if (requests.Count == 0)
+            {
+                value = default;
+                return false;
+            }
+
+            return requests.Remove(requests.Keys.First(), out value);
         }
     }
 
