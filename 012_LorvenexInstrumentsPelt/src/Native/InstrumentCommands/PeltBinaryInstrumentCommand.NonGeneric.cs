@@ -18,7 +18,7 @@ namespace Lorvenex.Instruments.Pelt.Native.InstrumentCommands
             var result = new DataValueCollection();
             var command = new DataCommand(CommandId, Name)
             {
-                DestinationId = 11 // Pelt
+                DestinationId = BkCom.Src_SpecificDevice
             };
             result.Items.Add(command);
 

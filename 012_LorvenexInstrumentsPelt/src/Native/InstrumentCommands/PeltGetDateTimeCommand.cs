@@ -27,7 +27,7 @@ namespace Lorvenex.Instruments.Pelt.Native.InstrumentCommands
                 {
                     new DataCommand(CommandId, Name)
                     {
-                        DestinationId = 11
+                        DestinationId = BkCom.Src_SpecificDevice
                     }
                 }
             };

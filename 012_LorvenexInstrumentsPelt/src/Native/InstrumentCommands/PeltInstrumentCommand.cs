@@ -45,7 +45,7 @@ namespace Lorvenex.Instruments.Pelt.Native.InstrumentCommands
                     new DataCommand(CommandId, Name)
                     {
                         // Every description built in these files uses destination 11.
-                        DestinationId = 11
+                        DestinationId = BkCom.Src_SpecificDevice
                     }
                 }
             };

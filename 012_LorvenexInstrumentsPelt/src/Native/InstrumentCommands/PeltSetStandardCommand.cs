@@ -25,7 +25,7 @@ namespace Lorvenex.Instruments.Pelt.Native.InstrumentCommands
                     {
                         // A versioned empty standard is attached as the sample parameter so the
                         // description declares the parameter type.
-                        DestinationId = 11,
+                        DestinationId = BkCom.Src_SpecificDevice,
                         Data = new Standard(new System.Version(1, 0))
                     }
                 }
