@@ -71,8 +71,7 @@ internal static class DCLWrapperProtocolData
         writer.Write(bufferWithHeader);
         writer.Write((byte) (crc16 >> 8));
         writer.Write((byte) (crc16 & 0xFF));
-        var result = stream.ToArray();
-        return result;
+        return stream.ToArray();
     }
 
     private static Lorvenex3ProtocolHeader ReadHeader(BinaryReader binaryReader)

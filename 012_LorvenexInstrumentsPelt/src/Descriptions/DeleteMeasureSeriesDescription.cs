@@ -19,12 +19,11 @@ namespace Lorvenex.Instruments.Pelt.Descriptions
         public override ParameterCollection GetParameterCollection(Tuple<string, DateTimeOffset, int> arguments)
         {
             // Parameter names must match those read back in ParseParameterCollection.
-            var parameters = new ParameterCollection { Items = {
+            return new ParameterCollection { Items = {
                new ParameterString { Name = "Name", Value = arguments.Item1 },
                new ParameterDateTime { Name = "Timestamp", Value = arguments.Item2 },
                new ParameterInt32 { Name = "Id", Value = arguments.Item3 },
             }};
-            return parameters;
         }
 
         public override Tuple<string, DateTimeOffset, int> ParseParameterCollection(ParameterCollection parameters)

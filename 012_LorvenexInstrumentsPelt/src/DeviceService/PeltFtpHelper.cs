@@ -21,8 +21,7 @@ namespace Lorvenex.Instruments.Pelt.DeviceService
             {
                 // Indexing the first DHCP server address throws when there is none; the catch
                 // turns that into a null return.
-                var ftpConnection = GetConnection(new IPAddress(networkInterface.GetIPProperties().DhcpServerAddresses[0].GetAddressBytes()), logger);
-                return ftpConnection;
+                return GetConnection(new IPAddress(networkInterface.GetIPProperties().DhcpServerAddresses[0].GetAddressBytes()), logger);
             }
             catch (Exception e)
             {

@@ -340,7 +340,7 @@ namespace Lorvenex.Instruments.Pelt.Native
             // parse becomes 0.0.
             _ = int.TryParse(CatalogNo, out var catalogNumber);
             _ = Version.TryParse(PeltInstrumentInfo.FirmwareVersion, out var firmwareVersion);
-            var info = new InstrumentProperties(
+            return new InstrumentProperties(
                 "",
                 PeltInstrumentInfo.SerialNo,
                 catalogNumber,
@@ -353,8 +353,6 @@ namespace Lorvenex.Instruments.Pelt.Native
                 "",
                 null,
                 new Version());
-
-            return info;
         }
 
         public void DeleteOrganizer(OrganizerInfo organizerInfo)

@@ -692,12 +692,10 @@ namespace Lorvenex.Instruments.Pelt.Provider {
                     description = cmd.GetCommandDescription();
                 }
 
-                var result = new DataCommandResult(BkCom.Cmd_GetCommandDescription, BkCom.GetCommandDescriptionCmd) {
+                return new DataCommandResult(BkCom.Cmd_GetCommandDescription, BkCom.GetCommandDescriptionCmd) {
                     DestinationId = BkCom.Src_SpecificDevice,
                     Data = description,
                 };
-
-                return result;
             }
         }
 

@@ -38,7 +38,7 @@ namespace Lorvenex.Instruments.Pelt.Native.InstrumentCommands
         /// </summary>
         public virtual DataValueCollection GetCommandDescription()
         {
-            var res = new DataValueCollection
+            return new DataValueCollection
             {
                 Items =
                 {
@@ -49,8 +49,6 @@ namespace Lorvenex.Instruments.Pelt.Native.InstrumentCommands
                     }
                 }
             };
-
-            return res;
         }
 
         protected internal abstract DataCommandResult RunNative(T instrument, InstrumentEntry entry, DataCommand command);

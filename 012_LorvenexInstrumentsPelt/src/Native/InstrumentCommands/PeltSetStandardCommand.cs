@@ -55,15 +55,13 @@ namespace Lorvenex.Instruments.Pelt.Native.InstrumentCommands
 
             // The result always reports "OK"; any failure surfaces as an exception from
             // SetStandard instead.
-            var res = new DataCommandResult(CommandId)
+            return new DataCommandResult(CommandId)
             {
                 Data = new DataValueString
                 {
                     Value = "OK"
                 }
             };
-
-            return res;
         }
     }
 }

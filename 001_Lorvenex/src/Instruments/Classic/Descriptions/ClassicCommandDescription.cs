@@ -28,10 +28,9 @@ namespace Lorvenex.Instruments.Classic.Descriptions
         /// The result is tagged with this description's CommandId.
         /// </summary>
         public DataCommandResult FillDataCommandResult(TReturn result) {
-            var dataCommandResult = new DataCommandResult(CommandId) {
+            return new DataCommandResult(CommandId) {
                 Data = GetResultData(result)
             };
-            return dataCommandResult;
         }
         protected abstract TCommandResult GetResultData(TReturn result);
 
@@ -88,8 +87,7 @@ namespace Lorvenex.Instruments.Classic.Descriptions
 
         public DataCommandResult FillDataCommandResult(TReturn result)
         {
-            var dataCommandResult = new DataCommandResult(CommandId) { Data = GetResultData(result) };
-            return dataCommandResult;
+            return new DataCommandResult(CommandId) { Data = GetResultData(result) };
         }
 
         protected abstract TCommandResult GetResultData(TReturn result);
