@@ -249,7 +249,7 @@ namespace Lorvenex.Data
             trafoValue.TrafoCatalogNumber = trafoMaster.CatalogNumber;
             // The copy takes identity data from the device but is never itself marked as a
             // reference source.
-            trafoValue.IsTrafoSource = false;   // #15186
+            trafoValue.IsTrafoSource = false;
             int[] values = new int[] { -15, 15, 25, 45, 75, 110 };
             int[] modNumbers = withCorrSpec ? new int[] { 0, 1000, 2000 } : new int[] { 0 };
 
@@ -260,7 +260,7 @@ namespace Lorvenex.Data
                 // difference spectra.
                 RemoveCabCEmSpectrums(trafoValue);
 
-                if (!labVersion) // #15311/#19618 LORVENEX-mac i trafoMaster.is_trafo_source = 0/FALSE/false
+                if (!labVersion) // LORVENEX-mac i trafoMaster.is_trafo_source = 0/FALSE/false
                     return trafoValue;
             }
 
@@ -521,7 +521,7 @@ namespace Lorvenex.Data
             ret.ReplaceScaleValue(new ScaleValue(94, (float)(DateTime.Now.ToOADate())));
             ret.TimestampWithOffset = DateTime.Now;
 
-            // #20760 damit es nm Display geht
+            // damit es nm Display geht
             ret.SerialNumber = distinctMeasureValues.Where(d => !string.IsNullOrEmpty(d.SerialNumber)).Select(d => d.SerialNumber).FirstOrDefault();
             ret.CatalogNumber = distinctMeasureValues.Where(d => d.CatalogNumber != 0).Select(d => d.CatalogNumber).FirstOrDefault();
 
