@@ -65,16 +65,16 @@ namespace Lorvenex.Data.Xml
         {
             // The base parse fills the shared collection values before the layer attributes are
             // read into the object.
-            var scaleSettings = (LayerSetting)item;
+            var layerSetting = (LayerSetting)item;
             base.ParseElement(parent, element, item);
 
-            ReadAttributeString(element, "ColorName", v => scaleSettings.ColorName = v);
-            ReadAttributeString(element, "Vendor", v => scaleSettings.Vendor = v);
-            ReadAttributeString(element, "Code", v => scaleSettings.Code = v);
-            ReadAttributeFloat(element, "Velocity", v => scaleSettings.Velocity = v);
+            ReadAttributeString(element, "ColorName", v => layerSetting.ColorName = v);
+            ReadAttributeString(element, "Vendor", v => layerSetting.Vendor = v);
+            ReadAttributeString(element, "Code", v => layerSetting.Code = v);
+            ReadAttributeFloat(element, "Velocity", v => layerSetting.Velocity = v);
             // If the Scale attribute is missing, Scale keeps its value from the new object, which
             // is null.
-            ReadAttributeInt32(element, "Scale", v => scaleSettings.Scale = v);
+            ReadAttributeInt32(element, "Scale", v => layerSetting.Scale = v);
         }
     }
 }

@@ -21,15 +21,15 @@ namespace Lorvenex.Data.Xml
         /// </summary>
         public override IEnumerable WriteElement(XElement xmlElement, object element, XmlOption xmlOption, FormatOption formatOption)
         {
-            var velocityScaleSettings = (LayerSettings)element;
+            var layerSettings = (LayerSettings)element;
             // With full documentation an empty Description gets a note for the base write, and the
             // collection's own value is put back afterwards.
-            var description = velocityScaleSettings.Description;
+            var description = layerSettings.Description;
             if (formatOption == FormatOption.FullDocumented && string.IsNullOrEmpty(description))
-                velocityScaleSettings.Description = "Layer Settings";
+                layerSettings.Description = "Layer Settings";
 
             var baseElement = base.WriteElement(xmlElement, element, xmlOption, formatOption);
-            velocityScaleSettings.Description = description;
+            layerSettings.Description = description;
             return baseElement;
         }
 
@@ -47,7 +47,7 @@ namespace Lorvenex.Data.Xml
         /// </summary>
         public override void ParseElement(object parent, XElement element, object item)
         {
-            var velocityScaleSettings = (LayerSettings)item;
+            var layerSettings = (LayerSettings)item;
             base.ParseElement(parent, element, item);
 
         }

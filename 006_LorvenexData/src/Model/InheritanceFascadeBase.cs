@@ -114,10 +114,10 @@ namespace Lorvenex.Data.Model
                 {
                     continue;
                 }
-                foreach (var root2 in root.GetRootCollections())
+                foreach (var rootCollection in root.GetRootCollections())
                 {
                     // Получим значение
-                    var val = prop.GetCurrentValue(root2);
+                    var val = prop.GetCurrentValue(rootCollection);
                     // Roots without a current value for this property are skipped.
                     if (val != null)
                     {

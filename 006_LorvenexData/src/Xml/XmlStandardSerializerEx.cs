@@ -193,17 +193,17 @@ namespace Lorvenex.Data.Xml {
                 // This tolerance is id 2, the M2 range, not M3-M7. Its factor and limits are
                 // cleared and its target is taken from the group when it has none, so the values
                 // come from the group standard.
-                var m37 = scaleSettings.GetItem<ScaleTolerance>(2);
-                if (m37 != null) {
-                    m37.Factor = null;
-                    m37.MaxFailed = null;
-                    m37.MaxWarning = null;
+                var m2 = scaleSettings.GetItem<ScaleTolerance>(2);
+                if (m2 != null) {
+                    m2.Factor = null;
+                    m2.MaxFailed = null;
+                    m2.MaxWarning = null;
 
-                    if (m37.Target == null) {
+                    if (m2.Target == null) {
                         // der FixLorvenexMacStandard wird nur für die Standards aufgerufen, in denen der header?
                         // entsprechend zu berücksichtigen
                         // vorhanden ist, u. U. steht daher hier kein m2 Wert zur verfügung, deswegen hier der Zwangs get.
-                        m37.Target = group.Items.OfType<ScaleSettings>().First(i => i.Id == scaleSettings.Id).GetItem<ScaleTolerance>(2).Target;
+                        m2.Target = group.Items.OfType<ScaleSettings>().First(i => i.Id == scaleSettings.Id).GetItem<ScaleTolerance>(2).Target;
                     }
 
                     // Unlike FixLorvenexMacStandard, this reads the direct warning flag from the

@@ -40,31 +40,31 @@ namespace Lorvenex.Data.Xml.Conversion
 		{
 			// Positions 1 to 3 come first, so the document order is 1, 2, 3, 4, 5.
 			XElement xElement = new XElement("params", LoadParams(fascade.Parameter1, 1, params1), LoadStandards(fascade, params2), LoadParams(fascade.Parameter3, 3, null));
-			bool flag = false;
-			bool flag2 = false;
+			bool inputId = false;
+			bool inputComment = false;
 			if (family == DeviceFamily.BYKmacFamily)
 			{
-				flag = fascade.Devices.LORVENEXMacSettings.Standard.InputId.Value;
-				flag2 = fascade.Devices.LORVENEXMacSettings.Standard.InputComment.Value;
+				inputId = fascade.Devices.LORVENEXMacSettings.Standard.InputId.Value;
+				inputComment = fascade.Devices.LORVENEXMacSettings.Standard.InputComment.Value;
 			}
 			else if (family == DeviceFamily.CloudRunnerFamily)
 			{
-				flag = fascade.Devices.CloudRunnerSettings.Standard.InputId.Value;
-				flag2 = fascade.Devices.CloudRunnerSettings.Standard.InputComment.Value;
+				inputId = fascade.Devices.CloudRunnerSettings.Standard.InputId.Value;
+				inputComment = fascade.Devices.CloudRunnerSettings.Standard.InputComment.Value;
 			}
 			else if (family == DeviceFamily.WaveScanFamily)
 			{
-				flag = fascade.Devices.WaveScanSettings.Standard.InputId.Value;
-				flag2 = fascade.Devices.WaveScanSettings.Standard.InputComment.Value;
+				inputId = fascade.Devices.WaveScanSettings.Standard.InputId.Value;
+				inputComment = fascade.Devices.WaveScanSettings.Standard.InputComment.Value;
 			}
 			else if (family == DeviceFamily.WaveScanTFamily)
 			{
-				flag = fascade.Devices.WaveScanTSettings.Standard.InputId.Value;
-				flag2 = fascade.Devices.WaveScanTSettings.Standard.InputComment.Value;
+				inputId = fascade.Devices.WaveScanTSettings.Standard.InputId.Value;
+				inputComment = fascade.Devices.WaveScanTSettings.Standard.InputComment.Value;
 			}
-			// Position 4 takes the InputComment flag (flag2) and position 5 takes the InputId flag
-			// (flag). Families not listed above write both as false.
-			xElement.Add(new XElement("param", new XAttribute("addnew", flag2 ? TrueValue : FalseValue), new XAttribute("list", FalseValue), new XAttribute("standard", FalseValue), new XAttribute(XmlPos, 4)), new XElement("param", new XAttribute("addnew", flag ? TrueValue : FalseValue), new XAttribute("list", FalseValue), new XAttribute("standard", FalseValue), new XAttribute(XmlPos, 5)));
+			// Position 4 takes the InputComment flag (inputComment) and position 5 takes the InputId flag
+			// (inputId). Families not listed above write both as false.
+			xElement.Add(new XElement("param", new XAttribute("addnew", inputComment ? TrueValue : FalseValue), new XAttribute("list", FalseValue), new XAttribute("standard", FalseValue), new XAttribute(XmlPos, 4)), new XElement("param", new XAttribute("addnew", inputId ? TrueValue : FalseValue), new XAttribute("list", FalseValue), new XAttribute("standard", FalseValue), new XAttribute(XmlPos, 5)));
 			return xElement;
 		}
 
@@ -242,10 +242,10 @@ namespace Lorvenex.Data.Xml.Conversion
 			}
 			if (blocks != null)
 			{
-				int num = 1;
+				int blockNumber = 1;
 				foreach (string block in blocks)
 				{
-					xElement.Add(new XElement("block", new XAttribute("number", num++), new XAttribute(Xmlname, block)));
+					xElement.Add(new XElement("block", new XAttribute("number", blockNumber++), new XAttribute(Xmlname, block)));
 				}
 			}
 			return xElement;
@@ -362,12 +362,12 @@ namespace Lorvenex.Data.Xml.Conversion
 			{
 				return 21;
 			}
-			int num = blocks.IndexOf(name);
-			if (num < 0)
+			int index = blocks.IndexOf(name);
+			if (index < 0)
 			{
 				return 21;
 			}
-			return num + 1;
+			return index + 1;
 		}
 	}
 }

@@ -88,40 +88,40 @@ namespace Lorvenex.Data.Xml.Conversion
             IList<XElement> xmlSettings = Document.Root.XPathSelectElements(string.Format("{0}/{1}", XmlSettings, XmlSetting)).ToList();
             // Only the exact text "1" switches a flag on; "True", " 1" or a missing setting all
             // count as off.
-            string s = GetContent(xmlSettings, "Temp Control");
-            bool flag = "1" == s;
-            measureSeries.SetTemperatureControl(flag);
+            string temperatureControlText = GetContent(xmlSettings, "Temp Control");
+            bool temperatureControl = "1" == temperatureControlText;
+            measureSeries.SetTemperatureControl(temperatureControl);
 
-            string s2 = GetContent(xmlSettings, "SMC");
-            bool flag2 = "1" == s2;
-            measureSeries.SetSMC(flag2);
+            string smcText = GetContent(xmlSettings, "SMC");
+            bool smc = "1" == smcText;
+            measureSeries.SetSMC(smc);
 
-            string s3 = GetContent(xmlSettings, "Temp Alarm min");
+            string tempAlarmMin = GetContent(xmlSettings, "Temp Alarm min");
             // "0" means no alarm; a missing setting gives null, which is not "0" and so still goes
             // to FindValue.
-            if (s3 != "0")
+            if (tempAlarmMin != "0")
             {
-                measureSeries.SetTempAlarmMin(TemperatureEnum.Instance.FindValue(s3));
+                measureSeries.SetTempAlarmMin(TemperatureEnum.Instance.FindValue(tempAlarmMin));
             }
-            string s4 = GetContent(xmlSettings, "Temp Alarm max");
-            if (s4 != "0")
+            string tempAlarmMax = GetContent(xmlSettings, "Temp Alarm max");
+            if (tempAlarmMax != "0")
             {
-                measureSeries.SetTempAlarmMax(TemperatureEnum.Instance.FindValue(s4));
+                measureSeries.SetTempAlarmMax(TemperatureEnum.Instance.FindValue(tempAlarmMax));
             }
 
-            string s5 = GetContent(xmlSettings,  XmlFluoroLimitControl);
-            bool flag5 = "1" == s5;
-            measureSeries.SetFluoroLimitControl(flag5);
+            string fluoroLimitControlText = GetContent(xmlSettings,  XmlFluoroLimitControl);
+            bool fluoroLimitControl = "1" == fluoroLimitControlText;
+            measureSeries.SetFluoroLimitControl(fluoroLimitControl);
 
-            string s6 = GetContent(xmlSettings, XmlFluoroLimit);
-            if (!string.IsNullOrEmpty(s6))
+            string fluoroLimitText = GetContent(xmlSettings, XmlFluoroLimit);
+            if (!string.IsNullOrEmpty(fluoroLimitText))
             {
-                float result;
+                float fluoroLimit;
                 // Parsed with the invariant culture, independent of the process culture; a failed
                 // parse leaves it unset.
-                if (float.TryParse(s6, NumberStyles.Float, CultureInfo.InvariantCulture, out result))
+                if (float.TryParse(fluoroLimitText, NumberStyles.Float, CultureInfo.InvariantCulture, out fluoroLimit))
                 {
-                    measureSeries.SetFluoroLimit(result); 
+                    measureSeries.SetFluoroLimit(fluoroLimit); 
                 }
             }
 
@@ -138,17 +138,17 @@ namespace Lorvenex.Data.Xml.Conversion
             MeasureValue measureValue = new MeasureValue(Guid.NewGuid());
             IEnumerable<XElement> xPathElements = zoneElement.XPathSelectElements(string.Format("{0}/{1}", XmlCheckzoneSettings, XmlCheckzoneSetting));
             measureValue.Name = GetContent(xPathElements, XmlName);
-            string content = GetContent(xPathElements, "Scanlength");
+            string scanLengthText = GetContent(xPathElements, "Scanlength");
             int scanlength;
             // A missing or non-numeric scan length or count leaves the value's own default in
             // place.
-            if (!string.IsNullOrEmpty(content) && int.TryParse(content, out scanlength))
+            if (!string.IsNullOrEmpty(scanLengthText) && int.TryParse(scanLengthText, out scanlength))
             {
                 measureValue.SetScanLength(scanlength);
             }
-            string content2 = GetContent(xPathElements, "Count measure");
+            string countMeasureText = GetContent(xPathElements, "Count measure");
             int countMeasure;
-            if (!string.IsNullOrEmpty(content2) && int.TryParse(content2, out countMeasure))
+            if (!string.IsNullOrEmpty(countMeasureText) && int.TryParse(countMeasureText, out countMeasure))
             {
                 measureValue.SetCountMeasure(countMeasure);
             }

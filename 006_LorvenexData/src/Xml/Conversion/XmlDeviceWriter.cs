@@ -374,42 +374,42 @@ namespace Lorvenex.Data.Xml.Conversion
             ScaleValue result;
             try
             {
-                XElement xElement = element.Element(XmlAvg);
-                XElement xElement2 = element.Element(XmlMax);
-                XElement xElement3 = element.Element(XmlMin);
-                XAttribute xAttribute = element.Attribute(XmlPos);
-                XAttribute xAttribute2 = element.Attribute(XmlDisplayPos);
-                if (xElement == null)
+                XElement avgElement = element.Element(XmlAvg);
+                XElement maxElement = element.Element(XmlMax);
+                XElement minElement = element.Element(XmlMin);
+                XAttribute posAttribute = element.Attribute(XmlPos);
+                XAttribute displayPosAttribute = element.Attribute(XmlDisplayPos);
+                if (avgElement == null)
                 {
                     result = null;
                 }
                 else
                 {
-                    float num = (float)xElement;
+                    float avg = (float)avgElement;
                     // Exact float compare works since both sides are the same parsed literal
                     // rounded to float.
-                    if (num == 999.9f)
+                    if (avg == 999.9f)
                     {
                         result = null;
                     }
                     else
                     {
-                        ScaleValue scaleValue = new ScaleValue(GetScaleId(element), num);
-                        if (xElement3 != null)
+                        ScaleValue scaleValue = new ScaleValue(GetScaleId(element), avg);
+                        if (minElement != null)
                         {
-                            scaleValue.MinValue = new float?((float)xElement3);
+                            scaleValue.MinValue = new float?((float)minElement);
                         }
-                        if (xElement2 != null)
+                        if (maxElement != null)
                         {
-                            scaleValue.MaxValue = new float?((float)xElement2);
+                            scaleValue.MaxValue = new float?((float)maxElement);
                         }
-                        if (xAttribute != null)
+                        if (posAttribute != null)
                         {
-                            scaleValue.TransferPosition = new int?((int)xAttribute);
+                            scaleValue.TransferPosition = new int?((int)posAttribute);
                         }
-                        if (xAttribute2 != null)
+                        if (displayPosAttribute != null)
                         {
-                            scaleValue.DisplayPosition = new int?((int)xAttribute2);
+                            scaleValue.DisplayPosition = new int?((int)displayPosAttribute);
                         }
                         result = scaleValue;
                     }
