@@ -137,8 +137,7 @@ namespace Lorvenex.Data.Math
     {
         public static TSpectrum Create()
         {
-            TSpectrum ret = new TSpectrum() { Value = new float[31] };
-            return ret;
+            return new TSpectrum() { Value = new float[31] };
         }
 
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 31)]
@@ -178,8 +177,7 @@ namespace Lorvenex.Data.Math
     {
         public static TSpectrumG630 Create()
         {
-            var ret = new TSpectrumG630() { Value = new float[16] };
-            return ret;
+            return new TSpectrumG630() { Value = new float[16] };
 
         }
 

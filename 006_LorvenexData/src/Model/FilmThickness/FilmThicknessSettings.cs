@@ -253,8 +253,7 @@ namespace Lorvenex.Data.Model.FilmThickness
 		public Tuple<FilmThicknessScaleSettings, float> GetPartnerScaleWithFactor(FilmThicknessScaleSettings scaleSettings)
 		{
 			var conversion = BYKmacMath.Instance.GetFilmThicknessUnitConversionFactor(scaleSettings.DeviceScaleParameter.Id, scaleSettings is FilmThicknessScaleThicknessMicSettings);
-			var result = new Tuple<FilmThicknessScaleSettings, float>(this.Children.OfType<FilmThicknessScaleSettings>().Single(s => s.DeviceScaleParameter.Id == conversion.Item1), conversion.Item2);
-			return result;
+			return new Tuple<FilmThicknessScaleSettings, float>(this.Children.OfType<FilmThicknessScaleSettings>().Single(s => s.DeviceScaleParameter.Id == conversion.Item1), conversion.Item2);
 		}
 	}
 }

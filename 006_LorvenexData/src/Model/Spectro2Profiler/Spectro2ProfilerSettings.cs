@@ -960,13 +960,11 @@ namespace Lorvenex.Data.Model.Spectro2Profiler
 		/// </summary>
 		private float? CalculateValue(float? value, float factor)
 		{
-			float? num = value;
-			float num2 = factor;
-			if (!num.HasValue)
+			if (!value.HasValue)
 			{
 				return null;
 			}
-			return new float?(num.GetValueOrDefault() * num2);
+			return new float?(value.GetValueOrDefault() * factor);
 		}
 	}
 }

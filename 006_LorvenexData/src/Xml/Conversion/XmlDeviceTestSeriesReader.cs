@@ -89,12 +89,10 @@ namespace Lorvenex.Data.Xml.Conversion
             // Only the exact text "1" switches a flag on; "True", " 1" or a missing setting all
             // count as off.
             string temperatureControlText = GetContent(xmlSettings, "Temp Control");
-            bool temperatureControl = "1" == temperatureControlText;
-            measureSeries.SetTemperatureControl(temperatureControl);
+            measureSeries.SetTemperatureControl("1" == temperatureControlText);
 
             string smcText = GetContent(xmlSettings, "SMC");
-            bool smc = "1" == smcText;
-            measureSeries.SetSMC(smc);
+            measureSeries.SetSMC("1" == smcText);
 
             string tempAlarmMin = GetContent(xmlSettings, "Temp Alarm min");
             // "0" means no alarm; a missing setting gives null, which is not "0" and so still goes
@@ -110,8 +108,7 @@ namespace Lorvenex.Data.Xml.Conversion
             }
 
             string fluoroLimitControlText = GetContent(xmlSettings,  XmlFluoroLimitControl);
-            bool fluoroLimitControl = "1" == fluoroLimitControlText;
-            measureSeries.SetFluoroLimitControl(fluoroLimitControl);
+            measureSeries.SetFluoroLimitControl("1" == fluoroLimitControlText);
 
             string fluoroLimitText = GetContent(xmlSettings, XmlFluoroLimit);
             if (!string.IsNullOrEmpty(fluoroLimitText))

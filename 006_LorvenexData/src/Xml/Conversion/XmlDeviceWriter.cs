@@ -163,8 +163,7 @@ namespace Lorvenex.Data.Xml.Conversion
         {
             return (from a in elements.Select(delegate(XElement element)
             {
-                var result = new { element, name = element.Attribute(Xmlname) };
-                return result;
+                return new { element, name = element.Attribute(Xmlname) };
             })
                     where a.name != null && !string.IsNullOrEmpty(a.name.Value) && string.Compare(a.name.Value, elementName, StringComparison.InvariantCultureIgnoreCase) == 0
                     select a).Select(a => a.element.Value).FirstOrDefault();
@@ -350,14 +349,12 @@ namespace Lorvenex.Data.Xml.Conversion
                                where (e.Attribute("id") != null || e.Attribute(XmlScaleId) != null) && GetScaleId(e) == 94
                                select e).Select(delegate(XElement e)
                                {
-                                   var result = e.Element(XmlAvg);
-                                   return result;
+                                   return e.Element(XmlAvg);
                                })
                     where e != null && (double)e != 0d
                     select e).Select(delegate(XElement e)
                     {
-                        var result = DateTime.SpecifyKind(DateTime.FromOADate((double)e), DateTimeKind.Local);
-                        return result;
+                        return DateTime.SpecifyKind(DateTime.FromOADate((double)e), DateTimeKind.Local);
                     }).FirstOrDefault();
         }
 
