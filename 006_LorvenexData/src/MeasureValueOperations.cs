@@ -75,7 +75,7 @@ namespace Lorvenex.Data
                 fluo = (float)fluoLimit;
             }
 
-            foreach (ScaleValue colorItem in BYKmacMath.Instance.GetColor(measureValue, illuminationObserverValue, (float)fluo).GetScaleValues())
+            foreach (ScaleValue colorItem in BYKmacMath.Instance.GetColor(measureValue, illuminationObserverValue, fluo).GetScaleValues())
             {                
                 // Colour values replace any raw scale with the same id, so each id appears at most
                 // once in the result.
@@ -511,7 +511,7 @@ namespace Lorvenex.Data
                 {
                     // Values with a given id come only from measurements that contain it; StdDev
                     // gives the spread per id.
-                    List<float> scaleValues = distinctMeasureValues.SelectMany(s => s.GetScaleValues()).Where(v => v.Id == scaleId).Select(d => (float)d.Value).ToList();
+                    List<float> scaleValues = distinctMeasureValues.SelectMany(s => s.GetScaleValues()).Where(v => v.Id == scaleId).Select(d => d.Value).ToList();
                     ScaleValue scaleValue = new ScaleValue(scaleId, scaleValues.Average()) { MaxValue = scaleValues.Max(), MinValue = scaleValues.Min(), StdDev = scaleValues.StdDev() };
                     ret.Items.Add(scaleValue);
                 }

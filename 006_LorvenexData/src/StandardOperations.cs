@@ -209,7 +209,7 @@ namespace Lorvenex.Data {
                         standardFascade.ToleranceMethode.ClearCurrent ();
                     }
                     else {
-                        if ( ( groupFascade.ToleranceMethode.Value != null && ( int? ) groupFascade.ToleranceMethode.Value.Id == ( int? ) ToleranceMethodeEnum.dEValvivia.Id
+                        if ( ( groupFascade.ToleranceMethode.Value != null && groupFascade.ToleranceMethode.Value.Id == ToleranceMethodeEnum.dEValvivia.Id
                                && groupFascadeSource.ToleranceSettings.ToleranceSubMethode != null && groupFascade.ToleranceSettings.ToleranceSubMethode != null )
                              && ( groupFascadeSource.ToleranceSettings.ToleranceSubMethode.Value != groupFascade.ToleranceSettings.ToleranceSubMethode.Value ) ) {
                             standardFascade.ToleranceSettings.ClearCurrent ();

@@ -34,8 +34,8 @@ namespace Lorvenex.Data.Xml {
             base.ParseElement(parent, element, item);
             var command = (DataCommandBase)item;
             // SourceId and DestinationId stay null when the attribute is absent.
-            ReadAttributeInt32(element, "SourceId", v => command.SourceId = (Int32?)v);
-            ReadAttributeInt32(element, "DestinationId", v => command.DestinationId = (Int32?)v);
+            ReadAttributeInt32(element, "SourceId", v => command.SourceId = v);
+            ReadAttributeInt32(element, "DestinationId", v => command.DestinationId = v);
         }
 
         /// <summary>

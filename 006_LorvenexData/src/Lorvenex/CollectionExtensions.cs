@@ -326,7 +326,7 @@ namespace Lorvenex
                         if (value != null && typeof(TType).IsAssignableFrom(value.GetType()))
                         {
                             // The assignability check above guarantees the direct cast succeeds.
-                            current = (object)selector((TType)value);
+                            current = selector((TType)value);
                         }
                         else
                         {
@@ -345,7 +345,7 @@ namespace Lorvenex
                         {
                             if (predicate((TType)value))
                             {
-                                current = (object)selector((TType)value);
+                                current = selector((TType)value);
                                 return true;
                             }
                         }

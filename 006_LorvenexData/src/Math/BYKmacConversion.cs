@@ -299,7 +299,7 @@ namespace Lorvenex.Data.Math {
                 if(source.Settings.ToleranceMethode == TToleranceMethode.dE_Daimler) {
                     if(toleranceSettings.AngleMinus15?.DeltaE != null) {
                         if(source.Parameter.ps_all.XValue_warning >= 0.0f && !NumberRange.IsFloatNull(source.Parameter.ps_all.XValue_warning))
-                            toleranceSettings.AngleMinus15.DeltaE.MaxWarning = (float?)source.Parameter.ps_all.XValue_warning;
+                            toleranceSettings.AngleMinus15.DeltaE.MaxWarning = source.Parameter.ps_all.XValue_warning;
                         toleranceSettings.AngleMinus15.DeltaE.MaxFailed = source.Parameter.ps_all.XValue_failed;
                     }
                 }

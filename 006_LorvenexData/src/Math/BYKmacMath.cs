@@ -3511,7 +3511,7 @@ namespace Lorvenex.Data.Math
             }
             else
             {
-                var nWeight = (float?)ValidLimitOrNull(weight) ?? 1f;
+                var nWeight = ValidLimitOrNull(weight) ?? 1f;
                 var dWeight = (double)nWeight;
                 var result = dValue * dWeight;
 

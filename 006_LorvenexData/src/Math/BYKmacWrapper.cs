@@ -606,12 +606,12 @@ namespace Lorvenex.Data.Math
             TColor color,
             ref TParameter parameter)
         {
-            CalcSigmaDeltaEDIN2019((float?)color.c[0], ref parameter.ps_45asN15);
-            CalcSigmaDeltaEDIN2019((float?)color.c[1], ref parameter.ps_45as15);
-            CalcSigmaDeltaEDIN2019((float?)color.c[2], ref parameter.ps_45as25);
-            CalcSigmaDeltaEDIN2019((float?)color.c[3], ref parameter.ps_45as45);
-            CalcSigmaDeltaEDIN2019((float?)color.c[4], ref parameter.ps_45as75);
-            CalcSigmaDeltaEDIN2019((float?)color.c[5], ref parameter.ps_45as110);
+            CalcSigmaDeltaEDIN2019(color.c[0], ref parameter.ps_45asN15);
+            CalcSigmaDeltaEDIN2019(color.c[1], ref parameter.ps_45as15);
+            CalcSigmaDeltaEDIN2019(color.c[2], ref parameter.ps_45as25);
+            CalcSigmaDeltaEDIN2019(color.c[3], ref parameter.ps_45as45);
+            CalcSigmaDeltaEDIN2019(color.c[4], ref parameter.ps_45as75);
+            CalcSigmaDeltaEDIN2019(color.c[5], ref parameter.ps_45as110);
         }
 
         public static void CalcSigmaDeltaEcomp(

@@ -146,11 +146,11 @@ namespace Lorvenex.Data.Model
                 {
                     foreach (var tol in new[]
                     {
-                        ((LorvenexMac.DeltaEColorParameterSet)this.ParameterSet).DeltaL,
-                        ((LorvenexMac.DeltaEColorParameterSet)this.ParameterSet).DeltaA,
-                        ((LorvenexMac.DeltaEColorParameterSet)this.ParameterSet).DeltaB,
-                        ((LorvenexMac.DeltaEColorParameterSet)this.ParameterSet).DeltaC,
-                        ((LorvenexMac.DeltaEColorParameterSet)this.ParameterSet).DeltaH
+                        this.ParameterSet.DeltaL,
+                        this.ParameterSet.DeltaA,
+                        this.ParameterSet.DeltaB,
+                        this.ParameterSet.DeltaC,
+                        this.ParameterSet.DeltaH
                     })
                     {
                         // Switching to direct input scales the stored values by the factor into
@@ -173,11 +173,11 @@ namespace Lorvenex.Data.Model
                 {
                     foreach (var tol in new[]
                     {
-                        ((LorvenexMac.DeltaEColorParameterSet)this.ParameterSet).DeltaL,
-                        ((LorvenexMac.DeltaEColorParameterSet)this.ParameterSet).DeltaA,
-                        ((LorvenexMac.DeltaEColorParameterSet)this.ParameterSet).DeltaB,
-                        ((LorvenexMac.DeltaEColorParameterSet)this.ParameterSet).DeltaC,
-                        ((LorvenexMac.DeltaEColorParameterSet)this.ParameterSet).DeltaH
+                        this.ParameterSet.DeltaL,
+                        this.ParameterSet.DeltaA,
+                        this.ParameterSet.DeltaB,
+                        this.ParameterSet.DeltaC,
+                        this.ParameterSet.DeltaH
                     })
                     {
                         // Switching back divides the failed values by the dE maximum failed value

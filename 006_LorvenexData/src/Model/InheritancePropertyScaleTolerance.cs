@@ -399,8 +399,8 @@ namespace Lorvenex.Data.Model
 			// anyway.
 			if (syncMinValues && value != null && value.Value == true)
 			{
-				currentProperty.MinFailed = (float?)null;
-				currentProperty.MinWarning = (float?)null;
+				currentProperty.MinFailed = null;
+				currentProperty.MinWarning = null;
 			}
 
 			// Target and the lower limits are announced too, since their shown values depend on

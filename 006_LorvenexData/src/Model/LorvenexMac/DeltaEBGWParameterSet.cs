@@ -28,31 +28,31 @@ namespace Lorvenex.Data.Model.LorvenexMac
             {
                 Mode = ScaleToleranceMode.Standard,
                 IsSymmetric = true,
-                Factor = (float)defaultFactor.L
+                Factor = defaultFactor.L
             };
             ScaleTolerance scaleDa = new ScaleTolerance()
             {
                 Mode = ScaleToleranceMode.Standard,
                 IsSymmetric = true,
-                Factor = (float)defaultFactor.A
+                Factor = defaultFactor.A
             };
             ScaleTolerance scaleDb = new ScaleTolerance()
             {
                 Mode = ScaleToleranceMode.Standard,
                 IsSymmetric = true,
-                Factor = (float)defaultFactor.B
+                Factor = defaultFactor.B
             };
             ScaleTolerance scaleDC = new ScaleTolerance()
             {
                 Mode = ScaleToleranceMode.Standard,
                 IsSymmetric = true,
-                Factor = (float)defaultFactor.C
+                Factor = defaultFactor.C
             };
             ScaleTolerance scaleDH = new ScaleTolerance()
             {
                 Mode = ScaleToleranceMode.Standard,
                 IsSymmetric = true,
-                Factor = (float)defaultFactor.H
+                Factor = defaultFactor.H
             };
             // Limits narrow with angle. Near-specular angles allow dL 2.5 (-15) and 2.0 (15), and
             // every angle from 25 upward shares dL 1.0, da/db/dH 0.5 and dC 0.7.
@@ -118,7 +118,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
             // sigma.
             Sigma = AddProp(new InheritancePropertyFloat(PropertyCollection, NumberRange.Id_ColorParameterSet_Sigma, angle <= 15 ? NumberRange.SigmaLab : NumberRange.SigmaLCH));
             // The cast assumes the parent derives from DeltaEColorSettings.
-            SFactorPercentage = AddProp(new SFactorPercentageFloat(standardFascade, (DeltaEColorSettings)parent, PropertyCollection, NumberRange.Id_ColorParameterSet_SFactorPercentage));
+            SFactorPercentage = AddProp(new SFactorPercentageFloat(standardFascade, parent, PropertyCollection, NumberRange.Id_ColorParameterSet_SFactorPercentage));
         }
     }
 }

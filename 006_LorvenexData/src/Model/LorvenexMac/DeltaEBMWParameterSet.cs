@@ -153,7 +153,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
             Sigma = AddProp(new InheritancePropertyFloat(PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_Sigma), angle <= 15 ? NumberRange.SigmaLab : NumberRange.SigmaLCH));
             // The cast holds because the parent is a DeltaEBMWSettings, which derives from
             // DeltaEColorSettings.
-            SFactorPercentage = AddProp(new SFactorPercentageFloat(standardFascade, (DeltaEColorSettings)parent, PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_SFactorPercentage)));
+            SFactorPercentage = AddProp(new SFactorPercentageFloat(standardFascade, parent, PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_SFactorPercentage)));
         }
     }
 }

@@ -120,7 +120,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
             this.Loo = this.AddProp(new InheritancePropertyFloat(this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_Loo), 0));
             
             // add an extra property to store the sFactorPercentage
-            this.SFactorPercentage = this.AddProp(new SFactorPercentageFloat(standardFascade, ((DeltaEColorSettings)parent), this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_SFactorPercentage)));
+            this.SFactorPercentage = this.AddProp(new SFactorPercentageFloat(standardFascade, parent, this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_SFactorPercentage)));
 
 
         }      

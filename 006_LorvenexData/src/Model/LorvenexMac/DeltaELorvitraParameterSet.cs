@@ -72,7 +72,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
                 {Caption=Lorvenex.Properties.Resources.CaptionLorvitraRotationAngle});
             Coo = AddProp(new InheritancePropertyFloat(PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_Coo), 0));
             Loo = AddProp(new InheritancePropertyFloat(PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_Loo), 0));
-            SFactorPercentage = AddProp(new SFactorPercentageFloat(standardFascade, (DeltaEColorSettings)parent, PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_SFactorPercentage)));
+            SFactorPercentage = AddProp(new SFactorPercentageFloat(standardFascade, parent, PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_SFactorPercentage)));
         }
 
         /// <summary>

@@ -99,7 +99,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
             this.RotationAngle = this.AddProp(new InheritancePropertyFloat(this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_RotationAngle), 0.0f));
             this.Coo = this.AddProp(new InheritancePropertyFloat(this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_Coo), 0.0f));
             this.Loo = this.AddProp(new InheritancePropertyFloat(this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_Loo), 0.0f));
-            this.SFactorPercentage = this.AddProp(new SFactorPercentageFloat(standardFascade, (DeltaEColorSettings)parent, this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_SFactorPercentage)));
+            this.SFactorPercentage = this.AddProp(new SFactorPercentageFloat(standardFascade, parent, this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_SFactorPercentage)));
         }
     }
 

@@ -29,31 +29,31 @@ namespace Lorvenex.Data.Model.LorvenexMac
             {
                 Mode = ScaleToleranceMode.Standard,
                 IsSymmetric = true,
-                Factor = (float)defaultFactor.L
+                Factor = defaultFactor.L
             };
             ScaleTolerance scaleDa = new ScaleTolerance()
             {
                 Mode = ScaleToleranceMode.Standard,
                 IsSymmetric = true,
-                Factor = (float)defaultFactor.A
+                Factor = defaultFactor.A
             };
             ScaleTolerance scaleDb = new ScaleTolerance()
             {
                 Mode = ScaleToleranceMode.Standard,
                 IsSymmetric = true,
-                Factor = (float)defaultFactor.B
+                Factor = defaultFactor.B
             };
             ScaleTolerance scaleDC = new ScaleTolerance()
             {
                 Mode = ScaleToleranceMode.Standard,
                 IsSymmetric = true,
-                Factor = (float)defaultFactor.C
+                Factor = defaultFactor.C
             };
             ScaleTolerance scaleDH = new ScaleTolerance()
             {
                 Mode = ScaleToleranceMode.Standard,
                 IsSymmetric = true,
-                Factor = (float)defaultFactor.H
+                Factor = defaultFactor.H
             };
             // Limits narrow with angle. The two near-specular angles allow the widest spread (dL
             // 2.5 at -15, 2.0 at 15), and every angle from 25 upward shares dL 1.0, da/db/dH 0.5
@@ -123,7 +123,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
             // default to the LCH sigma.
             Sigma = AddProp(new InheritancePropertyFloat(PropertyCollection, NumberRange.Id_ColorParameterSet_Sigma, angle <= 15 ? NumberRange.SigmaLab : NumberRange.SigmaLCH));
             // The cast assumes the parent passed in derives from DeltaEColorSettings.
-            SFactorPercentage = AddProp(new SFactorPercentageFloat(standardFascade, (DeltaEColorSettings)parent, PropertyCollection, NumberRange.Id_ColorParameterSet_SFactorPercentage));
+            SFactorPercentage = AddProp(new SFactorPercentageFloat(standardFascade, parent, PropertyCollection, NumberRange.Id_ColorParameterSet_SFactorPercentage));
         }
     }
 }

@@ -191,7 +191,7 @@ namespace Lorvenex.Data.Model.Organizers
         {
             if (!base.OnCanMakeDefault(property)) return false;
 
-            if (property == (InheritanceProperty)SMC || property == IllObs || property == StatisticDisplay || 
+            if (property == SMC || property == IllObs || property == StatisticDisplay || 
                 property == TemperatureControl || property == TemperatureControlMin || property == TemperatureControlMax ||
                 property == StdError)
             {

@@ -330,7 +330,7 @@ namespace Lorvenex.Data.Xml.Conversion
 		{
 			return new XElement("param", new XAttribute("addnew", FalseValue), new XAttribute("list", TrueValue), new XAttribute("standard", TrueValue), new XAttribute(XmlPos, 2), (fascade.ParameterStandards.Standards != null) ? new XElement("list", from s in fascade.ParameterStandards.Standards
 			where params2 == null || params2.Contains(s.Guid)
-			select new XElement("value", ((DataValueBase)s).Name)) : null);
+			select new XElement("value", s.Name)) : null);
 		}
 
 		/// <summary>

@@ -306,7 +306,7 @@ namespace Lorvenex.Data.Xml.Conversion
                 }
             }
             // Check if the list contains scale values in element "ScalesValue"
-            IList<XElement> values2 = (IList<XElement>)valuesNode.XPathSelectElements(string.Format("{0}/{1}", XmlScalesValues, XmlScalesValue)).ToList();
+            IList<XElement> values2 = valuesNode.XPathSelectElements(string.Format("{0}/{1}", XmlScalesValues, XmlScalesValue)).ToList();
             List<ScaleValue> list = (from t in (from d in values2
                                                 select new
                                                 {
