@@ -94,7 +94,7 @@ namespace Lorvenex.Data.Model {
       // Works from the parent's contexts and removes the matching child group under each of them,
       // so every copy of this group in the descendant trees is removed, each with its own notice.
       foreach (InheritancePropertyCollection.CursorContext cursorContext in this.Parent.DescendantsWithCurrentContexts) {
-        DataValueCollectionBase<DataValueBase> valueCollectionBase = cursorContext.Collection.Items.OfType<DataValueCollectionBase<DataValueBase>>().FirstOrDefault<DataValueCollectionBase<DataValueBase>>((Func<DataValueCollectionBase<DataValueBase>, bool>) (c => this.Identifier.IsCollection(c)));
+        DataValueCollectionBase<DataValueBase> valueCollectionBase = cursorContext.Collection.Items.OfType<DataValueCollectionBase<DataValueBase>>().FirstOrDefault<DataValueCollectionBase<DataValueBase>>(c => this.Identifier.IsCollection(c));
         if (valueCollectionBase != null) {
           cursorContext.Collection.Remove(valueCollectionBase);
           this.Root.OnCollectionRemoved(cursorContext.Root, item, this);
@@ -106,7 +106,7 @@ namespace Lorvenex.Data.Model {
       // Removes this group from every ancestor collection, current one included. Unlike the
       // descendant variant it sends no removal notice.
       foreach (DataValueCollectionBase<DataValueBase> valueCollectionBase in this.Parent.AncestorWithCurrentCollections) {
-        DataValueCollectionBase<DataValueBase> childCollection = valueCollectionBase.Items.OfType<DataValueCollectionBase<DataValueBase>>().FirstOrDefault<DataValueCollectionBase<DataValueBase>>((Func<DataValueCollectionBase<DataValueBase>, bool>) (c => this.Identifier.IsCollection(c)));
+        DataValueCollectionBase<DataValueBase> childCollection = valueCollectionBase.Items.OfType<DataValueCollectionBase<DataValueBase>>().FirstOrDefault<DataValueCollectionBase<DataValueBase>>(c => this.Identifier.IsCollection(c));
         if (childCollection != null)
           valueCollectionBase.Remove(childCollection);
       }
@@ -117,7 +117,7 @@ namespace Lorvenex.Data.Model {
         throw new ArgumentNullException("identifier");
       // The first match in ancestor order wins. Which value is inherited therefore depends on the
       // order in which the root yields the ancestor chain, with the current level included.
-      return this.AncestorWithCurrentCollections.SelectMany<DataValueCollectionBase<DataValueBase>, DataValueBase>((Func<DataValueCollectionBase<DataValueBase>, IEnumerable<DataValueBase>>) (c => c.Items)).OfType<T>().Where<T>(new Func<T, bool>(identifier.IsProperty)).FirstOrDefault<T>();
+      return this.AncestorWithCurrentCollections.SelectMany<DataValueCollectionBase<DataValueBase>, DataValueBase>(c => c.Items).OfType<T>().Where<T>(new Func<T, bool>(identifier.IsProperty)).FirstOrDefault<T>();
     }
 
     public T GetBackProperty<T>(PropertyIdentifier identifier, DataValueCollectionBase<DataValueBase> current) where T : DataValueBase {
@@ -125,7 +125,7 @@ namespace Lorvenex.Data.Model {
         throw new ArgumentNullException("identifier");
       return (from s in this.GetAncestorWithCurrentCollections(current)
               from p in s.Items.OfType<T>()
-              where identifier.IsProperty((DataValueBase) p)
+              where identifier.IsProperty(p)
               select p).FirstOrDefault<T>();
     }
 
@@ -136,7 +136,7 @@ namespace Lorvenex.Data.Model {
       // none of its own.
       return (from s in this.AncestorCollections
               from p in s.Items.OfType<T>()
-              where identifier.IsProperty((DataValueBase) p)
+              where identifier.IsProperty(p)
               select p).FirstOrDefault<T>();
     }
 
@@ -145,7 +145,7 @@ namespace Lorvenex.Data.Model {
         throw new ArgumentNullException("identifier");
       if (collection == null)
         throw new ArgumentNullException("collection");
-      return collection.Items.OfType<T>().FirstOrDefault<T>((Func<T, bool>) (p => identifier.IsProperty((DataValueBase) p)));
+      return collection.Items.OfType<T>().FirstOrDefault<T>(p => identifier.IsProperty(p));
     }
 
     public T FindCurrentProperty<T>(PropertyIdentifier identifier, DataValueCollectionBase<DataValueBase> root) where T : DataValueBase {
@@ -175,11 +175,11 @@ namespace Lorvenex.Data.Model {
       // Looks for an existing setting first, so repeated calls return the same instance instead of
       // adding duplicates.
       T property1 = this.FindCurrentProperty<T>(identifier, root);
-      if ((object) property1 == null) {
+      if (property1 == null) {
         // The new setting comes from the InheritanceProperty and is cast to T. The cast throws if
         // the created type does not fit T.
         property1 = (T) property.CreateProperty();
-        this.AddCurrentProperty((DataValueBase) property1, root);
+        this.AddCurrentProperty(property1, root);
       }
       return property1;
     }
@@ -251,7 +251,7 @@ namespace Lorvenex.Data.Model {
       foreach (InheritancePropertyCollection.CursorContext descendantsWithCurrentContext in this.DescendantsWithCurrentContexts) {
         // Removes only the first setting matching the identifier in each descendant group. Groups
         // emptied by this are left in place.
-        DataValueBase found = descendantsWithCurrentContext.Collection.Items.FirstOrDefault<DataValueBase>((Func<DataValueBase, bool>) (p => propertyIdentifier.IsProperty(p)));
+        DataValueBase found = descendantsWithCurrentContext.Collection.Items.FirstOrDefault<DataValueBase>(p => propertyIdentifier.IsProperty(p));
         if (found != null) {
           descendantsWithCurrentContext.Collection.Remove(found);
           this.Root.OnPropertyRemoved(descendantsWithCurrentContext.Root, item, this, property);
@@ -271,7 +271,7 @@ namespace Lorvenex.Data.Model {
     /// path filters three times.
     /// </summary>
     private IEnumerable<DataValueCollectionBase<DataValueBase>> DescendantsWithCurrentCollections => this.Identifier == null || this.Parent == null
-      ? this.Root.GetDescendantsWithCurrent().Select<DataValueCollectionBase<DataValueBase>, DataValueCollectionBase<DataValueBase>>((Func<DataValueCollectionBase<DataValueBase>, DataValueCollectionBase<DataValueBase>>) (s => s))
+      ? this.Root.GetDescendantsWithCurrent().Select<DataValueCollectionBase<DataValueBase>, DataValueCollectionBase<DataValueBase>>(s => s)
       : (from s in this.Parent.DescendantsWithCurrentCollections
          from l in s.Items.OfType<DataValueCollectionBase<DataValueBase>>()
          where this.Identifier.IsCollection(l)
@@ -283,7 +283,7 @@ namespace Lorvenex.Data.Model {
     /// </summary>
     internal IEnumerable<DataValueCollectionBase<DataValueBase>> GetAncestorWithCurrentCollections(
       PropertyCollectionIdentifier identifier) => identifier == null || this.Parent == null
-      ? this.Root.GetAncestorWithCurrent().Select<DataValueCollectionBase<DataValueBase>, DataValueCollectionBase<DataValueBase>>((Func<DataValueCollectionBase<DataValueBase>, DataValueCollectionBase<DataValueBase>>) (s => s))
+      ? this.Root.GetAncestorWithCurrent().Select<DataValueCollectionBase<DataValueBase>, DataValueCollectionBase<DataValueBase>>(s => s)
       : (from s in this.Parent.AncestorWithCurrentCollections
          from l in s.Items.OfType<DataValueCollectionBase<DataValueBase>>()
          where identifier.IsCollection(l)
@@ -296,7 +296,7 @@ namespace Lorvenex.Data.Model {
     internal IEnumerable<DataValueCollectionBase<DataValueBase>> GetAncestorWithCurrentCollections(
       PropertyCollectionIdentifier identifier,
       DataValueCollectionBase<DataValueBase> current) => identifier == null || this.Parent == null
-      ? this.Root.GetAncestorWithCurrent(current).Select<DataValueCollectionBase<DataValueBase>, DataValueCollectionBase<DataValueBase>>((Func<DataValueCollectionBase<DataValueBase>, DataValueCollectionBase<DataValueBase>>) (s => s))
+      ? this.Root.GetAncestorWithCurrent(current).Select<DataValueCollectionBase<DataValueBase>, DataValueCollectionBase<DataValueBase>>(s => s)
       : (from s in this.Parent.GetAncestorWithCurrentCollections(current)
          from l in s.Items.OfType<DataValueCollectionBase<DataValueBase>>()
          where identifier.IsCollection(l)
@@ -312,7 +312,7 @@ namespace Lorvenex.Data.Model {
     /// out.
     /// </summary>
     private IEnumerable<DataValueCollectionBase<DataValueBase>> AncestorCollections => this.Identifier == null || this.Parent == null
-      ? this.Root.GetAncestor().Select<DataValueCollectionBase<DataValueBase>, DataValueCollectionBase<DataValueBase>>((Func<DataValueCollectionBase<DataValueBase>, DataValueCollectionBase<DataValueBase>>) (s => s))
+      ? this.Root.GetAncestor().Select<DataValueCollectionBase<DataValueBase>, DataValueCollectionBase<DataValueBase>>(s => s)
       : (from s in this.Parent.AncestorCollections
          from l in s.Items.OfType<DataValueCollectionBase<DataValueBase>>()
          where this.Identifier.IsCollection(l)
@@ -323,10 +323,10 @@ namespace Lorvenex.Data.Model {
     /// notices can then name that root even when the match is several levels down.
     /// </summary>
     private IEnumerable<InheritancePropertyCollection.CursorContext> DescendantsWithCurrentContexts => this.Identifier == null || this.Parent == null
-      ? this.Root.GetDescendantsWithCurrent().Select<DataValueCollectionBase<DataValueBase>, InheritancePropertyCollection.CursorContext>((Func<DataValueCollectionBase<DataValueBase>, InheritancePropertyCollection.CursorContext>) (s => new InheritancePropertyCollection.CursorContext() {
+      ? this.Root.GetDescendantsWithCurrent().Select<DataValueCollectionBase<DataValueBase>, InheritancePropertyCollection.CursorContext>(s => new InheritancePropertyCollection.CursorContext() {
           Root = s,
           Collection = s
-        }))
+        })
       : (from s in this.Parent.DescendantsWithCurrentContexts
          from l in s.Collection.Items.OfType<DataValueCollectionBase<DataValueBase>>()
          where this.Identifier.IsCollection(l)
@@ -357,12 +357,12 @@ namespace Lorvenex.Data.Model {
       // false the line above has already returned null.
       if (currentCollection == null & forceCreate)
         throw new InvalidOperationException("Parent must create container.");
-      DataValueCollectionBase<DataValueBase> valueCollectionBase = currentCollection.Items.OfType<DataValueCollectionBase<DataValueBase>>().Where<DataValueCollectionBase<DataValueBase>>((Func<DataValueCollectionBase<DataValueBase>, bool>) (c => identifier.IsCollection(c))).FirstOrDefault<DataValueCollectionBase<DataValueBase>>();
+      DataValueCollectionBase<DataValueBase> valueCollectionBase = currentCollection.Items.OfType<DataValueCollectionBase<DataValueBase>>().Where<DataValueCollectionBase<DataValueBase>>(c => identifier.IsCollection(c)).FirstOrDefault<DataValueCollectionBase<DataValueBase>>();
       // Only a missing child group combined with forceCreate creates one. A lookup without
       // creation returns null, so read paths never add empty groups to the tree.
       if (valueCollectionBase == null & forceCreate) {
         valueCollectionBase = this.CreateCollection(false);
-        currentCollection.Items.Add((DataValueBase) valueCollectionBase);
+        currentCollection.Items.Add(valueCollectionBase);
         // Listeners hear of the new group only after it has been attached to the parent
         // collection, so the group is already in the tree when they run.
         this.Root.OnCollectionChanged(this.Fascade, this);
@@ -413,12 +413,12 @@ namespace Lorvenex.Data.Model {
       DataValueCollectionBase<DataValueBase> mergeCollection = this.Parent.GetMergeCollection(root, options);
       if (mergeCollection == null)
         throw new InvalidOperationException("Parent must create container.");
-      DataValueCollectionBase<DataValueBase> valueCollectionBase = mergeCollection.Items.OfType<DataValueCollectionBase<DataValueBase>>().Where<DataValueCollectionBase<DataValueBase>>((Func<DataValueCollectionBase<DataValueBase>, bool>) (c => this.Identifier.IsCollection(c))).FirstOrDefault<DataValueCollectionBase<DataValueBase>>();
+      DataValueCollectionBase<DataValueBase> valueCollectionBase = mergeCollection.Items.OfType<DataValueCollectionBase<DataValueBase>>().Where<DataValueCollectionBase<DataValueBase>>(c => this.Identifier.IsCollection(c)).FirstOrDefault<DataValueCollectionBase<DataValueBase>>();
       if (valueCollectionBase == null) {
         // Only groups created while merging get a name, and only when SetInfoName is among the
         // options.
         valueCollectionBase = this.CreateCollection((options & StandardFascadeMergeOptions.SetInfoName) == StandardFascadeMergeOptions.SetInfoName);
-        mergeCollection.Items.Add((DataValueBase) valueCollectionBase);
+        mergeCollection.Items.Add(valueCollectionBase);
       }
       return valueCollectionBase;
     }

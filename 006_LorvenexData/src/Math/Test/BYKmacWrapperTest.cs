@@ -315,7 +315,7 @@ namespace Lorvenex.Data.Math.Test
                 measValue.CatalogNumber = catalogNumber;
                 measValue.SerialNumber= serialNumber.ToString();
                 measValue.TimestampWithOffset = DateTime.Now;
-                ((DataValueBase)measValue).Name = "Reference Data";
+                measValue.Name = "Reference Data";
                 // Catalog numbers in the I23mm group take the I23mm reference data; every other
                 // catalog number in the family falls back to the 23mm data.
                 if (DeviceGroup.BYKmacI23mm.CatalogNumbers.Contains(catalogNumber))
@@ -358,7 +358,7 @@ namespace Lorvenex.Data.Math.Test
             {
                 var attribute = root.Attribute("Name");
                 if (attribute != null)
-                    ((DataValueBase)measureValue).Name = (string)attribute;
+                    measureValue.Name = (string)attribute;
             }
 
             {
@@ -387,7 +387,7 @@ namespace Lorvenex.Data.Math.Test
                 spectrum.Resolution = GetResolution((int)element.Attribute("Resolution"));
                 spectrum.StartValue = GetStartValue((int)element.Attribute("StartValue"));
 
-                ((DataValueCollectionBase<DataValueBase>)measureValue).Items.Add(spectrum);
+                measureValue.Items.Add(spectrum);
             }
 
 
@@ -398,7 +398,7 @@ namespace Lorvenex.Data.Math.Test
                 .Where(a => NumberRange.IsRawDeviceScale(a.id))
                 .Select(a => new ScaleValue(a.id, (float)a.d.Descendants("Avg").First()));
 
-            ((DataValueCollectionBase<DataValueBase>)measureValue).Items.AddRange(list);
+            measureValue.Items.AddRange(list);
             return measureValue;
         }
 

@@ -5,12 +5,12 @@ namespace Lorvenex.Data.Model.Organizers
     public class OrganizerSpectro2ProfilerCheckZoneSettings : OrganizerCheckZoneSettings
     {
         public OrganizerSpectro2ProfilerCheckZoneSettings(OrganizerFascade root, OrganizerSpectro2ProfilerDeviceFamilySettings parent)
-          : this(root, parent, (CheckZoneSettings) null)
+          : this(root, parent, null)
         {
         }
 
         public OrganizerSpectro2ProfilerCheckZoneSettings(OrganizerFascade root, OrganizerSpectro2ProfilerDeviceFamilySettings parent, CheckZoneSettings settings)
-          : base(root, (OrganizerDeviceFamilySettings) parent, settings, 0)
+          : base(root, parent, settings, 0)
         {
             this.PanelMatchIntern = this.AddProp<InheritancePropertyGuid>(new InheritancePropertyGuid(this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_CheckZonePanelMatch), System.Guid.Empty));
             this.Standard = this.Add<OrganizerSpectro2ProfilerCheckZoneStandard>(new OrganizerSpectro2ProfilerCheckZoneStandard(root, this));
@@ -28,10 +28,10 @@ namespace Lorvenex.Data.Model.Organizers
                 // stored at this level, or when the stored Guid is empty. A Guid whose zone has
                 // since gone also yields null.
                 if (!(this.Parent is OrganizerSpectro2ProfilerDeviceFamilySettings parent) || !this.PanelMatchIntern.HasCurrentValue || this.PanelMatchIntern.Value == System.Guid.Empty)
-                    return (OrganizerSpectro2ProfilerCheckZoneSettings)null;
+                    return null;
                 // The link is stored as the target zone's Guid rather than as a reference, so it
                 // is resolved again against the parent's current zones on every read.
-                return parent.CheckZones.FirstOrDefault<OrganizerSpectro2ProfilerCheckZoneSettings>((System.Func<OrganizerSpectro2ProfilerCheckZoneSettings, bool>)(c => c.CheckZoneSettings.Guid == this.PanelMatchIntern.Value));
+                return parent.CheckZones.FirstOrDefault<OrganizerSpectro2ProfilerCheckZoneSettings>(c => c.CheckZoneSettings.Guid == this.PanelMatchIntern.Value);
             }
             set
             {
@@ -43,7 +43,7 @@ namespace Lorvenex.Data.Model.Organizers
                     this.PanelMatchIntern.Value = value.CheckZoneSettings.Guid;
                 // Raised by hand because PanelMatchIntern is protected and notifies under its own
                 // name, not under PanelMatch.
-                this.RaisePropertyChanged<OrganizerSpectro2ProfilerCheckZoneSettings>((System.Linq.Expressions.Expression<System.Func<OrganizerSpectro2ProfilerCheckZoneSettings>>)(() => this.PanelMatch));
+                this.RaisePropertyChanged<OrganizerSpectro2ProfilerCheckZoneSettings>(() => this.PanelMatch);
             }
         }
 

@@ -22,7 +22,7 @@ namespace Lorvenex.Data.Model.Organizers
             // Clears every link that points at the zone being removed. It runs after the base
             // handler, and PanelMatch compares by the resolved instance, so the item must still be
             // findable in CheckZones at this point.
-            this.CheckZones.Where<OrganizerSpectro2ProfilerCheckZoneSettings>((System.Func<OrganizerSpectro2ProfilerCheckZoneSettings, bool>)(z => z.PanelMatch == item)).ForEach<OrganizerSpectro2ProfilerCheckZoneSettings>((System.Action<OrganizerSpectro2ProfilerCheckZoneSettings>)(z => z.PanelMatch = (OrganizerSpectro2ProfilerCheckZoneSettings)null));
+            this.CheckZones.Where<OrganizerSpectro2ProfilerCheckZoneSettings>(z => z.PanelMatch == item).ForEach<OrganizerSpectro2ProfilerCheckZoneSettings>(z => z.PanelMatch = null);
         }
     }
 }

@@ -57,16 +57,16 @@ namespace Lorvenex.Data.Model.Organizers
         public OrganizerSpectro2ProfilerDeviceFamilyStandard(
           OrganizerFascade root,
           OrganizerSpectro2ProfilerDeviceFamilySettings parent)
-          : base((InheritanceFascadeBase)parent)
+          : base(parent)
         {
             // All properties below are stored in this collection, which chains to the family's
             // collection, so it must be created before any AddProp call. The description resource
             // is shared with another family's standard.
-            this.PropertyCollection = this.AddCollection(new InheritancePropertyCollection((InheritanceFascadeRoot)root, parent.PropertyCollection, new PropertyCollectionIdentifier(new Func<DataValueCollectionBase<DataValueBase>, bool>(this.IsCollection), new Func<PropertyCollectionIdentifier, DataValueCollectionBase<DataValueBase>>(this.CreateCollection), NumberRangeResources.OrganizerBYKmacDeviceFamilyStandard_Description), (InheritanceFascadeBase)this));
+            this.PropertyCollection = this.AddCollection(new InheritancePropertyCollection(root, parent.PropertyCollection, new PropertyCollectionIdentifier(new Func<DataValueCollectionBase<DataValueBase>, bool>(this.IsCollection), new Func<PropertyCollectionIdentifier, DataValueCollectionBase<DataValueBase>>(this.CreateCollection), NumberRangeResources.OrganizerBYKmacDeviceFamilyStandard_Description), this));
             // The measure mode drives the reset logic in OnInheritancePropertyChanged. It starts
             // in difference mode, so a new standard begins with the dependent settings inherited.
             this.MeasureMode = this.AddProp<InheritancePropertyEnum>(new InheritancePropertyEnum(this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_StandardMeasureMode), MeasureModeEnum.Instance, MeasureModeEnum.DifferenceMode));
-            this.Interrupt = this.AddProp<InheritancePropertyBool>(new InheritancePropertyBool((InheritanceFascadeBase)this, this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_StandardAdvancedInterrupt), false));
+            this.Interrupt = this.AddProp<InheritancePropertyBool>(new InheritancePropertyBool(this, this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_StandardAdvancedInterrupt), false));
             this.InputId = this.AddProp<InheritancePropertyBool>(new InheritancePropertyBool(this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_StandardAdvancedInputId), false));
             this.InputComment = this.AddProp<InheritancePropertyBool>(new InheritancePropertyBool(this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_StandardAdvancedInputComment), false));
             this.TestSerieProtected = this.AddProp<InheritancePropertyBool>(new InheritancePropertyBool(this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_StandardAdvancedTestSerieProtected), true));
@@ -79,7 +79,7 @@ namespace Lorvenex.Data.Model.Organizers
             this.IllObs1 = this.AddProp<InheritancePropertyEnum>(new InheritancePropertyEnum(this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_StandardTrippleIllObs1), IllObsEnum.Instance, IllObsEnum.D65_10));
             this.IllObs2 = this.AddProp<InheritancePropertyEnum>(new InheritancePropertyEnum(this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_StandardTrippleIllObs2), IllObsEnum.Instance, null));
             this.IllObs3 = this.AddProp<InheritancePropertyEnum>(new InheritancePropertyEnum(this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_StandardTrippleIllObs3), IllObsEnum.Instance, null));
-            this.Is45To0Standard = this.AddProp<InheritancePropertyBool>(new InheritancePropertyBool((InheritanceFascadeBase)this, this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_Is45To0Standard), false));
+            this.Is45To0Standard = this.AddProp<InheritancePropertyBool>(new InheritancePropertyBool(this, this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_Is45To0Standard), false));
             this.SpinSpexSelection = this.AddProp<InheritancePropertyEnum>(new InheritancePropertyEnum(this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_SpinSpexSelection), SpinSpexEnum.Instance, SpinSpexEnum.Instance.Default));
             this.FluoroLimitControl = this.AddProp<InheritancePropertyBool>(new InheritancePropertyBool(this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_StandardFluoroLimitControl), true));
             // 0.33 and 0.25 below are the shipped defaults; no range is enforced here.
@@ -128,24 +128,24 @@ namespace Lorvenex.Data.Model.Organizers
             // inherit again. Both branches must list the same properties as OnCanMakeDefault.
             if (this.MeasureMode.Value == MeasureModeEnum.AbsoluteMode)
             {
-                this.SpinSpexSelection.MakeDefault((InheritanceFascadeBase)this);
-                this.IllObs1.MakeDefault((InheritanceFascadeBase)this);
-                this.IllObs2.MakeDefault((InheritanceFascadeBase)this);
-                this.IllObs3.MakeDefault((InheritanceFascadeBase)this);
-                this.Is45To0Standard.MakeDefault((InheritanceFascadeBase)this);
-                this.FluoroLimitControl.MakeDefault((InheritanceFascadeBase)this);
-                this.FluoroLimit.MakeDefault((InheritanceFascadeBase)this);
-                this.StatisticDisplay1.MakeDefault((InheritanceFascadeBase)this);
-                this.StatisticDisplay2.MakeDefault((InheritanceFascadeBase)this);
-                this.StatisticDisplay3.MakeDefault((InheritanceFascadeBase)this);
-                this.Lab.MakeDefault((InheritanceFascadeBase)this);
-                this.Lch.MakeDefault((InheritanceFascadeBase)this);
-                this.XYZ.MakeDefault((InheritanceFascadeBase)this);
-                this.xyY.MakeDefault((InheritanceFascadeBase)this);
-                this.SMC.MakeDefault((InheritanceFascadeBase)this);
-                this.StdError.MakeDefault((InheritanceFascadeBase)this);
-                this.LabColorSystem.MakeDefault((InheritanceFascadeBase)this);
-                this.Children.OfType<ScaleSettingsFascade>().ForEach<ScaleSettingsFascade>((System.Action<ScaleSettingsFascade>)(i => i.MakeDefault()));
+                this.SpinSpexSelection.MakeDefault(this);
+                this.IllObs1.MakeDefault(this);
+                this.IllObs2.MakeDefault(this);
+                this.IllObs3.MakeDefault(this);
+                this.Is45To0Standard.MakeDefault(this);
+                this.FluoroLimitControl.MakeDefault(this);
+                this.FluoroLimit.MakeDefault(this);
+                this.StatisticDisplay1.MakeDefault(this);
+                this.StatisticDisplay2.MakeDefault(this);
+                this.StatisticDisplay3.MakeDefault(this);
+                this.Lab.MakeDefault(this);
+                this.Lch.MakeDefault(this);
+                this.XYZ.MakeDefault(this);
+                this.xyY.MakeDefault(this);
+                this.SMC.MakeDefault(this);
+                this.StdError.MakeDefault(this);
+                this.LabColorSystem.MakeDefault(this);
+                this.Children.OfType<ScaleSettingsFascade>().ForEach<ScaleSettingsFascade>(i => i.MakeDefault());
             }
             else
             {
@@ -166,7 +166,7 @@ namespace Lorvenex.Data.Model.Organizers
                 this.SMC.ClearCurrent();
                 this.StdError.ClearCurrent();
                 this.LabColorSystem.ClearCurrent();
-                this.Children.OfType<ScaleSettingsFascade>().ForEach<ScaleSettingsFascade>((System.Action<ScaleSettingsFascade>)(i => i.ClearCurrent()));
+                this.Children.OfType<ScaleSettingsFascade>().ForEach<ScaleSettingsFascade>(i => i.ClearCurrent());
             }
         }
 
@@ -180,7 +180,7 @@ namespace Lorvenex.Data.Model.Organizers
           PropertyCollectionIdentifier identifier)
         {
             // Builds a fresh Standard when no stored collection matches.
-            return (DataValueCollectionBase<DataValueBase>)StandardOperations.CreateStandard();
+            return StandardOperations.CreateStandard();
         }
     }
 }

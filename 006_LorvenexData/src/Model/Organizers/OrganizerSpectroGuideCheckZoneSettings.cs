@@ -5,12 +5,12 @@ namespace Lorvenex.Data.Model.Organizers
     public class OrganizerSpectroGuideCheckZoneSettings : OrganizerCheckZoneSettings
     {
         public OrganizerSpectroGuideCheckZoneSettings(OrganizerFascade root, OrganizerSpectroGuideDeviceFamilySettings parent)
-          : this(root, parent, (CheckZoneSettings) null)
+          : this(root, parent, null)
         {
         }
 
         public OrganizerSpectroGuideCheckZoneSettings(OrganizerFascade root, OrganizerSpectroGuideDeviceFamilySettings parent, CheckZoneSettings settings)
-          : base(root, (OrganizerDeviceFamilySettings) parent, settings, 0)
+          : base(root, parent, settings, 0)
         {
             this.PanelMatchIntern = this.AddProp<InheritancePropertyGuid>(new InheritancePropertyGuid(this.PropertyCollection, new PropertyIdentifier(NumberRange.Id_CheckZonePanelMatch), System.Guid.Empty));
             this.Standard = this.Add<OrganizerSpectroGuideCheckZoneStandard>(new OrganizerSpectroGuideCheckZoneStandard(root, this));
@@ -28,9 +28,9 @@ namespace Lorvenex.Data.Model.Organizers
                 // stored value, or an empty Guid, and null also when the target zone no longer
                 // exists.
                 if (!(this.Parent is OrganizerSpectroGuideDeviceFamilySettings parent) || !this.PanelMatchIntern.HasCurrentValue || this.PanelMatchIntern.Value == System.Guid.Empty)
-                    return (OrganizerSpectroGuideCheckZoneSettings)null;
+                    return null;
                 // Resolved by Guid against the parent's current zones on every read.
-                return parent.CheckZones.FirstOrDefault<OrganizerSpectroGuideCheckZoneSettings>((System.Func<OrganizerSpectroGuideCheckZoneSettings, bool>)(c => c.CheckZoneSettings.Guid == this.PanelMatchIntern.Value));
+                return parent.CheckZones.FirstOrDefault<OrganizerSpectroGuideCheckZoneSettings>(c => c.CheckZoneSettings.Guid == this.PanelMatchIntern.Value);
             }
             set
             {
@@ -40,7 +40,7 @@ namespace Lorvenex.Data.Model.Organizers
                 else
                     this.PanelMatchIntern.Value = value.CheckZoneSettings.Guid;
                 // Notifies under the public name, because the stored property carries another.
-                this.RaisePropertyChanged<OrganizerSpectroGuideCheckZoneSettings>((System.Linq.Expressions.Expression<System.Func<OrganizerSpectroGuideCheckZoneSettings>>)(() => this.PanelMatch));
+                this.RaisePropertyChanged<OrganizerSpectroGuideCheckZoneSettings>(() => this.PanelMatch);
             }
         }
 

@@ -21,7 +21,7 @@ namespace Lorvenex.Data.Model.Organizers
             base.OnCheckZoneRemoving(item);
             // Links to the zone being removed are cleared after the base handler, so no zone is
             // left naming a missing one.
-            this.CheckZones.Where<OrganizerSpectroGuideCheckZoneSettings>((System.Func<OrganizerSpectroGuideCheckZoneSettings, bool>)(z => z.PanelMatch == item)).ForEach<OrganizerSpectroGuideCheckZoneSettings>((System.Action<OrganizerSpectroGuideCheckZoneSettings>)(z => z.PanelMatch = (OrganizerSpectroGuideCheckZoneSettings)null));
+            this.CheckZones.Where<OrganizerSpectroGuideCheckZoneSettings>(z => z.PanelMatch == item).ForEach<OrganizerSpectroGuideCheckZoneSettings>(z => z.PanelMatch = null);
         }
     }
 }
