@@ -187,13 +187,13 @@ namespace Lorvenex.Data
             {
                 value.RemoveSpectrum(angle + 3000);
             }
-            value.RemoveScaleValue(1773);
-            value.RemoveScaleValue(1770);
-            value.RemoveScaleValue(1771);
-            value.RemoveScaleValue(1772);
-            value.RemoveScaleValue(1767);
-            value.RemoveScaleValue(1768);
-            value.RemoveScaleValue(1769);
+            value.RemoveScaleValue(NumberRange.ScaleIdTrafoGraininess);
+            value.RemoveScaleValue(NumberRange.ScaleIdTrafoSparkleInt15);
+            value.RemoveScaleValue(NumberRange.ScaleIdTrafoSparkleInt45);
+            value.RemoveScaleValue(NumberRange.ScaleIdTrafoSparkleInt75);
+            value.RemoveScaleValue(NumberRange.ScaleIdTrafoSparkleArea15);
+            value.RemoveScaleValue(NumberRange.ScaleIdTrafoSparkleArea45);
+            value.RemoveScaleValue(NumberRange.ScaleIdTrafoSparkleArea75);
         }
 #endregion
 
@@ -262,7 +262,7 @@ namespace Lorvenex.Data
         public static ScaleValue GetGraininess(this MeasureValue value)
         {
             CheckThis(value);
-            return value.GetScaleValue(1207);
+            return value.GetScaleValue(NumberRange.ScaleIdGraininess);
         }
         
 #endregion
@@ -271,91 +271,91 @@ namespace Lorvenex.Data
         public static ScaleValue GetSparkleInt15(this MeasureValue value)
         {
             CheckThis(value);
-            return value.GetScaleValue(1210);
+            return value.GetScaleValue(NumberRange.ScaleIdSparkleInt15);
         }
 
         public static ScaleValue GetSparkleInt45(this MeasureValue value)
         {
             CheckThis(value);
-            return value.GetScaleValue(1212);
+            return value.GetScaleValue(NumberRange.ScaleIdSparkleInt45);
         }
 
         public static ScaleValue GetSparkleInt75(this MeasureValue value)
         {
             CheckThis(value);
-            return value.GetScaleValue(1214);
+            return value.GetScaleValue(NumberRange.ScaleIdSparkleInt75);
         }
 
         public static ScaleValue GetSparkleArea15(this MeasureValue value)
         {
             CheckThis(value);
-            return value.GetScaleValue(1195);
+            return value.GetScaleValue(NumberRange.ScaleIdSparkleArea15);
         }
 
         public static ScaleValue GetSparkleArea45(this MeasureValue value)
         {
             CheckThis(value);
-            return value.GetScaleValue(1198);
+            return value.GetScaleValue(NumberRange.ScaleIdSparkleArea45);
         }
 
         public static ScaleValue GetSparkleArea75(this MeasureValue value)
         {
             CheckThis(value);
-            return value.GetScaleValue(1201);
+            return value.GetScaleValue(NumberRange.ScaleIdSparkleArea75);
         }
 #endregion
         public static ScaleValue GetCorr(this MeasureValue value)
         {
             CheckThis(value);
-            return value.GetScaleValue(1765);
+            return value.GetScaleValue(NumberRange.ScaleIdCorrSpec);
         }
 
         public static ScaleValue GetXValue(this MeasureValue value)
         {
             CheckThis(value);
-            return value.GetScaleValue(1684);
+            return value.GetScaleValue(NumberRange.ScaleIdXValue);
         }
 
         public static ScaleValue GetTransmittanceASTMC(this MeasureValue value)
         {
             CheckThis(value);
-            return value.GetScaleValue(500);
+            return value.GetScaleValue(NumberRange.ScaleIdTransmittanceASTMC);
         }
 
         public static ScaleValue GetTransmittanceASTMA(this MeasureValue value)
         {
             CheckThis(value);
-            return value.GetScaleValue(502);
+            return value.GetScaleValue(NumberRange.ScaleIdTransmittanceASTMA);
         }
 
         public static ScaleValue GetTransmittanceISO(this MeasureValue value)
         {
             CheckThis(value);
-            return value.GetScaleValue(504);
+            return value.GetScaleValue(NumberRange.ScaleIdTransmittanceISO);
         }
 
         public static ScaleValue GetHazeASTMC(this MeasureValue value)
         {
             CheckThis(value);
-            return value.GetScaleValue(501);
+            return value.GetScaleValue(NumberRange.ScaleIdHazeASTMC);
         }
 
         public static ScaleValue GetHazeASTMA(this MeasureValue value)
         {
             CheckThis(value);
-            return value.GetScaleValue(503);
+            return value.GetScaleValue(NumberRange.ScaleIdHazeASTMA);
         }
 
         public static ScaleValue GetHazeISO(this MeasureValue value)
         {
             CheckThis(value);
-            return value.GetScaleValue(505);
+            return value.GetScaleValue(NumberRange.ScaleIdHazeISO);
         }
 
         public static ScaleValue GetClarity(this MeasureValue value)
         {
             CheckThis(value);
-            return value.GetScaleValue(506);
+            return value.GetScaleValue(NumberRange.ScaleIdClarity);
         }
 
 #region Sources - Source measurements

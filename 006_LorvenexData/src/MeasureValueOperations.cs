@@ -52,14 +52,14 @@ namespace Lorvenex.Data
             List< ScaleValue> ret = new List<ScaleValue>(measureValue.GetScaleValues().Where(NumberRange.IsRawDeviceScale));
 
             // A sparkle grade already present among the raw scales is kept, not recalculated.
-            if (ret.All(v => v.Id != 1234))
-                CalcAndAddSparkleGrade(ret, measureValue.GetSparkleInt15(), measureValue.GetSparkleArea15(), 1234);
+            if (ret.All(v => v.Id != NumberRange.ScaleIdSparkleGrade15))
+                CalcAndAddSparkleGrade(ret, measureValue.GetSparkleInt15(), measureValue.GetSparkleArea15(), NumberRange.ScaleIdSparkleGrade15);
 
-            if (ret.All(v => v.Id != 1236))
-                CalcAndAddSparkleGrade(ret, measureValue.GetSparkleInt45(), measureValue.GetSparkleArea45(), 1236);
+            if (ret.All(v => v.Id != NumberRange.ScaleIdSparkleGrade45))
+                CalcAndAddSparkleGrade(ret, measureValue.GetSparkleInt45(), measureValue.GetSparkleArea45(), NumberRange.ScaleIdSparkleGrade45);
 
-            if (ret.All(v => v.Id != 1238))
-                CalcAndAddSparkleGrade(ret, measureValue.GetSparkleInt75(), measureValue.GetSparkleArea75(), 1238);
+            if (ret.All(v => v.Id != NumberRange.ScaleIdSparkleGrade75))
+                CalcAndAddSparkleGrade(ret, measureValue.GetSparkleInt75(), measureValue.GetSparkleArea75(), NumberRange.ScaleIdSparkleGrade75);
 
             UserTypeValue illuminationObserverValue = BYKmacConversion.ConvertIlluminationObserver(illuminationObserver);
 
@@ -122,13 +122,13 @@ namespace Lorvenex.Data
         public static bool HasEffectValues(this MeasureValue measureValue)
         {
             List<int?> ids = measureValue.GetScaleValues().Select(s => s.Id).ToList();
-            return ids.Contains(1210)
-                && ids.Contains(1212)
-                && ids.Contains(1214)
-                && ids.Contains(1195)
-                && ids.Contains(1198)
-                && ids.Contains(1201)
-                && ids.Contains(1207);
+            return ids.Contains(NumberRange.ScaleIdSparkleInt15)
+                && ids.Contains(NumberRange.ScaleIdSparkleInt45)
+                && ids.Contains(NumberRange.ScaleIdSparkleInt75)
+                && ids.Contains(NumberRange.ScaleIdSparkleArea15)
+                && ids.Contains(NumberRange.ScaleIdSparkleArea45)
+                && ids.Contains(NumberRange.ScaleIdSparkleArea75)
+                && ids.Contains(NumberRange.ScaleIdGraininess);
         }
 
         /// <summary>
@@ -209,13 +209,13 @@ namespace Lorvenex.Data
 
             // Scale values are shifted by the reference's stored scale differences: 1210 by 1770,
             // 1212 by 1771, and so on.
-            ConvertTrafoMode(1210, 1770, measureValueCopy, standardSpectrum, revert);
-            ConvertTrafoMode(1212, 1771, measureValueCopy, standardSpectrum, revert);
-            ConvertTrafoMode(1214, 1772, measureValueCopy, standardSpectrum, revert);
-            ConvertTrafoMode(1195, 1767, measureValueCopy, standardSpectrum, revert);
-            ConvertTrafoMode(1198, 1768, measureValueCopy, standardSpectrum, revert);
-            ConvertTrafoMode(1201, 1769, measureValueCopy, standardSpectrum, revert);
-            ConvertTrafoMode(1207, 1773, measureValueCopy, standardSpectrum, revert);
+            ConvertTrafoMode(NumberRange.ScaleIdSparkleInt15, NumberRange.ScaleIdTrafoSparkleInt15, measureValueCopy, standardSpectrum, revert);
+            ConvertTrafoMode(NumberRange.ScaleIdSparkleInt45, NumberRange.ScaleIdTrafoSparkleInt45, measureValueCopy, standardSpectrum, revert);
+            ConvertTrafoMode(NumberRange.ScaleIdSparkleInt75, NumberRange.ScaleIdTrafoSparkleInt75, measureValueCopy, standardSpectrum, revert);
+            ConvertTrafoMode(NumberRange.ScaleIdSparkleArea15, NumberRange.ScaleIdTrafoSparkleArea15, measureValueCopy, standardSpectrum, revert);
+            ConvertTrafoMode(NumberRange.ScaleIdSparkleArea45, NumberRange.ScaleIdTrafoSparkleArea45, measureValueCopy, standardSpectrum, revert);
+            ConvertTrafoMode(NumberRange.ScaleIdSparkleArea75, NumberRange.ScaleIdTrafoSparkleArea75, measureValueCopy, standardSpectrum, revert);
+            ConvertTrafoMode(NumberRange.ScaleIdGraininess, NumberRange.ScaleIdTrafoGraininess, measureValueCopy, standardSpectrum, revert);
 
             return measureValueCopy;
         }
@@ -301,13 +301,13 @@ namespace Lorvenex.Data
                     }
                 }
             }
-            CalcTrafoDifferenz(1210, 1770, trafoMaster, deviceSpectrum, trafoValue);
-            CalcTrafoDifferenz(1212, 1771, trafoMaster, deviceSpectrum, trafoValue);
-            CalcTrafoDifferenz(1214, 1772, trafoMaster, deviceSpectrum, trafoValue);
-            CalcTrafoDifferenz(1195, 1767, trafoMaster, deviceSpectrum, trafoValue);
-            CalcTrafoDifferenz(1198, 1768, trafoMaster, deviceSpectrum, trafoValue);
-            CalcTrafoDifferenz(1201, 1769, trafoMaster, deviceSpectrum, trafoValue);
-            CalcTrafoDifferenz(1207, 1773, trafoMaster, deviceSpectrum, trafoValue);
+            CalcTrafoDifferenz(NumberRange.ScaleIdSparkleInt15, NumberRange.ScaleIdTrafoSparkleInt15, trafoMaster, deviceSpectrum, trafoValue);
+            CalcTrafoDifferenz(NumberRange.ScaleIdSparkleInt45, NumberRange.ScaleIdTrafoSparkleInt45, trafoMaster, deviceSpectrum, trafoValue);
+            CalcTrafoDifferenz(NumberRange.ScaleIdSparkleInt75, NumberRange.ScaleIdTrafoSparkleInt75, trafoMaster, deviceSpectrum, trafoValue);
+            CalcTrafoDifferenz(NumberRange.ScaleIdSparkleArea15, NumberRange.ScaleIdTrafoSparkleArea15, trafoMaster, deviceSpectrum, trafoValue);
+            CalcTrafoDifferenz(NumberRange.ScaleIdSparkleArea45, NumberRange.ScaleIdTrafoSparkleArea45, trafoMaster, deviceSpectrum, trafoValue);
+            CalcTrafoDifferenz(NumberRange.ScaleIdSparkleArea75, NumberRange.ScaleIdTrafoSparkleArea75, trafoMaster, deviceSpectrum, trafoValue);
+            CalcTrafoDifferenz(NumberRange.ScaleIdGraininess, NumberRange.ScaleIdTrafoGraininess, trafoMaster, deviceSpectrum, trafoValue);
 
             return trafoValue;
         }
@@ -350,7 +350,7 @@ namespace Lorvenex.Data
                     measureValue.RemoveSpectrum(value + modeNumber);
                 }
             }
-            measureValue.RemoveScaleValue(1765);
+            measureValue.RemoveScaleValue(NumberRange.ScaleIdCorrSpec);
         }
 
         /// <summary>
@@ -518,7 +518,7 @@ namespace Lorvenex.Data
             }
 
             // Scale 94 stores the averaging time as an OLE Automation date.
-            ret.ReplaceScaleValue(new ScaleValue(94, (float)(DateTime.Now.ToOADate())));
+            ret.ReplaceScaleValue(new ScaleValue(NumberRange.ScaleIdDate, (float)(DateTime.Now.ToOADate())));
             ret.TimestampWithOffset = DateTime.Now;
 
             // damit es nm Display geht
@@ -537,7 +537,7 @@ namespace Lorvenex.Data
 
             // Scale 1764 is 1 only when the fluorescence check returns true; false or null give 0.
             bool fluo = BYKmacMath.Instance.GetFluoroFlag(ret, illumination, fluoroLimit) == true;
-            ret.ReplaceScaleValue(new ScaleValue(1764, fluo ? 1 : 0));
+            ret.ReplaceScaleValue(new ScaleValue(NumberRange.ScaleIdFluoro, fluo ? 1 : 0));
 
             return ret;
         }
@@ -548,7 +548,7 @@ namespace Lorvenex.Data
             // back.
             MeasureValue ret = Copy(measureValue, newGuid: true);
             ChangeCompensated(ret, false);
-            ret.RemoveScaleValue(1765);
+            ret.RemoveScaleValue(NumberRange.ScaleIdCorrSpec);
             return ret;
         }
 

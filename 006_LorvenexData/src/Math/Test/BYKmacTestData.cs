@@ -99,16 +99,16 @@ namespace Lorvenex.Data.Math.Test
                 value.Items.Add(new Spectrum(1045, CAB));
             if (CEm != null)
                 value.Items.Add(new Spectrum(2045, CEm));
-            value.Items.Add(new ScaleValue(1207, Graininess));
-            value.Items.Add(new ScaleValue(1195, SparkleArea15));
-            value.Items.Add(new ScaleValue(1198, SparkleArea45));
-            value.Items.Add(new ScaleValue(1201, SparkleArea75));
-            value.Items.Add(new ScaleValue(1210, SparkleInt15));
-            value.Items.Add(new ScaleValue(1212, SparkleInt45));
-            value.Items.Add(new ScaleValue(1214, SparkleInt75));
-            value.Items.Add(new ScaleValue(1234, SparkleGrade15));
-            value.Items.Add(new ScaleValue(1236, SparkleGrade45));
-            value.Items.Add(new ScaleValue(1238, SparkleGrade75));
+            value.Items.Add(new ScaleValue(NumberRange.ScaleIdGraininess, Graininess));
+            value.Items.Add(new ScaleValue(NumberRange.ScaleIdSparkleArea15, SparkleArea15));
+            value.Items.Add(new ScaleValue(NumberRange.ScaleIdSparkleArea45, SparkleArea45));
+            value.Items.Add(new ScaleValue(NumberRange.ScaleIdSparkleArea75, SparkleArea75));
+            value.Items.Add(new ScaleValue(NumberRange.ScaleIdSparkleInt15, SparkleInt15));
+            value.Items.Add(new ScaleValue(NumberRange.ScaleIdSparkleInt45, SparkleInt45));
+            value.Items.Add(new ScaleValue(NumberRange.ScaleIdSparkleInt75, SparkleInt75));
+            value.Items.Add(new ScaleValue(NumberRange.ScaleIdSparkleGrade15, SparkleGrade15));
+            value.Items.Add(new ScaleValue(NumberRange.ScaleIdSparkleGrade45, SparkleGrade45));
+            value.Items.Add(new ScaleValue(NumberRange.ScaleIdSparkleGrade75, SparkleGrade75));
         }
     }
 }

@@ -24,28 +24,28 @@ namespace Lorvenex.Data.Math.Test
             {
                 // Clarity is generated in place of the haze and transmittance scales; the two sets
                 // are never created on the same value.
-                measValue.GetOrCreateScaleValue(506).Value =
+                measValue.GetOrCreateScaleValue(NumberRange.ScaleIdClarity).Value =
                     GetRandomClarity(settings.Clarity.DefaultScaleGroup.Tolerance.MinFailed);
             }
             else
             {
                 if (settings.HazeASTMA.IsEnabled)
-                    measValue.GetOrCreateScaleValue(503).Value = GetRandomHaze(settings.HazeASTMA.DefaultScaleGroup.Tolerance.MaxFailed);
+                    measValue.GetOrCreateScaleValue(NumberRange.ScaleIdHazeASTMA).Value = GetRandomHaze(settings.HazeASTMA.DefaultScaleGroup.Tolerance.MaxFailed);
 
                 if (settings.HazeASTMC.IsEnabled)
-                    measValue.GetOrCreateScaleValue(501).Value = GetRandomHaze(settings.HazeASTMC.DefaultScaleGroup.Tolerance.MaxFailed);
+                    measValue.GetOrCreateScaleValue(NumberRange.ScaleIdHazeASTMC).Value = GetRandomHaze(settings.HazeASTMC.DefaultScaleGroup.Tolerance.MaxFailed);
 
                 if (settings.HazeISO.IsEnabled)
-                    measValue.GetOrCreateScaleValue(505).Value = GetRandomHaze(settings.HazeISO.DefaultScaleGroup.Tolerance.MaxFailed);
+                    measValue.GetOrCreateScaleValue(NumberRange.ScaleIdHazeISO).Value = GetRandomHaze(settings.HazeISO.DefaultScaleGroup.Tolerance.MaxFailed);
 
                 if (settings.TransmittanceISO.IsEnabled)
-                    measValue.GetOrCreateScaleValue(504).Value = GetRandomTransmittance(settings.TransmittanceISO.DefaultScaleGroup.Tolerance.MinFailed);
+                    measValue.GetOrCreateScaleValue(NumberRange.ScaleIdTransmittanceISO).Value = GetRandomTransmittance(settings.TransmittanceISO.DefaultScaleGroup.Tolerance.MinFailed);
 
                 if (settings.TransmittanceASTMA.IsEnabled)
-                    measValue.GetOrCreateScaleValue(502).Value = GetRandomTransmittance(settings.TransmittanceASTMA.DefaultScaleGroup.Tolerance.MinFailed);
+                    measValue.GetOrCreateScaleValue(NumberRange.ScaleIdTransmittanceASTMA).Value = GetRandomTransmittance(settings.TransmittanceASTMA.DefaultScaleGroup.Tolerance.MinFailed);
 
                 if (settings.TransmittanceASTMC.IsEnabled)
-                    measValue.GetOrCreateScaleValue(500).Value = GetRandomTransmittance(settings.TransmittanceASTMC.DefaultScaleGroup.Tolerance.MinFailed);
+                    measValue.GetOrCreateScaleValue(NumberRange.ScaleIdTransmittanceASTMC).Value = GetRandomTransmittance(settings.TransmittanceASTMC.DefaultScaleGroup.Tolerance.MinFailed);
             }
 
             measValue.TimestampWithOffset = DateTime.Now;

@@ -22,17 +22,17 @@ namespace Lorvenex.Data.Model.HazeGard
         {
             // Each scale is bound to its device scale by a fixed number, each used once.
             var dict = Common.PhysicalDeviceDictionaryRegistration.PhysicalDeviceDictionary;
-            TransmittanceASTMC = Add<HazeGardScaleTransmittanceSettings>(new HazeGardScaleTransmittanceSettings(this, NumberRange.Id_HazeGardTransmittanceASTMC, NumberRange.Id_HazeGardTransmittanceASTMCProperty, dict.GetDeviceScale(500)));
-            HazeASTMC = Add<HazeGardScaleHazeSettings>(new HazeGardScaleHazeSettings(this, NumberRange.Id_HazeGardHazeASTMC, NumberRange.Id_HazeGardHazeASTMCProperty, dict.GetDeviceScale(501)));
+            TransmittanceASTMC = Add<HazeGardScaleTransmittanceSettings>(new HazeGardScaleTransmittanceSettings(this, NumberRange.Id_HazeGardTransmittanceASTMC, NumberRange.Id_HazeGardTransmittanceASTMCProperty, dict.GetDeviceScale(NumberRange.ScaleIdTransmittanceASTMC)));
+            HazeASTMC = Add<HazeGardScaleHazeSettings>(new HazeGardScaleHazeSettings(this, NumberRange.Id_HazeGardHazeASTMC, NumberRange.Id_HazeGardHazeASTMCProperty, dict.GetDeviceScale(NumberRange.ScaleIdHazeASTMC)));
 
-            TransmittanceASTMA = Add<HazeGardScaleTransmittanceSettings>(new HazeGardScaleTransmittanceSettings(this, NumberRange.Id_HazeGardTransmittanceASTMA, NumberRange.Id_HazeGardTransmittanceASTMAProperty, dict.GetDeviceScale(502)));
-            HazeASTMA = Add<HazeGardScaleHazeSettings>(new HazeGardScaleHazeSettings(this, NumberRange.Id_HazeGardHazeASTMA, NumberRange.Id_HazeGardHazeASTMAProperty, dict.GetDeviceScale(503)));
+            TransmittanceASTMA = Add<HazeGardScaleTransmittanceSettings>(new HazeGardScaleTransmittanceSettings(this, NumberRange.Id_HazeGardTransmittanceASTMA, NumberRange.Id_HazeGardTransmittanceASTMAProperty, dict.GetDeviceScale(NumberRange.ScaleIdTransmittanceASTMA)));
+            HazeASTMA = Add<HazeGardScaleHazeSettings>(new HazeGardScaleHazeSettings(this, NumberRange.Id_HazeGardHazeASTMA, NumberRange.Id_HazeGardHazeASTMAProperty, dict.GetDeviceScale(NumberRange.ScaleIdHazeASTMA)));
 
-            TransmittanceISO = Add<HazeGardScaleTransmittanceSettings>(new HazeGardScaleTransmittanceSettings(this, NumberRange.Id_HazeGardTransmittanceISO, NumberRange.Id_HazeGardTransmittanceISOProperty, dict.GetDeviceScale(504)));
-            HazeISO = Add<HazeGardScaleHazeSettings>(new HazeGardScaleHazeSettings(this, NumberRange.Id_HazeGardHazeISO, NumberRange.Id_HazeGardHazeISOProperty, dict.GetDeviceScale(505)));
+            TransmittanceISO = Add<HazeGardScaleTransmittanceSettings>(new HazeGardScaleTransmittanceSettings(this, NumberRange.Id_HazeGardTransmittanceISO, NumberRange.Id_HazeGardTransmittanceISOProperty, dict.GetDeviceScale(NumberRange.ScaleIdTransmittanceISO)));
+            HazeISO = Add<HazeGardScaleHazeSettings>(new HazeGardScaleHazeSettings(this, NumberRange.Id_HazeGardHazeISO, NumberRange.Id_HazeGardHazeISOProperty, dict.GetDeviceScale(NumberRange.ScaleIdHazeISO)));
 
 
-            Clarity = Add<HazeGardScaleClaritySettings>(new HazeGardScaleClaritySettings(this, NumberRange.Id_HazeGardClarity, NumberRange.Id_HazeGardClarityProperty, dict.GetDeviceScale(506)));
+            Clarity = Add<HazeGardScaleClaritySettings>(new HazeGardScaleClaritySettings(this, NumberRange.Id_HazeGardClarity, NumberRange.Id_HazeGardClarityProperty, dict.GetDeviceScale(NumberRange.ScaleIdClarity)));
             // Shared measurement count for all haze-meter scales, default 1.
             this.CountMeasure = AddProp(new InheritancePropertyInt32(propertyCollection, new PropertyIdentifier(NumberRange.Id_StandardCountMeasureHaze), 1, 1, null));
         }

@@ -242,12 +242,12 @@ namespace Lorvenex.Data.Xml.Conversion
             // Scale id 94 carries the measurement time as an OLE Automation date in local time,
             // e.g. 2.5 means noon on 1 January 1900; stored as float, so it keeps only about seven
             // significant digits and loses time-of-day precision.
-            values.Add(new ScaleValue(94, (float)value.TimestampWithOffset.LocalDateTime.ToOADate()));
+            values.Add(new ScaleValue(NumberRange.ScaleIdDate, (float)value.TimestampWithOffset.LocalDateTime.ToOADate()));
             Spectrum sem = value.GetCEmSpecData();
             if (sem != null)
             {
                 float emissionWithMethode = BYKmacMath.Instance.GetIntEmission(sem);
-                values.Add(new ScaleValue(1766, emissionWithMethode));                
+                values.Add(new ScaleValue(NumberRange.ScaleIdIntEmission, emissionWithMethode));                
             }            
             
             XElement xExtrScales = ToXmlElement(values, deviceFormat);

@@ -346,7 +346,7 @@ namespace Lorvenex.Data.Xml.Conversion
         private DateTime GetDateTime(IList<XElement> xPathElements)
         {
             return (from e in (from e in xPathElements
-                               where (e.Attribute("id") != null || e.Attribute(XmlScaleId) != null) && GetScaleId(e) == 94
+                               where (e.Attribute("id") != null || e.Attribute(XmlScaleId) != null) && GetScaleId(e) == NumberRange.ScaleIdDate
                                select e).Select(delegate(XElement e)
                                {
                                    return e.Element(XmlAvg);
