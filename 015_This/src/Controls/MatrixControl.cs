@@ -347,7 +347,7 @@ namespace This.Controls
             dragContext.DragOffset = dragOffset;
 
             if (ItemType != null)
-                DragDrop.DoDragDrop(cell as DependencyObject, cell.Content, DragDropEffects.Move);
+                DragDrop.DoDragDrop(cell, cell.Content, DragDropEffects.Move);
         }
         private static void OnStartDraggingFromOutside(object sender, MouseEventArgs e)
         {

@@ -23,7 +23,7 @@ namespace This.Data
         }
 
         public CollectionExtensiblePropertyDescriptor(string name, Func<T, P> getter)
-            : this(name, getter == null ? null : (Func<IObjectExtension<T>, T, P>)((extension, origin) => getter(origin)))
+            : this(name, getter == null ? null : ((extension, origin) => getter(origin)))
         {
         }
 

@@ -38,7 +38,7 @@ namespace This.Data
         
         void ISelectableExtensiblePropertyDescriptor.SetSelected(object extension, bool value)
         {
-            SetValue(extension, (object)value);
+            SetValue(extension, value);
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace This.Data
             var operatorss = extension_target.GetSelectorOperator();
             if (operatorss == null)
                 return;
-            bool boolValue = (bool)GetValue((object)extension_target);
+            bool boolValue = (bool)GetValue(extension_target);
             if (boolValue)
             {
                 operatorss.SetState(extension_target, boolValue);

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
@@ -43,14 +42,14 @@ namespace This.Modularity.Diagnostics
     public void RegisterObserver(IUseCaseActivationAware observer)
     {
       // Registering the same observer twice adds two entries, and it is then notified twice.
-      this.weakAwareItems.Add(new WeakReference((object) observer));
+      this.weakAwareItems.Add(new WeakReference(observer));
     }
 
     public void UnregisterObserver(IUseCaseActivationAware observer)
     {
       // The matches are copied with ToList before removal, because removing from the list while it
       // is being enumerated would throw.
-      foreach (WeakReference weakAwareItem in Enumerable.Where<WeakReference>((IEnumerable<WeakReference>) this.weakAwareItems, new Func<WeakReference, bool>(w => w.Target == (object) observer)).ToList<WeakReference>())
+      foreach (WeakReference weakAwareItem in Enumerable.Where<WeakReference>(this.weakAwareItems, new Func<WeakReference, bool>(w => w.Target == observer)).ToList<WeakReference>())
         this.weakAwareItems.Remove(weakAwareItem);
     }
 
@@ -62,15 +61,15 @@ namespace This.Modularity.Diagnostics
       base.OnActivate(usecase);
       // Entries whose targets were collected after the purge give null, and OfType filters those
       // out, so no null observer is called.
-      CollectionExtensions.ForEach<IUseCaseActivationAware>(Enumerable.OfType<IUseCaseActivationAware>((IEnumerable) Enumerable.Select<WeakReference, object>((IEnumerable<WeakReference>) this.weakAwareItems, (Func<WeakReference, object>) (w => w.Target))), (Action<IUseCaseActivationAware>) (i => i.Activate(usecase)));
+      CollectionExtensions.ForEach<IUseCaseActivationAware>(Enumerable.OfType<IUseCaseActivationAware>(Enumerable.Select<WeakReference, object>(this.weakAwareItems, w => w.Target)), i => i.Activate(usecase));
       // ActiveItems holds usecases and parts together, while ActiveUseCases and ActiveUseCaseParts
       // each hold one kind; all three must be updated as a pair.
-      this.ActiveItems.Add((UseCaseObject) usecase);
+      this.ActiveItems.Add(usecase);
       this.ActiveUseCases.Add(usecase);
       // Inserting at index 0 keeps the newest entry at the top. For example, key "Orders" on
       // reactivation gives "Orders reactivated.", and on first activation gives "Orders
       // activated.".
-      this.History.Insert(0, (ActivationItemDiagnostics) new ActivationUseCaseDiagnostics(usecase, string.Format("{0} {1}activated.", (object) usecase.Key, usecase.IsReactivated ? (object) "re" : (object) string.Empty)));
+      this.History.Insert(0, new ActivationUseCaseDiagnostics(usecase, string.Format("{0} {1}activated.", usecase.Key, usecase.IsReactivated ? "re" : string.Empty)));
     }
 
     protected override void OnDeactivate(UseCase usecase)
@@ -78,11 +77,11 @@ namespace This.Modularity.Diagnostics
       this.RemoveObserver();
       base.OnDeactivate(usecase);
       // Observers receive only usecase deactivation; part events are not forwarded to them.
-      CollectionExtensions.ForEach<IUseCaseActivationAware>(Enumerable.OfType<IUseCaseActivationAware>((IEnumerable) Enumerable.Select<WeakReference, object>((IEnumerable<WeakReference>) this.weakAwareItems, (Func<WeakReference, object>) (w => w.Target))), (Action<IUseCaseActivationAware>) (i => i.Deactivate(usecase)));
+      CollectionExtensions.ForEach<IUseCaseActivationAware>(Enumerable.OfType<IUseCaseActivationAware>(Enumerable.Select<WeakReference, object>(this.weakAwareItems, w => w.Target)), i => i.Deactivate(usecase));
       // Remove drops only the first equal entry, so an item added twice stays listed once.
-      this.ActiveItems.Remove((UseCaseObject) usecase);
+      this.ActiveItems.Remove(usecase);
       this.ActiveUseCases.Remove(usecase);
-      this.History.Insert(0, (ActivationItemDiagnostics) new ActivationUseCaseDiagnostics(usecase, string.Format("{0} deactivated.", (object) usecase.Key)));
+      this.History.Insert(0, new ActivationUseCaseDiagnostics(usecase, string.Format("{0} deactivated.", usecase.Key)));
     }
 
     protected override bool OnCanDeactivate(UseCase usecase)
@@ -90,7 +89,7 @@ namespace This.Modularity.Diagnostics
       this.RemoveObserver();
       // The history entry is written before the base decision, so it records the query even when
       // deactivation is then refused.
-      this.History.Insert(0, (ActivationItemDiagnostics) new ActivationUseCaseDiagnostics(usecase, string.Format("{0} can deactivated.", (object) usecase.Key)));
+      this.History.Insert(0, new ActivationUseCaseDiagnostics(usecase, string.Format("{0} can deactivated.", usecase.Key)));
       return base.OnCanDeactivate(usecase);
     }
 
@@ -99,25 +98,25 @@ namespace This.Modularity.Diagnostics
       this.RemoveObserver();
       // Parts are recorded here but not forwarded to the registered observers.
       base.OnActivatePart(part);
-      this.ActiveItems.Add((UseCaseObject) part);
+      this.ActiveItems.Add(part);
       this.ActiveUseCaseParts.Add(part);
-      this.History.Insert(0, (ActivationItemDiagnostics) new ActivationUseCasePartDiagnostics(part, string.Format("{0} {1}activated.", part.Key, part.IsReactivated ? (object) "re" : (object) string.Empty)));
+      this.History.Insert(0, new ActivationUseCasePartDiagnostics(part, string.Format("{0} {1}activated.", part.Key, part.IsReactivated ? "re" : string.Empty)));
     }
 
     protected override void OnDeactivatePart(UseCasePart part)
     {
       this.RemoveObserver();
       base.OnDeactivatePart(part);
-      this.ActiveItems.Remove((UseCaseObject) part);
+      this.ActiveItems.Remove(part);
       this.ActiveUseCaseParts.Remove(part);
-      this.History.Insert(0, (ActivationItemDiagnostics) new ActivationUseCasePartDiagnostics(part, string.Format("{0} deactivated.", part.Key)));
+      this.History.Insert(0, new ActivationUseCasePartDiagnostics(part, string.Format("{0} deactivated.", part.Key)));
     }
 
     protected override bool OnCanDeactivatePart(UseCasePart part)
     {
       this.RemoveObserver();
       // As with usecases, the query is logged whatever the base method returns.
-      this.History.Insert(0, (ActivationItemDiagnostics) new ActivationUseCasePartDiagnostics(part, string.Format("{0} can deactivated.", part.Key)));
+      this.History.Insert(0, new ActivationUseCasePartDiagnostics(part, string.Format("{0} can deactivated.", part.Key)));
       return base.OnCanDeactivatePart(part);
     }
 
@@ -125,7 +124,7 @@ namespace This.Modularity.Diagnostics
     {
       // The dead entries are copied with ToList before removal, so the list is not changed while
       // it is being enumerated.
-      foreach (WeakReference weakAwareItem in Enumerable.Where<WeakReference>((IEnumerable<WeakReference>) this.weakAwareItems, (Func<WeakReference, bool>) (w => !w.IsAlive)).ToList<WeakReference>())
+      foreach (WeakReference weakAwareItem in Enumerable.Where<WeakReference>(this.weakAwareItems, w => !w.IsAlive).ToList<WeakReference>())
         this.weakAwareItems.Remove(weakAwareItem);
     }
   }
