@@ -74,8 +74,7 @@ namespace This.Data
             if (items == null) return;
             // Deferred query: the extensions are looked up when OnSetValue makes its snapshot, and
             // items with no extension are dropped.
-            var temp = items.Select((i) => collection.GetObjectExtension(i)).Where((i) => i != null);
-            SetValue(temp, value);
+            SetValue(items.Select((i) => collection.GetObjectExtension(i)).Where((i) => i != null), value);
         }
 
         public void SetValue(IEnumerable<IObjectExtension> items, P value)

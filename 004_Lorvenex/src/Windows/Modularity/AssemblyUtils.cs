@@ -14,9 +14,8 @@ namespace Lorvenex.Windows.Modularity
 
             // Dynamic assemblies and those whose full name starts with "cef", compared
             // case-insensitively, are excluded.
-            var tempAssemblies = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic &&
+            return AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic &&
                                     (!a.FullName.ToLower().StartsWith("cef")));
-            return tempAssemblies;
         }
 
         public static IEnumerable<Type> GetExportedTypes(IEnumerable<Assembly> assemblies)
