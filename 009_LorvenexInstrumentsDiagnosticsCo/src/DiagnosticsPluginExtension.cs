@@ -20,7 +20,7 @@ namespace Lorvenex.Instruments.Diagnostics.Common
             // A null entry or one without InstrumentInfo never matches. An empty families array
             // matches nothing.
             plugin.If<InstrumentEntry>(f => f?.InstrumentInfo != null &&
-                                            families.Select(famliy => (int)famliy.Id).Contains(f.InstrumentInfo.FamilyType));
+                                            families.Select(family => (int)family.Id).Contains(f.InstrumentInfo.FamilyType));
 
             return plugin;
         }

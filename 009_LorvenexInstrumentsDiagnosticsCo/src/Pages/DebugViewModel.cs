@@ -14,7 +14,7 @@ namespace Lorvenex.Instruments.Diagnostics.Common.Pages
         /// <summary>
         /// The manager argument is accepted but not used by this view model.
         /// </summary>
-        public DebugViewModel(Lorvenex.Instruments.InstrumentManager manger)
+        public DebugViewModel(Lorvenex.Instruments.InstrumentManager manager)
         {
             Plugins = new ObjectExtensionCollection();
             // Shows each plugin's Header, falling back to its key when the header is null.

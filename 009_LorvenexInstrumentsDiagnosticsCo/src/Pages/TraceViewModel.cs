@@ -47,10 +47,10 @@ namespace Lorvenex.Instruments.Diagnostics.Common.Pages
         /// Descriptors must be registered before AddEnvironment and before OnActivate sets
         /// ItemsSource, so every root and child type already has a template when the tree is built.
         /// </summary>
-        public TraceViewModel(InstrumentManager manger, InstrumentEventsService eventService)
+        public TraceViewModel(InstrumentManager manager, InstrumentEventsService eventService)
         {
             this.eventService = eventService;
-            InstrumentManager = manger;
+            InstrumentManager = manager;
             instrumentSources = new ObservableCollection<Instrument>();
             instrumentEntrySources = new ObservableCollection<InstrumentEntry>();
             Items = new ObjectExtensionCollection();
@@ -113,11 +113,11 @@ namespace Lorvenex.Instruments.Diagnostics.Common.Pages
             instrumentHeader.ExtendsAsExpandable();
             instrumentHeader.ExtendsWithChildren("Children", i => i);
 
-            var instrumentEntrieHeader = new ObjectExtensionDescriptor<ObservableCollection<InstrumentEntry>, InstrumentEntryHeaderUI>();
-            Items.ExtendsWith(instrumentEntrieHeader);
-            instrumentEntrieHeader.ExtendsWithProperty("Header", i => "Instrument Entries");
-            instrumentEntrieHeader.ExtendsAsExpandable();
-            instrumentEntrieHeader.ExtendsWithChildren("Children", i => i);
+            var instrumentEntryHeader = new ObjectExtensionDescriptor<ObservableCollection<InstrumentEntry>, InstrumentEntryHeaderUI>();
+            Items.ExtendsWith(instrumentEntryHeader);
+            instrumentEntryHeader.ExtendsWithProperty("Header", i => "Instrument Entries");
+            instrumentEntryHeader.ExtendsAsExpandable();
+            instrumentEntryHeader.ExtendsWithChildren("Children", i => i);
 
             var eventHeader = new ObjectExtensionDescriptor<ObservableCollection<InstrumentEventItem>, EventHeaderUI>();
             Items.ExtendsWith(eventHeader);

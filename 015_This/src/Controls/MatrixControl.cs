@@ -102,8 +102,8 @@ namespace This.Controls
         }
         private static void OnCurrentConfigurationChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            var dd = sender as MatrixControl;
-            if (dd != null) dd.OnCurrentConfigurationChanged((MatrixConfiguration)e.NewValue, (MatrixConfiguration)e.OldValue);
+            var control = sender as MatrixControl;
+            if (control != null) control.OnCurrentConfigurationChanged((MatrixConfiguration)e.NewValue, (MatrixConfiguration)e.OldValue);
         }
 
         public double ItemWidth
@@ -118,8 +118,8 @@ namespace This.Controls
         }
         private static void OnItemWidthChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            var dd = sender as MatrixControl;
-            if (dd != null) dd.OnItemWidthChanged((double)e.NewValue, (double)e.OldValue);
+            var control = sender as MatrixControl;
+            if (control != null) control.OnItemWidthChanged((double)e.NewValue, (double)e.OldValue);
         }
         public double ItemHeight
         {
@@ -133,8 +133,8 @@ namespace This.Controls
         }
         private static void OnItemHeightChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            var dd = sender as MatrixControl;
-            if (dd != null) dd.OnItemHeightChanged((double)e.NewValue, (double)e.OldValue);
+            var control = sender as MatrixControl;
+            if (control != null) control.OnItemHeightChanged((double)e.NewValue, (double)e.OldValue);
         }
         public Type ItemType
         {
@@ -175,8 +175,8 @@ namespace This.Controls
         }
         private static void OnIsItemAutoSizeChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            var dd = sender as MatrixControl;
-            if (dd != null) dd.OnIsItemAutoSizeChanged((bool)e.NewValue, (bool)e.OldValue);
+            var control = sender as MatrixControl;
+            if (control != null) control.OnIsItemAutoSizeChanged((bool)e.NewValue, (bool)e.OldValue);
         }
         public override void OnApplyTemplate()
         {

@@ -30,8 +30,8 @@ namespace This.Data
     class FilterOperator<T> : FilterOperator
     {
         private Func<IObjectExtension, T, bool> filter;
-        private Func<T, bool> filter2;
-        private Func<IObjectExtension<T>, bool> filter3;
+        private Func<T, bool> itemFilter;
+        private Func<IObjectExtension<T>, bool> typedExtensionFilter;
 
         public FilterOperator(Func<IObjectExtension, T, bool> filter)
         {
@@ -44,14 +44,14 @@ namespace This.Data
         {
             This.Internal.Guard.ThrowArgumentNullException(filter);
 
-            this.filter3 = filter;
+            this.typedExtensionFilter = filter;
         }
 
         public FilterOperator(Func<T, bool> filter)
         {
             This.Internal.Guard.ThrowArgumentNullException(filter);
 
-            this.filter2 = filter;
+            this.itemFilter = filter;
         }
 
         /// <summary>
@@ -65,12 +65,12 @@ namespace This.Data
                 return this.filter(extension, (T)extension.GetSourceItem());
             }
 
-            if (null != this.filter2)
+            if (null != this.itemFilter)
             {
-                return this.filter2((T)extension.GetSourceItem());
+                return this.itemFilter((T)extension.GetSourceItem());
             }
 
-            return null != this.filter3 && this.filter3((IObjectExtension<T>)extension);
+            return null != this.typedExtensionFilter && this.typedExtensionFilter((IObjectExtension<T>)extension);
         }
     }
 }

@@ -406,12 +406,12 @@ namespace This.Data
             // removed so the override, added with the extension properties, takes its place.
             foreach (IOverrideExtensiblePropertyDescriptor desc in this.extensionProperties.OfType<IOverrideExtensiblePropertyDescriptor>().ToList())
             {
-                var orginalDescriptor = descriptors.FirstOrDefault(o => o.Name == desc.Name);
-                if (orginalDescriptor is null)
+                var originalDescriptor = descriptors.FirstOrDefault(o => o.Name == desc.Name);
+                if (originalDescriptor is null)
                 {
                     throw new System.InvalidOperationException(string.Format("Property '{0}' not found in '{1}' for override.", desc.Name, this.ComponentType));
                 }
-                descriptors.Remove(orginalDescriptor);
+                descriptors.Remove(originalDescriptor);
             }
      
             List<PropertyDescriptor> originDescriptors = new List<PropertyDescriptor>();

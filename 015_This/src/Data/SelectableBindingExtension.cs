@@ -32,16 +32,16 @@ namespace This.Data
             if (element == null) return this; //si el objetivo no es un control, abortar.
             var property = target.TargetProperty as DependencyProperty;
             if (property == null) throw new InvalidOperationException();
-            var visb = new Binding(path);
+            var valueBinding = new Binding(path);
             if (RelativeSource != null)
             {
-                visb.RelativeSource = RelativeSource;
+                valueBinding.RelativeSource = RelativeSource;
             }
-            visb.Mode = BindingMode.OneWay;
-            BindingOperations.SetBinding(element, property, visb);
+            valueBinding.Mode = BindingMode.OneWay;
+            BindingOperations.SetBinding(element, property, valueBinding);
             // The result of the binding's own ProvideValue is returned, so the target gets the
             // bound value just as with a plain Binding.
-            var ret = visb.ProvideValue(serviceProvider);
+            var ret = valueBinding.ProvideValue(serviceProvider);
 
             var opSelBehavior = new SelectionOperatorBehavior();
             var opSelBinding = new Binding(path);

@@ -26,9 +26,9 @@ namespace This.Data
         protected override void SetValue(ObjectExtension<T> extension, bool value)
         {
             base.SetValue(extension, value);
-            var optetator = extension.GetSelectorOperator();
-            if (optetator != null)
-                optetator.SetState(extension, value);
+            var selectorOperator = extension.GetSelectorOperator();
+            if (selectorOperator != null)
+                selectorOperator.SetState(extension, value);
         }
 
         bool ISelectableExtensiblePropertyDescriptor.IsSelected(object extension)
@@ -49,17 +49,17 @@ namespace This.Data
         void ISelectableExtensiblePropertyDescriptor.InitSelected(object extension)
         {
             var extension_target = (ObjectExtension<T>)extension;
-            var operatorss = extension_target.GetSelectorOperator();
-            if (operatorss == null)
+            var selectorOperator = extension_target.GetSelectorOperator();
+            if (selectorOperator == null)
                 return;
             bool boolValue = (bool)GetValue(extension_target);
             if (boolValue)
             {
-                operatorss.SetState(extension_target, boolValue);
+                selectorOperator.SetState(extension_target, boolValue);
                 return;
             }
 
-            if (!boolValue && operatorss.AutoSelectFirstItem && !operatorss.HasSelectedItems)
+            if (!boolValue && selectorOperator.AutoSelectFirstItem && !selectorOperator.HasSelectedItems)
             {
                 // Goes through SetValue, so the operator is updated too and the next item sees
                 // HasSelectedItems as true.

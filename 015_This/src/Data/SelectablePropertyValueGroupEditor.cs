@@ -17,11 +17,11 @@ namespace This.Data
         ISelectEditorInternal<T>
     {
         public event PropertyChangedEventHandler PropertyChanged;
-        private SelectionOperator<T> sectionOperator;
+        private SelectionOperator<T> selectionOperator;
 
-        public SelectablePropertyValueGroupEditor(SelectionOperator<T> sectionOperator, ObjectExtensionCollection collection) : base(collection)
+        public SelectablePropertyValueGroupEditor(SelectionOperator<T> selectionOperator, ObjectExtensionCollection collection) : base(collection)
         {
-            this.sectionOperator = sectionOperator;
+            this.selectionOperator = selectionOperator;
         }
 
         /// <summary>
@@ -54,11 +54,11 @@ namespace This.Data
         /// </summary>
         public override IEnumerable<T> Items
         {
-            get { return sectionOperator.SelectedItems; }
+            get { return selectionOperator.SelectedItems; }
         }
         public override IEnumerable<IObjectExtension> ExtendedItems
         {
-            get { return sectionOperator.SelectedExtendedItems; }
+            get { return selectionOperator.SelectedExtendedItems; }
         }
         /// <summary>
         /// Снимает с всех объектов выделение.
@@ -167,32 +167,32 @@ namespace This.Data
         /// </summary>
         protected override void OnSetValue(IObjectExtension extension, bool value)
         {
-            var extension1 = extension as IObjectExtensionInternal;
+            var internalExtension = extension as IObjectExtensionInternal;
             if (extension is IObjectExtensionInternal == false)
             {
                 throw new IndexOutOfRangeException();
             }
-            var optetator = extension1.GetSelectorOperator();
+            var selectorOperator = internalExtension.GetSelectorOperator();
             // Passes true so the item's own selectable flag is updated as well.
-            optetator?.SetState(extension, value, true);
+            selectorOperator?.SetState(extension, value, true);
         }
 
         protected override bool OnGetValue(IObjectExtension extension)
         {
-            var extension1 = extension as IObjectExtensionInternal;
+            var internalExtension = extension as IObjectExtensionInternal;
             if (extension is IObjectExtensionInternal == false)
             {
                 throw new IndexOutOfRangeException();
             }
-            var optetator = extension1.GetSelectorOperator();
-            if (optetator == null)
+            var selectorOperator = internalExtension.GetSelectorOperator();
+            if (selectorOperator == null)
             {
                 // An extension without an operator always reads as not selected.
                 return false;
             }
             else
             {
-                return optetator.GetState(extension);
+                return selectorOperator.GetState(extension);
             }
         }
 
@@ -204,17 +204,17 @@ namespace This.Data
         {
             if (items == null || !items.Any())
                 return;
-            var extension1 = items.FirstOrDefault() as IObjectExtensionInternal;
-            if (extension1 == null)
+            var internalExtension = items.FirstOrDefault() as IObjectExtensionInternal;
+            if (internalExtension == null)
                 throw new IndexOutOfRangeException();
-            var optetator = extension1.GetSelectorOperator();
-            if (optetator == null)
+            var selectorOperator = internalExtension.GetSelectorOperator();
+            if (selectorOperator == null)
                 return;
             // Exactly one of the two lists is filled; the call raises a single notify and editor
             // refresh for the batch, not one per item.
             var select = value ? items.ToList() : null;
             var deselect = value ? null : items.ToList();
-            optetator.SetState(select, deselect, true, true, true);
+            selectorOperator.SetState(select, deselect, true, true, true);
         }
 
         protected override ExtensiblePropertyDescriptor GetDescriptor(IObjectExtension extension)

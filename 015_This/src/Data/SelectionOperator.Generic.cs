@@ -203,12 +203,12 @@ namespace This.Data
             {
                 // The descriptor must implement IObjectExtensionDescriptorInternal, or the cast
                 // throws.
-                var desrector = (IObjectExtensionDescriptorInternal)item.GetDescriptor();
-                if (desrector.SelectablePropertyDescriptor != null)
+                var descriptor = (IObjectExtensionDescriptorInternal)item.GetDescriptor();
+                if (descriptor.SelectablePropertyDescriptor != null)
                 {
-                    if (!desrector.SelectablePropertyDescriptor.IsSelected(item))
+                    if (!descriptor.SelectablePropertyDescriptor.IsSelected(item))
                     {
-                        desrector.SelectablePropertyDescriptor.SetSelected(item, true);
+                        descriptor.SelectablePropertyDescriptor.SetSelected(item, true);
                     }
                 }
             }
@@ -241,12 +241,12 @@ namespace This.Data
 
             if (delegateToDescriptor)
             {
-                var desrector = (IObjectExtensionDescriptorInternal)item.GetDescriptor();
-                if (desrector.SelectablePropertyDescriptor != null)
+                var descriptor = (IObjectExtensionDescriptorInternal)item.GetDescriptor();
+                if (descriptor.SelectablePropertyDescriptor != null)
                 {
-                    if (desrector.SelectablePropertyDescriptor.IsSelected(item))
+                    if (descriptor.SelectablePropertyDescriptor.IsSelected(item))
                     {
-                        desrector.SelectablePropertyDescriptor.SetSelected(item, false);
+                        descriptor.SelectablePropertyDescriptor.SetSelected(item, false);
                     }
                 }
             }

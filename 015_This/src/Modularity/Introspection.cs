@@ -107,8 +107,8 @@ namespace This.Modularity
 			var bindingFlags = BindingFlags.Instance | BindingFlags.NonPublic;
 			// WPF exposes no public way to run a CommandBinding outside the visual tree, so its
 			// non-public handler is found by reflection. If that member is missing, this throws.
-			var metod = typeof(CommandBinding).GetMethods(bindingFlags).FirstOrDefault(m => m.Name == "OnExecuted");
-			if (metod == null)
+			var method = typeof(CommandBinding).GetMethods(bindingFlags).FirstOrDefault(m => m.Name == "OnExecuted");
+			if (method == null)
 				throw new InvalidOperationException();
 			var ctorArgs = new object[] { command, parameter };
 			// The event args constructor is non-public too, so it is created by reflection with
@@ -120,7 +120,7 @@ namespace This.Modularity
 			// the loop.
 			foreach (var binding in allbindings)
 			{
-				metod.Invoke(binding, new object[] { usecase, args });
+				method.Invoke(binding, new object[] { usecase, args });
 				if (args.Handled)
 					break;
 			}
@@ -160,8 +160,8 @@ namespace This.Modularity
                                where b.Command == command
                                select b).ToList();
             var bindingFlags = BindingFlags.Instance | BindingFlags.NonPublic;
-            var metod = typeof(CommandBinding).GetMethods(bindingFlags).FirstOrDefault(m => m.Name == "OnCanExecute");
-            if (metod == null)
+            var method = typeof(CommandBinding).GetMethods(bindingFlags).FirstOrDefault(m => m.Name == "OnCanExecute");
+            if (method == null)
                 throw new InvalidOperationException();
             var ctorArgs = new object[] { command, parameter };
             var args = Activator.CreateInstance(typeof(CanExecuteRoutedEventArgs), bindingFlags, null, ctorArgs, null) as CanExecuteRoutedEventArgs;
@@ -169,7 +169,7 @@ namespace This.Modularity
 
             foreach (var binding in allbindings)
             {
-                metod.Invoke(binding, new object[] { usecase, args });
+                method.Invoke(binding, new object[] { usecase, args });
                 if (args.Handled)
                     break;
             }

@@ -47,11 +47,11 @@ namespace Lorvenex.Security.Diagnostics
 			this.Roles.SelectionChanged((SelectionArgs<object> selection) => this.OnRoleSelected(selection)).AutoSelect(this.IsRoleSelected);
             
 			// Setup hierarchy
-			var roletDescriptor = this.Roles.ForType<Role>();
-			roletDescriptor.ExtendsAsExpandable();
+			var roleDescriptor = this.Roles.ForType<Role>();
+			roleDescriptor.ExtendsAsExpandable();
 			// The default role gets a suffix, for example "Administrator (Default)".
-			roletDescriptor.ExtendsWithProperty<Role, string>("Header", p => p.IsDefault ? p.Name + " (Default)" : p.Name);
-			roletDescriptor.ExtendsWithChildren<Role, System.Collections.Generic.IEnumerable<string>>("Children", i => i.Capabilities);
+			roleDescriptor.ExtendsWithProperty<Role, string>("Header", p => p.IsDefault ? p.Name + " (Default)" : p.Name);
+			roleDescriptor.ExtendsWithChildren<Role, System.Collections.Generic.IEnumerable<string>>("Children", i => i.Capabilities);
 			// Capability children are plain strings, so each one serves as its own header.
 			this.Roles.ForType<string>().ExtendsWithProperty<string, string>("Header", p => p);
 

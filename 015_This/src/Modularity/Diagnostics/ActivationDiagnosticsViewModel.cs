@@ -329,7 +329,7 @@ namespace This.Modularity.Diagnostics
 		private string filterText;
 		private ISelectEditor<object> itemSelector;
 		private IExpandEditor<object> itemExpander;
-		private ISelectEditor<object> regionelector;
+		private ISelectEditor<object> regionSelector;
 		private IExpandEditor<object> regionExpander;
 
 		/// <summary>
@@ -1555,7 +1555,7 @@ namespace This.Modularity.Diagnostics
 				.Editor();
 			// Selection in the regions tree uses the same handler as the main tree, so region
 			// items are highlighted the same way.
-			this.regionelector = collection.SelectionChanged(this.OnSelectionChanged).Editor();
+			this.regionSelector = collection.SelectionChanged(this.OnSelectionChanged).Editor();
 
 			this.Regions = collection;
         }
