@@ -37,9 +37,6 @@
 #ifndef RCI_ERR_PARAM
 #define RCI_ERR_PARAM 6
 #endif
-#ifndef RCI_ERR_NOT_IMPL
-#define RCI_ERR_NOT_IMPL 10
-#endif
 #ifndef RCI_ERR_FULL
 #define RCI_ERR_FULL 16
 #endif
@@ -894,12 +891,6 @@ EXPORT int CALL Receive(const char *iface, uint8_t *dst, uint32_t cap, int32_t *
     return rc;
 }
 
-EXPORT int CALL SendReceive(const char *iface, const uint8_t *src, uint32_t srclen, uint8_t *dst, uint32_t cap, int32_t *len)
-{
-    int rc = Send(iface, src, srclen);
-    return rc == RCI_NO_ERROR ? Receive(iface, dst, cap, len) : rc;
-}
-
 /* The emulated instrument knows no binary command: it answers each with the 8-byte error reply
  * (error code, command id) that BinaryCommandException reads. */
 EXPORT int CALL SendBin(const char *iface, const uint8_t *src, uint32_t srclen, uint32_t command, uint32_t source, uint32_t destination)
@@ -941,18 +932,6 @@ static int wait_event(const unsigned *gen, uint32_t *received, char *identifier,
     if (param) *param = 0;
     if (identifier && idlen > 0) snprintf(identifier, idlen, "%s", ev ? IDENTIFIER : "");
     return RCI_NO_ERROR;
-}
-
-EXPORT int CALL waitForEvent(uint32_t wait, uint32_t *received)
-{
-    (void)wait;
-    return wait_event(NULL, received, NULL, 0, NULL);
-}
-
-EXPORT int CALL waitForEventEx(uint32_t wait, uint32_t *received, const char *identifier, uint32_t idlen, uint32_t *param)
-{
-    (void)wait; (void)identifier; (void)idlen;
-    return wait_event(NULL, received, NULL, 0, param);
 }
 
 EXPORT int CALL waitForEventDataEx(uint32_t wait, uint32_t *received, char *identifier, uint32_t idlen, uint32_t *param,
@@ -1024,16 +1003,7 @@ EXPORT int CALL unregisterEventMessage(uint32_t command) { (void)command; return
 
 /* ---------------------------------------------------------------- network: the instrument is on USB only */
 
-EXPORT void CALL setIPAddressRange(const uint8_t *bytes) { (void)bytes; }
 EXPORT void CALL setIPAddressRangeEx(const uint8_t *bytes, uint32_t len) { (void)bytes; (void)len; }
-
-EXPORT void CALL reset(const char *iface, uint32_t flags)
-{
-    (void)flags;
-    pthread_mutex_lock(&lock);
-    if (known_interface(iface)) clear_replies();
-    pthread_mutex_unlock(&lock);
-}
 
 /* Connection details are text lines; the second line is the IP address of a TCP/IP link. */
 EXPORT void CALL getConnectionInfo(const char *iface, uint8_t *bytes, uint32_t len)
@@ -1041,34 +1011,3 @@ EXPORT void CALL getConnectionInfo(const char *iface, uint8_t *bytes, uint32_t l
     if (bytes && len > 0) snprintf((char *)bytes, len, "%s\nUSB\n", iface ? iface : "");
 }
 
-/* ---------------------------------------------------------------- declared by the wrapper, not used */
-
-EXPORT int CALL sicSendCommand(int h, uint8_t *cmd, int len, int send_only)
-{
-    (void)h; (void)cmd; (void)len; (void)send_only;
-    return RCI_ERR_NOT_IMPL;
-}
-
-EXPORT int CALL sicRawCommand(int h, uint8_t *cmd, int len, uint8_t *dst, uint32_t cap, int32_t *received)
-{
-    (void)h; (void)cmd; (void)len; (void)dst; (void)cap; (void)received;
-    return RCI_ERR_NOT_IMPL;
-}
-
-EXPORT int CALL sicFmtCommand(int h, uint8_t *cmd, int len, uint8_t *dst, uint32_t cap, int32_t *received)
-{
-    (void)h; (void)cmd; (void)len; (void)dst; (void)cap; (void)received;
-    return RCI_ERR_NOT_IMPL;
-}
-
-EXPORT int CALL sicOpen(int com, int instrument, int32_t *handle)
-{
-    (void)com; (void)instrument; (void)handle;
-    return RCI_ERR_NOT_IMPL;
-}
-
-EXPORT int CALL sicClose(int h)
-{
-    (void)h;
-    return RCI_ERR_NOT_IMPL;
-}
