@@ -439,7 +439,7 @@ static int find_group(const char *name)
 
 /* ---------------------------------------------------------------- command handlers */
 
-typedef struct { sbuf *out; const node *cmd; const char *name; } ctx;
+typedef struct { sbuf *out; const node *cmd; } ctx;
 
 /* Opens <Data><DataValueCollection> with Result OK; close_collection ends it. */
 static void open_collection(ctx *c)
@@ -658,7 +658,7 @@ static void run_command(const uint8_t *data, uint32_t len, sbuf *out)
 {
     node *cmd = parse_xml(data, len);
     const char *id = attr(cmd, "Id"), *name = attr(cmd, "Name");
-    ctx c = { out, cmd, name };
+    ctx c = { out, cmd };
     sb_f(out, "<CommandResult Id=\"%d\"", id ? atoi(id) : 0);
     if (name) { sb_add(out, " Name=\"", 7); sb_esc(out, name); sb_add(out, "\"", 1); }
     sb_add(out, ">", 1);
