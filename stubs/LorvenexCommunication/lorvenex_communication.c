@@ -1,9 +1,9 @@
 /*
  * STAND-IN for the native instrument driver LORVENEXCommunication.dll / LORVENEXCommunicationX64.dll
  * and for the USB instrument behind it. It is not the maker's driver: it is a small emulation written
- * from the calls of 001's Core/Wrapper/LORVENEXCommunicationAPIWrapper.cs, so that the local instrument
- * provider runs here. It emulates one instrument on "USB_1" (an Acquire Quantum EFX, family 24,
- * subfamily 0) that answers the XML commands of 001 and 011 from a small device memory.
+ * from the calls of 001's Instruments/Core/Wrapper/LORVENEXCommunicationAPIWrapper.cs, so that the
+ * local instrument provider runs here. It emulates one instrument on "USB_1" (an Acquire Quantum EFX,
+ * family 24, subfamily 0) that answers the XML commands of 001 and 011 from a small device memory.
  *
  * - What is connected: LORVENEX_STUB_INSTRUMENT = efx (default when unset) | none | other
  *   (another family: 25), read at init and at every listAllInstruments; StubSetInstrument overrides it.
