@@ -1,5 +1,5 @@
 // Stand-in for Ninject's public surface that the project calls (the package is not served here):
-// the kernel and syntax interfaces, the activation context, settings, [Inject] and the exception.
+// the resolution and syntax interfaces, the activation context, settings, [Inject] and the exception.
 using System;
 using System.Reflection;
 using Ninject.Activation;
@@ -8,16 +8,9 @@ using Ninject.Syntax;
 
 namespace Ninject
 {
-    /// <summary>A container: bindings are added through <see cref="IBindingRoot"/> and resolved through <see cref="IResolutionRoot"/>.</summary>
-    public interface IKernel : IBindingRoot, IResolutionRoot, IDisposable
-    {
-    }
-
-    /// <summary>Settings of a kernel.</summary>
+    /// <summary>Settings of a kernel; the callers set none.</summary>
     public class NinjectSettings
     {
-        /// <summary>Whether a binding may produce null (a constant or a method returning null); otherwise activation fails.</summary>
-        public bool AllowNullInjection { get; set; }
     }
 
     /// <summary>
@@ -40,15 +33,6 @@ namespace Ninject
 
 namespace Ninject.Syntax
 {
-    public interface IBindingRoot
-    {
-        /// <summary>Adds a binding for the service; several bindings of one service are kept side by side.</summary>
-        IBindingToSyntax<T> Bind<T>();
-
-        /// <summary>Adds a binding for the service, which may be an open generic type such as <c>typeof(ILogger&lt;&gt;)</c>.</summary>
-        IBindingToSyntax<object> Bind(Type service);
-    }
-
     public interface IResolutionRoot
     {
         /// <summary>Resolves the single binding of the service; null if <paramref name="optional"/> and none (or more than one) matches.</summary>
@@ -94,14 +78,8 @@ namespace Ninject.Activation
 
     public interface IRequest
     {
-        /// <summary>The requested service type.</summary>
-        Type Service { get; }
-
         /// <summary>The constructor parameter or property being injected; null for a request made directly to the kernel.</summary>
         ITarget Target { get; }
-
-        /// <summary>The request whose activation caused this one; null at the root.</summary>
-        IRequest ParentRequest { get; }
     }
 }
 
@@ -127,8 +105,6 @@ namespace Ninject.Planning.Targets
     public interface ITarget
     {
         MemberInfo Member { get; }
-
-        Type Type { get; }
 
         string Name { get; }
     }

@@ -13,7 +13,7 @@ using Ninject.Syntax;
 
 namespace Ninject
 {
-    public class StandardKernel : IKernel
+    public class StandardKernel : IResolutionRoot, IDisposable
     {
         private readonly object bindingsLock = new object();
         // Reentrant (Monitor), so a singleton's dependencies may be singletons too.
@@ -22,19 +22,20 @@ namespace Ninject
         private readonly List<IDisposable> createdDisposables = new List<IDisposable>();
         private bool disposed;
 
-        public StandardKernel() : this(new NinjectSettings())
+        public StandardKernel()
         {
         }
 
         public StandardKernel(NinjectSettings settings)
         {
-            Settings = settings ?? throw new ArgumentNullException(nameof(settings));
+            if (settings == null)
+                throw new ArgumentNullException(nameof(settings));
         }
 
-        public NinjectSettings Settings { get; }
-
+        /// <summary>Adds a binding for the service; several bindings of one service are kept side by side.</summary>
         public IBindingToSyntax<T> Bind<T>() => new BindingBuilder<T>(AddBinding(typeof(T)));
 
+        /// <summary>Adds a binding for the service, which may be an open generic type such as <c>typeof(ILogger&lt;&gt;)</c>.</summary>
         public IBindingToSyntax<object> Bind(Type service) => new BindingBuilder<object>(AddBinding(service ?? throw new ArgumentNullException(nameof(service))));
 
         public object Resolve(Type service, string name, bool optional)
@@ -188,7 +189,7 @@ namespace Ninject
                     instance = Construct(type, request);
                     break;
             }
-            if (instance == null && !Settings.AllowNullInjection)
+            if (instance == null)
                 throw new ActivationException(Describe($"The binding of {binding.Service} gave null.", request));
             return instance;
         }
@@ -209,7 +210,7 @@ namespace Ninject
             {
                 if (property.GetSetMethod() == null || property.GetIndexParameters().Length != 0 || !property.IsDefined(typeof(InjectAttribute), true))
                     continue;
-                var value = ResolveSingle(new Request(property.PropertyType, new Target(property, property.PropertyType, property.Name), request, null), false);
+                var value = ResolveSingle(new Request(property.PropertyType, new Target(property, property.Name), request, null), false);
                 property.SetValue(instance, value);
             }
             return instance;
@@ -249,7 +250,7 @@ namespace Ninject
             // A default value is taken unless a binding (not the implicit self-binding) gives one.
             if (parameter.HasDefaultValue && FindBindings(type, null).Count == 0 && GetMultiInjectionElementType(type) == null)
                 return parameter.DefaultValue;
-            return ResolveSingle(new Request(type, new Target(parameter.Member, type, parameter.Name), parent, null), false);
+            return ResolveSingle(new Request(type, new Target(parameter.Member, parameter.Name), parent, null), false);
         }
 
         private static Type GetMultiInjectionElementType(Type service)
@@ -375,8 +376,6 @@ namespace Ninject
 
             public Request ParentRequest { get; }
 
-            IRequest IRequest.ParentRequest => ParentRequest;
-
             public string Name { get; }
 
             /// <summary>The binding being activated for this request, to find cycles.</summary>
@@ -385,16 +384,13 @@ namespace Ninject
 
         private sealed class Target : ITarget
         {
-            public Target(MemberInfo member, Type type, string name)
+            public Target(MemberInfo member, string name)
             {
                 Member = member;
-                Type = type;
                 Name = name;
             }
 
             public MemberInfo Member { get; }
-
-            public Type Type { get; }
 
             public string Name { get; }
         }
