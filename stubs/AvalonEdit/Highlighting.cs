@@ -1,20 +1,18 @@
 // Stand-in for AvalonEdit's highlighting registry (the package is not served here). Definitions read
 // from .xshd files (see Xshd/HighlightingLoader.cs) are registered by name; the TextBox-based editor
-// of this stand-in draws no colours, so a definition keeps only its name.
+// of this stand-in draws no colours, so a definition keeps nothing of its file.
 using System;
 using System.Collections.Generic;
 
 namespace ICSharpCode.AvalonEdit.Highlighting
 {
-    /// <summary>Finds a registered definition by name.</summary>
+    /// <summary>What the loader is given to find other definitions; nothing looks one up.</summary>
     public interface IHighlightingDefinitionReferenceResolver
     {
-        IHighlightingDefinition GetDefinition(string name);
     }
 
     public interface IHighlightingDefinition
     {
-        string Name { get; }
     }
 
     /// <summary>Thrown when a highlighting definition is malformed.</summary>
@@ -43,15 +41,6 @@ namespace ICSharpCode.AvalonEdit.Highlighting
             lock (syncRoot)
             {
                 byName[name] = highlighting;
-            }
-        }
-
-        /// <summary>The definition registered under that name, or null.</summary>
-        public IHighlightingDefinition GetDefinition(string name)
-        {
-            lock (syncRoot)
-            {
-                return name != null && byName.TryGetValue(name, out var definition) ? definition : null;
             }
         }
     }

@@ -1,7 +1,7 @@
 // Stand-in for AvalonEdit's .xshd loader (the package is not served here). It reads an XML syntax
 // definition (<SyntaxDefinition name="..."> in namespace
-// http://icsharpcode.net/sharpdevelop/syntaxdefinition/2008) and gives a definition of that name;
-// the stand-in's editor draws no colours, so the colours and rule sets are not kept.
+// http://icsharpcode.net/sharpdevelop/syntaxdefinition/2008) and gives a definition for it; the
+// stand-in's editor draws no colours, so the name, colours and rule sets are not kept.
 using System;
 using System.Xml;
 using System.Xml.Linq;
@@ -28,17 +28,11 @@ namespace ICSharpCode.AvalonEdit.Highlighting.Xshd
             }
             if (document.Root?.Name != ns + "SyntaxDefinition")
                 throw new HighlightingDefinitionInvalidException($"The root element must be SyntaxDefinition in namespace {ns}.");
-            return new XshdDefinition((string)document.Root.Attribute("name"));
+            return new XshdDefinition();
         }
 
         private sealed class XshdDefinition : IHighlightingDefinition
         {
-            public XshdDefinition(string name)
-            {
-                Name = name;
-            }
-
-            public string Name { get; }
         }
     }
 }
