@@ -37,8 +37,7 @@ namespace Mono.Reflection
         {
             if (method == null)
                 throw new ArgumentNullException(nameof(method));
-            var body = method.GetMethodBody();
-            var il = body?.GetILAsByteArray();
+            var il = method.GetMethodBody()?.GetILAsByteArray();
             if (il == null)
                 throw new ArgumentException($"Method '{method}' has no IL body.", nameof(method));
 
