@@ -37,7 +37,7 @@ namespace Lorvenex.Tests
         }
 
         [Fact]
-        public void Identity()
+        public void Identity_ReportsSerialFamilyFirmwareAndIdleState_BinaryCommandsAreNotImplemented()
         {
             var info = Pelt.GetInstrumentInfo();
             Assert.Equal("999999", info.SerialNumber);
@@ -51,7 +51,7 @@ namespace Lorvenex.Tests
         }
 
         [Fact]
-        public void Standards_SetListGetDelete()
+        public void Standards_ASetStandardIsListedReadBackAndInTheCalRecords_DeleteRemovesItFromBoth()
         {
             var standard = CreateStandard("Std1");
             Pelt.SetStandard(standard, null, null);
@@ -110,7 +110,7 @@ namespace Lorvenex.Tests
         }
 
         [Fact]
-        public void MeasureSeries_ListGetDeleteOneDeleteList()
+        public void MeasureSeries_SeriesWithRecordsAreListedAndRead_AndDeletedOneOrAsAList()
         {
             var standard = CreateStandard("SeriesStd");
             Pelt.SetStandard(standard, null, null);
@@ -169,7 +169,7 @@ namespace Lorvenex.Tests
         }
 
         [Fact]
-        public void Organizers_SetInfosDelete()
+        public void Organizers_ASetOrganizerIsAggregatedAndWritesItsPanel_DeleteRemovesBoth()
         {
             var organizer = OrganizerOperations.CreateDefaultOrganizer("Org1");
             var fascade = new OrganizerFascade(organizer);
