@@ -1,15 +1,15 @@
 /*
  * STAND-IN for the native instrument driver LORVENEXCommunication.dll / LORVENEXCommunicationX64.dll
  * and for the USB instrument behind it. It is not the maker's driver: it is a small emulation written
- * from the calls of 001's Instruments/Core/Wrapper/LORVENEXCommunicationAPIWrapper.cs, so that the
+ * from the calls of Lorvenex.Instruments's Instruments/Core/Wrapper/LORVENEXCommunicationAPIWrapper.cs, so that the
  * local instrument provider runs here. It emulates one instrument on "USB_1" (an Acquire Quantum EFX,
- * family 24, subfamily 0) that answers the XML commands of 001 and 011 from a small device memory.
+ * family 24, subfamily 0) that answers the XML commands of Lorvenex.Instruments and Lorvenex.Instruments.MiniEFX from a small device memory.
  *
  * - What is connected: LORVENEX_STUB_INSTRUMENT = efx (default when unset) | none | other
  *   (another family: 25), read at init and at every listAllInstruments; StubSetInstrument overrides it.
  * - The driver's licence check stays in force: init/init2 always refuse with RCI_ERR_INIT, except after a
  *   test's own call StubAllowInit(1). No provider key is accepted or made.
- * - The return code numbers follow the declaration order of 005's ReturnCodes (RCI_GEN_ERROR = -1,
+ * - The return code numbers follow the declaration order of Lorvenex.Data's ReturnCodes (RCI_GEN_ERROR = -1,
  *   RCI_NO_ERROR = 0, ...); each can be overridden with -D.
  */
 #include <ctype.h>

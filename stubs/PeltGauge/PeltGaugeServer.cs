@@ -112,7 +112,7 @@ namespace PeltGauge
             File.WriteAllText(Path.Combine(pelt, "settings", "GaugeSettings.xml"),
                 "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<ArrayOfGaugeSettings>\r\n  <GaugeSettings>\r\n    <Name>Timezone</Name>\r\n    <Value>UTC00:00</Value>\r\n  </GaugeSettings>\r\n</ArrayOfGaugeSettings>\r\n",
                 new UTF8Encoding(false));
-            // No calibration records yet: an entry count of 0 in the layout 012's Ca2Parser reads.
+            // No calibration records yet: an entry count of 0 in the layout Lorvenex.Instruments.Pelt's Ca2Parser reads.
             File.WriteAllBytes(Path.Combine(pelt, "settings", "CalRecords.blob"), BitConverter.GetBytes(0));
         }
 

@@ -9,7 +9,7 @@ using Xunit;
 namespace Lorvenex.Tests
 {
     /// <summary>
-    /// 008's DCL websocket: DCLConnectionManager binds an instrument to a websocket while it has
+    /// Lorvenex.Instruments.DCL's DCL websocket: DCLConnectionManager binds an instrument to a websocket while it has
     /// events registered, and DCLWrapperWebsocket matches the replies to the pending requests.
     /// </summary>
     public class DCLWebsocketTests

@@ -4,7 +4,7 @@ using Xunit;
 namespace Lorvenex.Tests
 {
     /// <summary>
-    /// The Lorvenex3 framing that 008's DCL websocket sends and reads: a 32-byte header, the data
+    /// The Lorvenex3 framing that Lorvenex.Instruments.DCL's DCL websocket sends and reads: a 32-byte header, the data
     /// and a CRC16 (XModem) over both.
     /// </summary>
     public class Lorvenex3FramingTests

@@ -8,7 +8,7 @@ using Xunit;
 namespace Lorvenex.Tests
 {
     /// <summary>
-    /// Runs LocalInstrumentProvider and InstrumentManager as 003's Program joins them, against the
+    /// Runs LocalInstrumentProvider and InstrumentManager as AcquireQuantumEfxPatch's Program joins them, against the
     /// driver stand-in (stubs/LorvenexCommunication). The stand-in's state is process-wide, so every
     /// test that uses it belongs to this one collection.
     /// </summary>
@@ -74,7 +74,7 @@ namespace Lorvenex.Tests
 
     /// <summary>
     /// The stand-in's test-only exports (the licence check and what is connected), and a run of the
-    /// local provider behind the check, shared by the tests of 001 and 011.
+    /// local provider behind the check, shared by the tests of Lorvenex.Instruments and Lorvenex.Instruments.MiniEFX.
     /// </summary>
     internal static class DriverStandIn
     {

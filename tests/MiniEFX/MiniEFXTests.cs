@@ -5,7 +5,7 @@ using Xunit;
 namespace Lorvenex.Tests
 {
     /// <summary>
-    /// 003's Program and MiniEFXInstrument's command groups against the driver stand-in
+    /// AcquireQuantumEfxPatch's Program and MiniEFXInstrument's command groups against the driver stand-in
     /// (stubs/LorvenexCommunication), behind its licence check: each test lets init pass through
     /// the stand-in's test-only export and closes the check again after.
     /// </summary>

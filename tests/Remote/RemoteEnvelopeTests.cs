@@ -6,7 +6,7 @@ using Xunit;
 namespace Lorvenex.Tests
 {
     /// <summary>
-    /// The XML envelopes that 013's InstrumentRemoteConnection posts to data/instruments and reads
+    /// The XML envelopes that Lorvenex.Instruments.Remote's InstrumentRemoteConnection posts to data/instruments and reads
     /// back.
     /// </summary>
     public class RemoteEnvelopeTests

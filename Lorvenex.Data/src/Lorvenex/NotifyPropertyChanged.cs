@@ -7,7 +7,7 @@ namespace Lorvenex
 {
     /// <summary>
     /// Base for objects that report property changes through INotifyPropertyChanged. Same API as
-    /// Lorvenex.Data.Util.NotificationObject (006) and This.ViewModels.NotificationObject (015),
+    /// Lorvenex.Data.Util.NotificationObject (Lorvenex.Data.Model) and This.ViewModels.NotificationObject (This),
     /// which this assembly cannot reference; like them it raises the event on every set.
     /// </summary>
     [Serializable]

@@ -3,7 +3,7 @@ using System;
 namespace Lorvenex.Internal
 {
     /// <summary>
-    /// Argument checks shared by the Lorvenex libraries (This.Internal.Guard is 015's twin).
+    /// Argument checks shared by the Lorvenex libraries (This.Internal.Guard is This's twin).
     /// </summary>
     public static class Guard
     {
