@@ -22,14 +22,15 @@ namespace Lorvenex.Instruments.Pelt.Descriptions
         /// </summary>
         public override Version ParseResult(InstrumentCommand command, DataValueInt32Collection data)
         {
+            int major = data.GetItem("MainVersion").Value;
+            int minor = data.GetItem("SubVersion").Value;
             int build = data.GetItem("BuildVersion").Value;
             int revision = data.GetItem("RevisionVersion").Value;
             if (build < 0)
-                return new Version(data.GetItem("MainVersion").Value, data.GetItem("SubVersion").Value);
+                return new Version(major, minor);
             if (revision < 0)
-                return new Version(data.GetItem("MainVersion").Value, data.GetItem("SubVersion").Value, build);
-            return new Version(data.GetItem("MainVersion").Value, data.GetItem("SubVersion").Value,
-                build, revision);
+                return new Version(major, minor, build);
+            return new Version(major, minor, build, revision);
         }
 
         /// <summary>
