@@ -198,13 +198,13 @@ namespace Lorvenex.Windows.Controls
                 case NotifyCollectionChangedAction.Add:
                     foreach (var item in e.NewItems)
                     {
-                        UnselectedItems.Remove(item);
+                        UnselectedItems.Add(item);
                     }
                     break;
                 case NotifyCollectionChangedAction.Remove:
                     foreach (var item in e.OldItems)
                     {
-                        UnselectedItems.Add(item);
+                        UnselectedItems.Remove(item);
                     }
                     break;
                 case NotifyCollectionChangedAction.Reset:
