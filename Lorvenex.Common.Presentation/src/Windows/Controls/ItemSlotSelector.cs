@@ -236,7 +236,7 @@ namespace Lorvenex.Windows.Controls
             if (UnselectedItems != null)
             {
                 UnselectedItems.Clear();
-                foreach (var item in Items.Cast<object>().Where(r => !SelectedItems.Contains(r)))
+                foreach (var item in Items.Cast<object>().Where(r => SelectedItems == null || !SelectedItems.Contains(r)))
                 {
                     UnselectedItems.Add(item);
                 }
@@ -267,12 +267,13 @@ namespace Lorvenex.Windows.Controls
 
         /// <summary>
         /// Keeps the order of Items. Contains compares with Equals, so an item equal to a selected
-        /// one also counts as selected. Both collections must be non-null.
+        /// one also counts as selected. UnselectedItems must be non-null; a null SelectedItems
+        /// selects nothing.
         /// </summary>
         private void RefreshUnselected()
         {
             UnselectedItems.Clear();
-            foreach (var item in Items.Cast<object>().Where(r => !SelectedItems.Contains(r)))
+            foreach (var item in Items.Cast<object>().Where(r => SelectedItems == null || !SelectedItems.Contains(r)))
             {
                 UnselectedItems.Add(item);
             }
