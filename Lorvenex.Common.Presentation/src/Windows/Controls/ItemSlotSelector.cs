@@ -286,15 +286,15 @@ namespace Lorvenex.Windows.Controls
 
         /// <summary>
         /// The drag carries the item that was already selected when the button went down, not
-        /// necessarily the one under the cursor. With no selection nothing starts. DoDragDrop
-        /// returns only after the drop ends.
+        /// necessarily the one under the cursor, in the DropContext that Slot_PreviewDrop reads.
+        /// With no selection nothing starts. DoDragDrop returns only after the drop ends.
         /// </summary>
         private void ItemsListBox_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             var selectedItem = (sender as ListBox)?.SelectedItem;
             if (selectedItem != null)
             {
-                DragDrop.DoDragDrop((ListBox)sender, selectedItem, DragDropEffects.Move);
+                DragDrop.DoDragDrop((ListBox)sender, new DataObject(typeof(DropContext), DragDropManager.CreateDefaultDragContext(selectedItem)), DragDropEffects.Move);
             }
         }
 
