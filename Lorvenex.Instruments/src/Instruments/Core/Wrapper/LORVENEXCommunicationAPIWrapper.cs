@@ -516,8 +516,9 @@ namespace Lorvenex.Instruments.Core.Wrapper
 
 			(byte[] receivedData, int length) = ReceiveBin(identifier);
 
-			// This is the whole receive buffer. Because it was sized from ReceiveBufferSize, its
-			// length equals the pending data size the driver reported.
+			// The buffer was sized from ReceiveBufferSize, but grows when the driver reports
+			// RCI_ERR_MSGBUFFER, so only the received length is returned.
+			Array.Resize(ref receivedData, length);
 			return receivedData;
 		}
 
