@@ -33,11 +33,11 @@ namespace Lorvenex.Data.Common
             switch (scale.Id)
             {
                 case 500:
-                case 501:
                 case 502:
-                    return HazeGardDeviceScaleType.Transmittance;
-                case 503:
                 case 504:
+                    return HazeGardDeviceScaleType.Transmittance;
+                case 501:
+                case 503:
                 case 505:
                     return HazeGardDeviceScaleType.Haze;
                 case 506:
