@@ -25,10 +25,8 @@ namespace Lorvenex.Data.Communication
 			int index = 0;
 			None = new UserTypeValue(m_instance, index++, "None", "None");
 			Haze = new UserTypeValue(m_instance, index++, "Haze", "Haze");
-			// Clarity takes index 2 and Trans index 3, yet Values lists Trans before Clarity, so
-			// list position does not equal index.
-			Clarity = new UserTypeValue(m_instance, index++, "Clarity", "Clarity");
 			Trans = new UserTypeValue(m_instance, index++, "Trans", "Trans");
+			Clarity = new UserTypeValue(m_instance, index++, "Clarity", "Clarity");
 
 			m_instance.Values.Add(None);
 			m_instance.Values.Add(Haze);
