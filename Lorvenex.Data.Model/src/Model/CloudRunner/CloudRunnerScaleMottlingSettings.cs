@@ -17,7 +17,7 @@ namespace Lorvenex.Data.Model.CloudRunner
 		{
 			return new ScaleTolerance
 			{
-				Mode = ScaleToleranceMode.Absolute,
+				Mode = ScaleToleranceMode.MinMax,
 				IsSymmetric = false,
 				MaxFailed = 7.0f,
 				MaxWarning = 5.25f,
