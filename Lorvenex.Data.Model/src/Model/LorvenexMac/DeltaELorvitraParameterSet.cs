@@ -54,7 +54,7 @@ namespace Lorvenex.Data.Model.LorvenexMac
             var deltaETol = new DeltaESyncFactorScaleTolerance(this, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_dE), deltaETolerance);
             DeltaE = AddProp(deltaETol);
 
-            var deltaLTol = new DeltaESyncFactorScaleTolerance(this, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_dL), deltaLTolerance);
+            var deltaLTol = new DeltaESyncFactorScaleTolerance(this, new PropertyIdentifier(NumberRange.Id_ColorParameterSet_dL), deltaLTolerance, true);
             // Changes to the L, C and H limits must re-raise the derived properties, otherwise
             // views bound to DeltaEx/y/z keep showing stale numbers.
             deltaLTol.PropertyChanged += HandleRefresh;
