@@ -463,7 +463,7 @@ namespace Lorvenex.Data.Common
             this.mSettings.Add(new DeviceParameter() { Id = 0x3B6, Name = "LORVENEX 15", TypName = typeof(bool), PropName = "SparkleEffectScale_15" });
             this.mSettings.Add(new DeviceParameter() { Id = 0x3B7, Name = "LORVENEX 45", TypName = typeof(bool), PropName = "SparkleEffectScale_45" });
             this.mSettings.Add(new DeviceParameter() { Id = 0x3B8, Name = "LORVENEX 75", TypName = typeof(bool), PropName = "SparkleEffectScale_75" });
-            this.mSettings.Add(new DeviceParameter() { Id = 0x3B9, Name = "Glint 25", TypName = typeof(bool), PropName = "EffectScale_Glint15" });
+            this.mSettings.Add(new DeviceParameter() { Id = 0x3B9, Name = "Glint 25", TypName = typeof(bool), PropName = "EffectScale_Glint25" });
             this.mSettings.Add(new DeviceParameter() { Id = 0x3BA, Name = "Glint 45", TypName = typeof(bool), PropName = "EffectScale_Glint45" });
             this.mSettings.Add(new DeviceParameter() { Id = 0x3BB, Name = "Glint 75", TypName = typeof(bool), PropName = "EffectScale_Glint75" });
             this.mSettings.Add(new DeviceParameter() { Id = 0x3BC, Name = "Graininess", TypName = typeof(bool), PropName = "Graininess" });
