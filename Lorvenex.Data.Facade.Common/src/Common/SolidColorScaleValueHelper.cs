@@ -205,8 +205,8 @@ namespace Lorvenex.Data.Common
 					}
 					else
 					{
-						// Absolute mode keeps only these color values, so z and other non-delta
-						// values are never returned here.
+						// Absolute mode keeps only these color values, so other non-delta values
+						// are never returned here.
 						var colorScales = new HashSet<ScaleMeasureValue>
 										  {
 											  ScaleMeasureValue.L,
@@ -216,6 +216,7 @@ namespace Lorvenex.Data.Common
 											  ScaleMeasureValue.H,
 											  ScaleMeasureValue.x,
 											  ScaleMeasureValue.y,
+											  ScaleMeasureValue.z,
 											  ScaleMeasureValue.X,
 											  ScaleMeasureValue.Y,
 											  ScaleMeasureValue.Z,
