@@ -191,6 +191,7 @@ namespace Lorvenex.Data.Services
                     return false;
                 case ScaleMeasureValue.Dk:
                 case ScaleMeasureValue.DE:
+                case ScaleMeasureValue.DY:
                     if (settings?.ToleranceSettings.XYZ?.Value == true || settings?.ToleranceSettings.xyY?.Value == true)
                     {
                         return true;
@@ -200,7 +201,6 @@ namespace Lorvenex.Data.Services
                 case ScaleMeasureValue.Dx:
                 case ScaleMeasureValue.Dy:
                 case ScaleMeasureValue.DeXyY_0:
-                case ScaleMeasureValue.DY:
                     if (settings?.ToleranceSettings.xyY?.Value == true)
                     {
                         return true;
