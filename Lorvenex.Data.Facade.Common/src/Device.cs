@@ -198,7 +198,7 @@ namespace Lorvenex.Data
                         }
                     );
 
-            HazeGard = new Device(new Guid("C14E001F-A338-4987-BE33-BBF834AD52D2"), "DeviceNameHazeGard", CommonResources.CaptionHazeGardDevice, "haze-gard", 23, "HazeGard.bmp", null,
+            HazeGard = new Device(new Guid("ADD329C7-E105-487F-A8CA-2F956F3809D2"), "DeviceNameHazeGard", CommonResources.CaptionHazeGardDevice, "haze-gard", 23, "HazeGard.bmp", null,
                 new List<int>
                         {
                             4775,
