@@ -27,12 +27,11 @@ namespace This.Converter
             var result = (bool)value;
             foreach (var enumValue in Enum.GetValues(typeof(T)))
             {
-                // Unchecking a button yields default(T), which may reset the bound property to the
-                // first member.
+                // Unchecking a button leaves the bound property to the button that is checked.
                 if (enumValue.Equals(parameter) && result)
                     return enumValue;
             }
-            return default(T);
+            return Binding.DoNothing;
         }
     }
 }
