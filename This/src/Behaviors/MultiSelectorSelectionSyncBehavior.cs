@@ -82,10 +82,10 @@ namespace This.Behaviors
 
             if (newValue != null)
             {
-                // Clear runs before the guard flag is set, so the resulting SelectionChanged may
-                // reach the bound list.
-                me.AssociatedObject.SelectedItems.Clear();
+                // The guard flag is set before Clear, so the resulting SelectionChanged does not
+                // reach the new bound list.
                 me._isUpdatingTarget = true;
+                me.AssociatedObject.SelectedItems.Clear();
                 foreach (var item in (IEnumerable)newValue)
                 {
                     me.AssociatedObject.SelectedItems.Add(item);
