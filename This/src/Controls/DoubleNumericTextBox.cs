@@ -512,6 +512,9 @@ namespace This.Controls
         /// <param name="e"> Event args. </param>
         private void OnNumericValueChanged(DependencyPropertyChangedEventArgs e)
         {
+            // A value parsed live from typed text leaves the text as typed; Enter, a drop or loss
+            // of focus reformats it afterwards.
+            if (UpdateOnTextChanged && isDirty) return;
             UpdateTextFromNumericValue();
         }
 
