@@ -235,11 +235,7 @@ namespace Lorvenex.Windows.Controls
         {
             if (UnselectedItems != null)
             {
-                UnselectedItems.Clear();
-                foreach (var item in Items.Cast<object>().Where(r => SelectedItems == null || !SelectedItems.Contains(r)))
-                {
-                    UnselectedItems.Add(item);
-                }
+                RefreshUnselected();
             }
         }
 
